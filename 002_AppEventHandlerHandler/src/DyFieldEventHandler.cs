@@ -1,0 +1,34 @@
+using System;
+using AppEvent.Event;
+using Service;
+using AppEvent.Result;
+
+namespace AppEventHandler.Handler
+{
+    /// <summary>
+    /// Reads or replaces the custom field definitions of the model named in the event.
+    /// </summary>
+    public class DyFieldEventHandler : AppEventHandler.Base.IGenericEventHandler<IGenericEvent>
+    {
+
+        public IDyPropertyService propertyService { get; set; }
+
+        public EventResult execute(IGenericEvent Event)
+        {
+            DyFieldEvent p = Event as DyFieldEvent;
+            DyFieldEventResult r = new DyFieldEventResult(EventResult.Result);
+            // Only a load fills DyFields; an update returns the result without fields.
+            if (Event.getName().Equals(DyFieldEvent.LoadAllFields))
+            {
+               r.DyFields = propertyService.GetModelFields(p.ModelName);
+            }
+
+            if (Event.getName().Equals(DyFieldEvent.UpdateAllFields))
+            {
+                propertyService.UpdatePropertiesForModel(p.ModelName, p.DyFields);
+            }
+
+            return r;
+         }
+    }
+}

@@ -1,0 +1,46 @@
+using AppEvent.Event;
+using AppEvent.Result;
+using AppEventHandler.Base;
+using Service;
+using System;
+
+namespace AppEventHandler.Handler
+{
+    /// <summary>
+    /// Handles item convertor events; each name is checked separately and unmatched names return an
+    /// empty result.
+    /// </summary>
+    public class ItemConvertorEventHandler : IGenericEventHandler<IGenericEvent>
+    {
+        public IItemConvertorService convertorService { get; set; }
+
+        public EventResult execute(IGenericEvent Event)
+        {
+            ItemConvertorEvent p = Event as ItemConvertorEvent;
+            ItemConvertorEventResult r = new ItemConvertorEventResult(EventResult.Result);
+
+            if(Event.getName().Equals(ItemConvertorEvent.CreateOrUpdate))
+            {
+                convertorService.createOrUpdateCovertor(p.Dto, p.Op);
+            }
+
+            if(Event.getName().Equals(ItemConvertorEvent.DeleteById))
+            {
+                convertorService.removeConvertor(p.Id);
+            }
+
+            // FindAll and FindByItemId both fill Dtos, so callers read the same field either way.
+            if (Event.getName().Equals(ItemConvertorEvent.FindAll))
+            {
+                r.Dtos = convertorService.getAllConvertors();
+            }
+
+            if (Event.getName().Equals(ItemConvertorEvent.FindByItemId))
+            {
+                r.Dtos = convertorService.getConvertorsByItemId(p.ItemId);
+            }
+
+            return r;
+        }
+    }
+}

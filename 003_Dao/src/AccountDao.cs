@@ -1,0 +1,22 @@
+using System;
+using System.Linq;
+using Dao.Generic;
+using NHibernate;
+using NHibernate.Criterion;
+
+namespace Dao
+{
+    public class AccountDao : HibernateDao<Account, string>, IAccountDao
+    {
+        public Account GetByName(string name)
+        {
+            if (String.IsNullOrEmpty(name))
+                return null;
+
+            // The name is matched case-insensitively. More than one match throws, and an empty
+            // name has already returned null.
+            var c = CurrentSession.QueryOver<Account>().WhereRestrictionOn(p => p.Name).IsInsensitiveLike(name).SingleOrDefault();
+            return c;
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using System.Linq;
+using NHibernate;
+using NHibernate.Criterion;
+using Dao;
+
+namespace Dao
+{
+    public class ClientInfoDao : Generic.HibernateDao<ClientInfo, string>, IClientInfoDao
+    {
+        public ClientInfo GetByClientId(string clientId)
+        {
+            // Expects at most one ClientInfo per client. A second match throws.
+            var c = CurrentSession.QueryOver<ClientInfo>().Where(p => p.ClientId == clientId).SingleOrDefault();
+            return c;
+        }
+    }
+}
