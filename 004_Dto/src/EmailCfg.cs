@@ -1,5 +1,4 @@
 using Common;
-using Common.Resources;
 using System;
 using System.Collections.Generic;
 using System.Net.Mail;

@@ -1,7 +1,6 @@
 using System;
 using Common;
 using System.Linq;
-using Common.Resources;
 using Common.Util;
 
 namespace Dto

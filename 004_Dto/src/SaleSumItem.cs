@@ -1,6 +1,5 @@
 using System;
 using Common;
-using Common.Resources;
 using Common.Util;
 
 namespace Dto

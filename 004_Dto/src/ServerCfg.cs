@@ -1,5 +1,4 @@
 using Common;
-using Common.Resources;
 using System;
 
 namespace Dto

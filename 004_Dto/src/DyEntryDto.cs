@@ -1,0 +1,9 @@
+using System;
+
+namespace Dto
+{
+    [Serializable]
+    public class DyEntryDto
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Dto
+{
+    /// <summary>A message template of EmailCfg, kept per NotifyEventType.</summary>
+    [Serializable]
+    public class GeneralMsgTmpl
+    {
+    }
+}

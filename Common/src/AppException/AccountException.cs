@@ -1,0 +1,9 @@
+using System;
+
+namespace Common.AppException
+{
+    public class AccountException : Exception
+    {
+        public AccountException(string msg) : base(msg) { }
+    }
+}

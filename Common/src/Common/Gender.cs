@@ -1,0 +1,4 @@
+namespace Common
+{
+    public enum Gender { Male, Female }
+}

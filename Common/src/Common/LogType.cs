@@ -1,0 +1,4 @@
+namespace Common
+{
+    public enum LogType { INFO, WARN, ERROR, APP, USER }
+}

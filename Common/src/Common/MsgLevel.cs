@@ -1,0 +1,4 @@
+namespace Common
+{
+    public enum MsgLevel { INFO, WARN, ERROR, CRITICAL }
+}

@@ -1,0 +1,4 @@
+namespace Common
+{
+    public enum SyncObjType { APPT, CLIENT, CLIINFO, HRM_RESOURCE, HRM_SERVICE }
+}

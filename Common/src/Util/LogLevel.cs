@@ -1,0 +1,4 @@
+namespace Common.Util
+{
+    public enum LogLevel { Debug }
+}

@@ -1,0 +1,8 @@
+using System.Net;
+
+namespace Common.Util
+{
+    public class MyWebClient : WebClient
+    {
+    }
+}

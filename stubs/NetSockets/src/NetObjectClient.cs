@@ -1,0 +1,102 @@
+// Stand-in for the NetSockets library (object messages over TCP), used because NetSockets is not
+// served. NetObjectClient is the client side of NetObjectServer: it connects, sends NetObject
+// values and raises OnReceived for each one the server sends back, read on its own thread.
+// OnDisconnected is raised once when the connection ends (closed by either side, or refused by
+// the server because its client limit is reached).
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace NetSockets
+{
+    public class NetObjectClient
+    {
+        private NetObjectStream stream;
+
+        public event NetClientReceivedEventHandler<NetObject> OnReceived;
+        public event NetClientDisconnectedEventHandler OnDisconnected;
+
+        public bool IsConnected
+        {
+            get
+            {
+                var s = stream;
+                return s != null && s.IsActive;
+            }
+        }
+
+        /// <summary>Connects to the server; throws SocketException when it cannot be reached.</summary>
+        public void Connect(IPAddress address, int port)
+        {
+            var client = new TcpClient(address.AddressFamily);
+            try
+            {
+                client.Connect(address, port);
+            }
+            catch (Exception)
+            {
+                client.Close();
+                throw;
+            }
+            var s = new NetObjectStream(client);
+            var g = Guid.NewGuid();
+            stream = s;
+            new Thread(() => ReadLoop(g, s)) { IsBackground = true, Name = "NetObjectClient" }.Start();
+        }
+
+        /// <summary>Connects to the server; false when it cannot be reached.</summary>
+        public bool TryConnect(IPAddress address, int port)
+        {
+            try
+            {
+                Connect(address, port);
+                return true;
+            }
+            catch (SocketException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>Sends one object; throws when not connected or the connection fails.</summary>
+        public void Send(NetObject data)
+        {
+            var s = stream;
+            if (s == null)
+            {
+                throw new InvalidOperationException("Not connected.");
+            }
+            s.Send(data);
+        }
+
+        public void Disconnect()
+        {
+            var s = stream;
+            if (s != null)
+            {
+                s.Close();
+            }
+        }
+
+        private void ReadLoop(Guid g, NetObjectStream s)
+        {
+            try
+            {
+                NetObject data;
+                while ((data = s.Receive()) != null)
+                {
+                    var h = OnReceived;
+                    if (h != null) h(this, new NetClientReceivedEventArgs<NetObject>(g, data));
+                }
+            }
+            catch (Exception)
+            {
+                // a broken connection, a frame that does not deserialize, or a failing handler ends the connection
+            }
+            s.Close();
+            var d = OnDisconnected;
+            if (d != null) d(this, new NetClientDisconnectedEventArgs(g));
+        }
+    }
+}
