@@ -39,7 +39,7 @@ namespace AppEventHandler.Handler
                 // when done.
                 Task.Factory.StartNew(() =>
                 {
-                    result.Appts = apptService.findAppts(evnt.StartDate, evnt.EndDate);
+                    result.Appts = apptService.findAppts(evnt.StartDate, evnt.EndDate, null, null);
                     apptLoaded = true;
 
                 });

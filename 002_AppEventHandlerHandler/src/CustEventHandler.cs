@@ -2,7 +2,6 @@ using AppEvent.Event;
 using AppEvent.Result;
 using AppEventHandler.Base;
 using AppResource;
-using Common.Enums;
 using Dto;
 using Service;
 using System;

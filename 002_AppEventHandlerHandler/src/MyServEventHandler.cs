@@ -1,7 +1,6 @@
 using AppEvent.Event;
 using AppEvent.Result;
 using AppEventHandler.Base;
-using Common.Enums;
 using Dto;
 using Service;
 using System;

@@ -1,8 +1,6 @@
 using AppEvent.Event;
 using AppEvent.Result;
 using AppEventHandler.Base;
-using Common.Enums;
-using Common.Logging;
 using Dto;
 using Service;
 using System;

@@ -6,7 +6,7 @@ namespace Dao
     /// Persisted entity; members are virtual so NHibernate can build lazy-loading proxies, and a
     /// non-virtual member would break proxy generation.
     /// </summary>
-    public class ClientInfo : Identifiable
+    public partial class ClientInfo : Identifiable
     {
         public ClientInfo()
             : base()

@@ -4,9 +4,8 @@ using Newtonsoft.Json;
 
 namespace Dao
 {
-    public class ClientInfo : Generic.Identifiable, SyncObj
+    public partial class ClientInfo : Generic.Identifiable, SyncObj
     {
-        public virtual string ClientId { get; set; }
         public virtual string ReferedBy { get; set; }
         public virtual string SecResourceId { get; set; }
         public virtual string VenderId { get; set; }

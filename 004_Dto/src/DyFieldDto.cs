@@ -3,7 +3,9 @@ using System;
 namespace Dto
 {
     [Serializable]
-    public class DyFieldDto
+    public class DyFieldDto : IdentifiableDto
     {
+        public string Name { get; set; }
+        public string Label { get; set; }
     }
 }

@@ -6,6 +6,7 @@ namespace Dto
     [Serializable]
     public class DyProperty
     {
+        public string FieldId { get; set; }
         public string DisplayLabel { get; set; }
         public string FieldValue { get; set; }
     }

@@ -6,5 +6,7 @@ namespace Dto
     [Serializable]
     public class GeneralMsgTmpl
     {
+        public string Subject { get; set; }
+        public string Body { get; set; }
     }
 }

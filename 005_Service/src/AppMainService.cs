@@ -7,7 +7,6 @@ using Dao;
 using Common;
 using Dto;
 using Microsoft.Win32;
-using Common.Excel;
 using Common.Util;
 using AppResource;
 using NHibernate;
@@ -428,7 +427,7 @@ namespace Service
 
         public string getDbVersion()
         {
-            return settingDao.GetValue(SettingKey.DBVersion.ToString());
+            return settingDao.GetValue(SettingKey.Database_Version.ToString());
         }
 
         public string getSettingValue(SettingKey key)

@@ -10,7 +10,6 @@ using Dao.Generic;
 using Dto;
 using AppResource;
 
-using LiteDB;
 
 namespace Service
 {

@@ -1,3 +1,4 @@
+using Common;
 using Dao;
 using Dto;
 using System;

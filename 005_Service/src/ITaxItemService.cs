@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Dao;
-using Dao.Impl;
 using Dto;
 using Common;
 using AppResource;

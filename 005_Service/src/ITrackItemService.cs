@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Dao;
-using Dao.Impl;
 using Dto;
 using Common;
 using AppResource;

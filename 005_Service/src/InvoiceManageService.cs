@@ -7,7 +7,6 @@ using Dao;
 using Common;
 using Common.Util;
 using AppResource;
-using Service.Exception;
 using Dto.ie;
 using Dao.Generic;
 

@@ -5,7 +5,6 @@ using Dao;
 using Dao.Generic;
 using NHibernate;
 using NHibernate.Util;
-using Dao.Util;
 using Common.Util;
 
 using Common;

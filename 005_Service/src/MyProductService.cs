@@ -5,7 +5,6 @@ using Dao.Generic;
 using NHibernate;
 using NHibernate.Util;
 using NHibernate.Linq;
-using Dao.Util;
 using Dto;
 
 using Common;

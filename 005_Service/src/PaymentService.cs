@@ -6,7 +6,6 @@ using Dto;
 using Dao.Generic;
 using Common.Util;
 using Common;
-using LiteDB;
 using Resource = AppResource.SchedulerResource;
 
 

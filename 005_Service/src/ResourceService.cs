@@ -73,7 +73,7 @@ namespace Service
             // baseQry ends with a space, so this clause can be appended directly.
             qry += "order by name asc ";
 
-            return QryToItems(resourceDao.QueryList(qry));
+            return QryToItems(resourceDao.QueryList(qry, null));
         }
 
         /// <summary>
@@ -377,7 +377,7 @@ namespace Service
             string sql = "select r.Title from resourceinfo r group by r.Title order by r.Title desc";
 
             IList<string> ret = new List<string>();
-            IList<Object> titles = resourceDao.QuerySingleColumn(sql);
+            IList<Object> titles = resourceDao.QuerySingleColumn(sql, null);
             if (titles != null)
             {
                 foreach (var t in titles)

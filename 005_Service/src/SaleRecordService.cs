@@ -9,7 +9,6 @@ using Dao;
 using Dao.Generic;
 using Dto;
 using Dto.ie;
-using Service.Exception;
 
 namespace Service
 {

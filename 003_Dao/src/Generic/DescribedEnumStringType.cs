@@ -39,7 +39,7 @@ namespace Dao.Generic
         /// Null is written as DBNull; any other value is cast to T, so a value of another type
         /// throws InvalidCastException.
         /// </summary>
-        public override void Set(IDbCommand cmd, object value, int index)
+        public override void Set(System.Data.Common.DbCommand cmd, object value, int index, NHibernate.Engine.ISessionImplementor session)
         {
             IDataParameter aDataParameter = (IDataParameter)cmd.Parameters[index];
 

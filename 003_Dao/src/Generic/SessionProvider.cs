@@ -47,7 +47,7 @@ namespace Dao.Generic
                     string dbConnStr = "User=SYSDBA;Password=masterkey;Database=" + AppUtil.DBFilePath + ";Dialect=3;ServerType=1;charset=utf8;Connection lifetime=15;Pooling=true;MinPoolSize=0;MaxPoolSize=50;clientlibrary=" + AppUtil.AppFb32DllPath;
                     String str64 = "User=SYSDBA;Password=masterkey;Database=" + AppUtil.DBFilePath + ";Dialect=3;ServerType=1;charset=utf8;Connection lifetime=15;Pooling=true;MinPoolSize=0;MaxPoolSize=50;clientlibrary=" + AppUtil.AppFb64DllPath;
 
-                    if (Environment.Is64BitProcess)
+                    if (System.Environment.Is64BitProcess)
                         dbConnStr = str64;
 
                     _config.DataBaseIntegration(c =>

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.Common;
 using Common.Util;
 using NHibernate.Engine;
 using NHibernate.Id;
@@ -19,6 +20,11 @@ namespace Dao.Generic
         {
             return ShortGuid.NewGuid();
         }
+
+        public System.Threading.Tasks.Task<object> GenerateAsync(ISessionImplementor session, object obj, System.Threading.CancellationToken cancellationToken)
+        {
+            return System.Threading.Tasks.Task.FromResult(Generate(session, obj));
+        }
     }
 
     /// <summary>
@@ -32,7 +38,7 @@ namespace Dao.Generic
             : base(SqlTypeFactory.Guid)
         { }
 
-        public override object Get(IDataReader rs, int index)
+        public override object Get(DbDataReader rs, int index, ISessionImplementor session)
         {
             // The provider may hand back a Guid, raw bytes or text depending on column type, so
             // each is converted separately.
@@ -48,9 +54,9 @@ namespace Dao.Generic
                 return new ShortGuid(new Guid(Convert.ToString(rs[index])));
         }
 
-        public override object Get(IDataReader rs, string name)
+        public override object Get(DbDataReader rs, string name, ISessionImplementor session)
         {
-            return Get(rs, rs.GetOrdinal(name));
+            return Get(rs, rs.GetOrdinal(name), session);
         }
 
         public override Type ReturnedClass
@@ -62,7 +68,7 @@ namespace Dao.Generic
         /// Binary columns need the byte form; any other parameter type receives the value
         /// unchanged.
         /// </summary>
-        public override void Set(IDbCommand cmd, object value, int index)
+        public override void Set(DbCommand cmd, object value, int index, ISessionImplementor session)
         {
             var parameter = (IDataParameter)cmd.Parameters[index];
             //Check whether it's a binary type or something else...

@@ -379,7 +379,7 @@ namespace Service.DbUpdates
             // tagged with the master location id.
             using (var db = new LiteDB.LiteDatabase(AppUtil.DBSecFilePath))
             {
-                LiteDB.LiteCollection<MyEvent> itemSecCol = db.GetCollection<MyEvent>("MyEvent");
+                LiteDB.ILiteCollection<MyEvent> itemSecCol = db.GetCollection<MyEvent>("MyEvent");
                 myEventList = itemSecCol.FindAll();
                 // When the collection is empty, the new event store is never opened.
                 if (myEventList != null && myEventList.Count() > 0)
@@ -399,7 +399,7 @@ namespace Service.DbUpdates
             IEnumerable<MyEventDef> myEventDefList = null;
             using (var db = new LiteDB.LiteDatabase(AppUtil.DBSecFilePath))
             {
-                LiteDB.LiteCollection<MyEventDef> itemSecCol = db.GetCollection<MyEventDef>("MyEventDef");
+                LiteDB.ILiteCollection<MyEventDef> itemSecCol = db.GetCollection<MyEventDef>("MyEventDef");
                 myEventDefList = itemSecCol.FindAll();
                 if (myEventDefList != null && myEventDefList.Count() > 0)
                 {
@@ -434,7 +434,7 @@ namespace Service.DbUpdates
                 // and nothing is copied.
                 using (var db = new LiteDB.LiteDatabase(AppUtil.TempSysLogPath))
                 {
-                    LiteDB.LiteCollection<SysLog> itemSecCol = db.GetCollection<SysLog>("SysLog");
+                    LiteDB.ILiteCollection<SysLog> itemSecCol = db.GetCollection<SysLog>("SysLog");
                     // Logs are loaded fully into an array, newest first, so insertion into the new
                     // store happens in that order.
                     SysLog[] itemSecColNew = itemSecCol.FindAll().OrderByDescending(x => x.CreatedAt).ToArray();

@@ -23,6 +23,8 @@ using Common.Util;
 using StartClient.Views;
 using AppEvent.Result;
 using ConnProxy;
+using Server.Util;
+using AppContext = MySchedular.Com.AppContext;
 namespace StartClient.ViewModels
 {
     [Export(typeof(LoadingViewModel))]

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using MySchedular;
 using MySchedular.Util;
-using MySchedular.ClientView;
 using AppResource;
 
 namespace StartClient.Views

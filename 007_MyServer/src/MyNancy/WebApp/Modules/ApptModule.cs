@@ -62,7 +62,7 @@ namespace MyNancy.WebApp.Modules
                 string locationId = null;
                 // Staff lacking the view-all permission are limited to their own location; a null
                 // location id means no location filter.
-                if (!HasPermission(Permission.ApptMaintenance_ViewAllVendor))
+                if (!HasPermission(Permission.MultipleBranch))
                 {
                     locationId = CurrentUser.VenderId;
                 }
@@ -116,7 +116,7 @@ namespace MyNancy.WebApp.Modules
                 }
 
                 string locationId = null;
-                if (!HasPermission(Permission.ApptMaintenance_ViewAllVendor))
+                if (!HasPermission(Permission.MultipleBranch))
                 {
                     locationId = CurrentUser.VenderId;
                 }

@@ -1,0 +1,11 @@
+using Dao.Generic;
+
+namespace Dao
+{
+    /// <summary>
+    /// Roles.
+    /// </summary>
+    public interface IAppRoleDao : IGenericDao<AppRole, string>
+    {
+    }
+}

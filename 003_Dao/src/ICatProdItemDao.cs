@@ -1,0 +1,11 @@
+using Dao.Generic;
+
+namespace Dao
+{
+    /// <summary>
+    /// Category-product links.
+    /// </summary>
+    public interface ICatProdItemDao : IGenericDao<CatProdItem, string>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Dao.Generic;
+
+namespace Dao
+{
+    /// <summary>
+    /// Products.
+    /// </summary>
+    public interface IMyProductDao : IGenericDao<MyProduct, string>
+    {
+    }
+}

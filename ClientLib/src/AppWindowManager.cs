@@ -1,0 +1,9 @@
+using Caliburn.Micro;
+
+namespace MySchedular
+{
+    /// <summary>The client's window manager.</summary>
+    public class AppWindowManager : WindowManager
+    {
+    }
+}
