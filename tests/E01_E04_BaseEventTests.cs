@@ -81,5 +81,18 @@ namespace Tests
             var load = (LicenseEventResult)DbFixture.Send(new LicenseEvent(LicenseEvent.Load));
             Assert.Equal("KEY-1,KEY-2", load.LicenseStr);
         }
+
+        [Fact]
+        public void EventController_HandlerExceptionBecomesFault()
+        {
+            // The master branch may not be deleted: the service throws, the controller answers
+            // with the event's own fault result carrying the message.
+            var list = (AppCfgEventResult)DbFixture.Send(new AppCfgEvent(AppCfgEvent.LoadVenderCfg));
+            var master = list.VenderCfgs.First(v => v.IsMaster);
+            var r = DbFixture.Send(new AppCfgEvent(AppCfgEvent.DeleteVenderCfgById) { VenderCfgId = master.Id, Op = "admin" });
+            Assert.IsType<AppCfgEventResult>(r);
+            Assert.False(r.Success);
+            Assert.False(string.IsNullOrEmpty(r.Msg));
+        }
     }
 }

@@ -1,10 +1,8 @@
 namespace Common
 {
-    /// <summary>Good, VALID and Authorized are one status (PLAN.md): the last two are other names of Good.</summary>
+    /// <summary>The state of a product's licence key (LicenseManager.GetLicenseStatus); Good is a valid, unexpired key.</summary>
     public enum LicenseStatus
     {
-        NotInstalled, InvalidKey, Expired, Good,
-        VALID = Good,
-        Authorized = Good
+        NotInstalled, InvalidKey, Expired, Good
     }
 }

@@ -564,6 +564,9 @@ namespace MyServer
                     MyServer.Com.AppContext.Instance.serverCfg.ServerPort,
                     MyServer.Com.AppContext.Instance.MaxClients);
 
+                checkerThread = new Thread(new ClientHearBeatChecker() { MainThread = this }.check) { IsBackground = true };
+                checkerThread.Start();
+
                 AppServerStatus = ServerStatus.Online;
             }
             catch (SocketException exp)
@@ -934,15 +937,15 @@ namespace MyServer
                 if (mEv.getName().Equals(AppEvent.Event.MsgEvent.ApptEntityChange)
                     || mEv.getName().Equals(AppEvent.Event.MsgEvent.EvntEntityChange))
                 {
-                    if (mEv.Dest.Equals(AppEvent.Event.MsgDest.AllClients)
-                        || mEv.Dest.Equals(AppEvent.Event.MsgDest.AllClientsExceptMe))
+                    if (mEv.Dest.Equals(AppEvent.Event.MsgDest.ALL_CONNECTION)
+                        || mEv.Dest.Equals(AppEvent.Event.MsgDest.OTHER_CONNECTION))
                     {
 
                         // Echo result to Other clients
                         var streams = server.ClientStreams.Keys;
                         foreach (var s in streams)
                         {
-                            if (!s.Equals(e.Guid) || !mEv.Dest.Equals(AppEvent.Event.MsgDest.AllClients))
+                            if (!s.Equals(e.Guid) || mEv.Dest.Equals(AppEvent.Event.MsgDest.ALL_CONNECTION))
                             {
                                 server.ClientStreams[s].Send(
                                             new NetObject()

@@ -1,5 +1,6 @@
 using System;
 using MyServer.Com;
+using AppContext = MyServer.Com.AppContext;
 using System.Threading;
 using MyServer.ViewModels;
 using Dto;

@@ -25,7 +25,7 @@ namespace MyServer.Com
             {
                 // Without a valid license the trial value _MaxClients applies.
                 LicenseStatus status = LicenseManager.Instance.GetLicenseStatus(MyProduct.RMCISS);
-                if (!status.Equals(LicenseStatus.VALID))
+                if (!status.Equals(LicenseStatus.Good))
                 {
                     return _MaxClients;
                 }
@@ -65,7 +65,7 @@ namespace MyServer.Com
             {
                 LicenseStatus status = LicenseManager.Instance.GetLicenseStatus(MyProduct.RMCISS);
                 // A valid license yields -1 instead of a count; otherwise the trial limit applies.
-                if (status.Equals(LicenseStatus.VALID))
+                if (status.Equals(LicenseStatus.Good))
                 {
                     return -1;
                 }
@@ -81,7 +81,7 @@ namespace MyServer.Com
             get
             {
                 LicenseStatus status = LicenseManager.Instance.GetLicenseStatus(MyProduct.RMCISS);
-                if (status.Equals(LicenseStatus.VALID))
+                if (status.Equals(LicenseStatus.Good))
                 {
                     return -1;
                 }

@@ -6,6 +6,7 @@ using Caliburn.Micro;
 using Common;
 using Common.Util;
 using MyServer.Com;
+using AppContext = MyServer.Com.AppContext;
 using MyServer.Serv;
 using MyServer.Util;
 using MyServer.Views;
@@ -149,7 +150,7 @@ namespace MyServer.ViewModels
             {
                 // Only an authorized server licence gets the thank-you text; every other status
                 // shows the trial information.
-                if (LicenseManager.Instance.GetLicenseStatus(MyProduct.ServerOnly).Equals(LicenseStatus.Authorized))
+                if (LicenseManager.Instance.GetLicenseStatus(MyProduct.ServerOnly).Equals(LicenseStatus.Good))
                     return SchedulerResource.Msg_Loading_LoadingThanks;
                 return SchedulerResource.Msg_Loading_ServerTrialInfo;
             }

@@ -1,6 +1,7 @@
 using Caliburn.Micro;
 using Dto;
 using MyServer.Com;
+using AppContext = MyServer.Com.AppContext;
 using MyServer.Serv;
 using MyServer.Util;
 using MyServer.Views;
