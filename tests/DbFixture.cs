@@ -18,6 +18,8 @@ namespace Tests
         public DbFixture()
         {
             AppUtil.CommonAppRoot = Path.Combine(Path.GetTempPath(), "scheduler-tests-" + Guid.NewGuid().ToString("N"));
+            // The embedded engine's lock files go to a folder of this run alone.
+            Environment.SetEnvironmentVariable("FIREBIRD_LOCK", Path.Combine(AppUtil.CommonAppRoot, "fblock"));
             Directory.CreateDirectory(AppUtil.AppDataPath);
             Directory.CreateDirectory(AppUtil.AppFileBodyPath);
             File.Copy(AppUtil.AppPreDbFilePath, AppUtil.DBFilePath);

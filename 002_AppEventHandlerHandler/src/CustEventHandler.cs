@@ -126,7 +126,7 @@ namespace AppEventHandler.Handler
                         CreatedAt = tr.CreatedAt,
                         CustId = tr.CustId,
                         VenderId = tr.VenderId,
-                        Info = tr.Desc
+                        Info = tr.Description
                     });
                 }
                 // Newest transactions come first.

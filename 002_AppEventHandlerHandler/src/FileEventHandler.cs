@@ -5,7 +5,7 @@ using AppEventHandler.Util;
 using Dto;
 using Service;
 using System;
-using System.Windows.Media.Imaging;
+using System.Drawing;
 
 namespace AppEventHandler.Handler
 {
@@ -46,9 +46,9 @@ namespace AppEventHandler.Handler
             {
                 // Get body
                 byte[] body = myfileService.getFileBodyByFileId(myEvent.FileId);
-                // The MemoryStream is never disposed; BitmapImage reads from it during EndInit
-                // inside ImgUtil.
-                BitmapImage img = ImgUtil.RotateRight(new System.IO.MemoryStream(body));
+                // The MemoryStream is never disposed; the Bitmap made inside ImgUtil reads from it
+                // until it is encoded.
+                Bitmap img = ImgUtil.RotateRight(new System.IO.MemoryStream(body));
                 // save body and file
                 myfileService.saveFileBody(myEvent.FileId, ImgUtil.ImageToByte(img));
                 img = null;

@@ -12,8 +12,8 @@ namespace Dao
     {
         public Appt()
         {
-            // New appointments start as OPEN.
-            Status = ApptStatus.OPEN;
+            // New appointments start as NEW.
+            Status = ApptStatus.NEW;
         }
         public virtual Int32 ApptNo { get; set; }
         public virtual string ClientId { get; set; }

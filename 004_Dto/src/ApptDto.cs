@@ -23,7 +23,7 @@ namespace Dto
         private DateTime _endTime;
 
         private DateTime? _closeAt;//Checked in at
-        private ApptStatus _status = ApptStatus.New;
+        private ApptStatus _status = ApptStatus.NEW;
 		
         private String _remark;
         private String _secResourceId; //employee as Slaver, eg Pedicure
@@ -36,7 +36,7 @@ namespace Dto
         /// </summary>
         public ApptDto():base()
         {
-            _status = ApptStatus.New;
+            _status = ApptStatus.NEW;
         }
        
         public Int32 ApptNo

@@ -4,8 +4,7 @@ using Common;
 namespace Dto
 {
     /// <summary>
-    /// A change of a customer's in-store credit, points or items. Description is written and Desc read
-    /// for the same text (GAPS.md 8.1); the callers are pointed at one name later.
+    /// A change of a customer's in-store credit, points or items.
     /// </summary>
     [Serializable]
     public class InStoreTransactionDto : IdentifiableDto
@@ -19,7 +18,6 @@ namespace Dto
         public string PaymentId { get; set; }
         public string InvoiceId { get; set; }
         public string Description { get; set; }
-        public string Desc { get; set; }
         public DateTime CreatedAt { get; set; }
     }
 }

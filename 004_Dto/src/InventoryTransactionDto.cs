@@ -13,6 +13,7 @@ namespace Dto
         public DateTime OriDate { get; set; }
         public string Remark { get; set; }
         public decimal Total { get; set; }
+        public bool IsReceive { get; set; }
         public IList<InventoryTransactionItemDto> Items { get; set; }
     }
 }

@@ -5,5 +5,8 @@ namespace Dto
     [Serializable]
     public class InventoryTransactionItemDto : IdentifiableDto
     {
+        public string ProdId { get; set; }
+        public decimal Quantity { get; set; }
+        public decimal UnitPrice { get; set; }
     }
 }

@@ -5,6 +5,7 @@ namespace Dto
     [Serializable]
     public class MedicalRecordDto : IdentifiableDto
     {
+        public string ApptId { get; set; }
         public string CustId { get; set; }
         public string Presentation { get; set; }
         public string MedicalHistory { get; set; }

@@ -117,10 +117,10 @@ namespace Dto
         {
             get
             {
-                // Any RateType other than the Amount name, including an empty one, falls to the
+                // Any RateType other than the HOURLY name, including an empty one, falls to the
                 // percentage label; a null RateType throws here. With HourRate 15 that branch
                 // shows "15% (" and the percentage text.
-                if (RateType.Equals(ResourceRateType.Amount.ToString()))
+                if (RateType.Equals(ResourceRateType.HOURLY.ToString()))
                     return SchedulerResource.C_Rate + ": " + SchedulerResource.C_CurrencySymbol + HourRate + "(" + SchedulerResource.RATETYPE_HOURLY + ")";
                 else
                     return SchedulerResource.C_Rate + ": " + HourRate + "% (" + SchedulerResource.RATETYPE_PERCENTAGE + ")";

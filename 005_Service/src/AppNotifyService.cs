@@ -81,9 +81,9 @@ namespace Service {
         }
 
         public void NotifyApptToCust(ClientDto cust, ApptDto appt, Common.NotifyType notifyType, Common.NotifyEventType notifyEvent) {
-            if(notifyEvent.Equals(Common.NotifyEventType.BOOKING)) {
+            if(notifyEvent.Equals(Common.NotifyEventType.Create)) {
             }
-            if(notifyType.Equals(Common.NotifyType.EMAIL)) {
+            if(notifyType.Equals(Common.NotifyType.Email)) {
             }
 
         }

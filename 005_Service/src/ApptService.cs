@@ -222,7 +222,7 @@ namespace Service{
 		public void CancelAppt(String apptId, String op){
 			Appt appt = apptDao.Get(apptId);
 			if(appt != null){
-				if(!appt.Status.Equals(ApptStatus.BOOKED) && !appt.Status.Equals(ApptStatus.PROCESSING))
+				if(!appt.Status.Equals(ApptStatus.NEW) && !appt.Status.Equals(ApptStatus.PROCESSING))
 					throw new System.Exception(SchedulerResource.ErrMsg_Appt_CancelAppt+" [ ID="+apptId+ ", " + SchedulerResource.C_Status + "="+appt.Status +"]");
 				
 				appt.Status = ApptStatus.CANCELLED;
@@ -294,7 +294,7 @@ namespace Service{
 		public void CheckInAppt(String apptId, String op){
 			Appt appt = apptDao.Get(apptId);
 			if(appt != null){
-				if(!appt.Status.Equals(ApptStatus.BOOKED))
+				if(!appt.Status.Equals(ApptStatus.NEW))
 					throw new System.Exception(SchedulerResource.ErrMsg_Appt_CheckInAppt+" [ ID="+apptId+ ", " + SchedulerResource.C_Status + "="+appt.Status +"]");
 
 				appt.Status = ApptStatus.PROCESSING;
@@ -312,7 +312,7 @@ namespace Service{
 				if(!appt.Status.Equals(ApptStatus.CANCELLED))
 					throw new System.Exception("Can't reopen, status:"+appt.Status);
 				
-				appt.Status = ApptStatus.BOOKED;
+				appt.Status = ApptStatus.NEW;
 				appt.UpdatedAt = DateTime.Now;
 				appt.UpdatedBy = op;
 				

@@ -37,7 +37,7 @@ namespace Service
             }
 
             IDictionary<string, object> paras = new Dictionary<string, object>();
-            paras.Add("para1", ApptStatus.Fullfilled.ToString());
+            paras.Add("para1", ApptStatus.CLOSED.ToString());
             if (startDate != null)
             {
                 // The time part is dropped, so the range always starts at midnight of the given
@@ -117,7 +117,7 @@ namespace Service
             }
 
             IDictionary<string, object> paras = new Dictionary<string, object>();
-            paras.Add("para1", ApptStatus.Fullfilled.ToString());
+            paras.Add("para1", ApptStatus.CLOSED.ToString());
             if (startDate != null)
             {
                 paras.Add("startDate", startDate.Value.Date);

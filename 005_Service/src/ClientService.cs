@@ -113,7 +113,7 @@ namespace Service
 
             // "1=1" lets every later condition begin with "and" whatever is present.
             strQuery += "where 1=1 ";
-            if (!string.IsNullOrEmpty(name) || !string.IsNullOrEmpty(tel) || !string.IsNullOrEmpty(fileNo))
+            if (!string.IsNullOrEmpty(name) || !string.IsNullOrEmpty(tel) || !string.IsNullOrEmpty(fileNo) || (clientNo > 0))
             {
                 strQuery += "and ( ";
                 if (!string.IsNullOrEmpty(name))

@@ -85,7 +85,7 @@ namespace Service {
             // Matching is by method name against the transaction type. Only the first method that
             // is tied to credit is applied, because of the break below.
             if (method.Name.Equals(transactionType)
-                && InStoreType.Credit.ToString().Equals(method.AssoTo)) {
+                && InStoreType.CREDIT_IN.ToString().Equals(method.AssoTo)) {
               // check if it's still available
               if (amount > inStoreService.getCreditsByCustId(clientId)) {
                 throw new Exception(Resource.Msg_InSuffcient_InStoreCredit);

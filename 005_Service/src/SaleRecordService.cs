@@ -199,7 +199,7 @@ namespace Service
         }
 
         /// <summary>
-        /// PER_HOUR pays HourRate for each hour of service minutes, for example 90 minutes at 20
+        /// HOURLY pays HourRate for each hour of service minutes, for example 90 minutes at 20
         /// gives 30. PERCMT treats HourRate as a percentage of Fee, for example 15 on a fee of 200
         /// gives 30. Any other rate type gives 0.
         /// </summary>
@@ -212,7 +212,7 @@ namespace Service
             decimal commission = new decimal(0);
 
             // Throws a NullReferenceException if the resource has no RateType.
-            if (resource.RateType.Equals(ResourceRateType.PER_HOUR.ToString()))
+            if (resource.RateType.Equals(ResourceRateType.HOURLY.ToString()))
             {
                 commission = (decimal)serviceMinutes / new decimal(60) * (decimal)resource.HourRate;
             }

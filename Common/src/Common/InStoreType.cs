@@ -1,5 +1,5 @@
 namespace Common
 {
-    /// <summary>Kind of an in-store transaction, stored as its member name. Credit is read where CREDIT_IN is written (GAPS.md 8.1).</summary>
-    public enum InStoreType { CREDIT_IN, POINT_IN, ITEM_IN, Credit }
+    /// <summary>Kind of an in-store transaction, stored as its member name; a payment method tied to in-store credit holds CREDIT_IN in AssoTo.</summary>
+    public enum InStoreType { CREDIT_IN, POINT_IN, ITEM_IN }
 }

@@ -1,5 +1,5 @@
 namespace Common
 {
-    /// <summary>BOOKING and Create are read and written for the same event (GAPS.md 8.1).</summary>
-    public enum NotifyEventType { Create, BOOKING, Modify, Cancel }
+    /// <summary>What an appointment notice is about; Create is a new booking (once also written BOOKING, GAPS.md 8.1).</summary>
+    public enum NotifyEventType { Create, Modify, Cancel }
 }

@@ -1,5 +1,5 @@
 namespace Common
 {
-    /// <summary>Email and EMAIL are both used for e-mail (GAPS.md 8.1).</summary>
-    public enum NotifyType { ALL, Email, EMAIL }
+    /// <summary>How a notice is sent; Email is e-mail (once also written EMAIL, GAPS.md 8.1).</summary>
+    public enum NotifyType { ALL, Email }
 }

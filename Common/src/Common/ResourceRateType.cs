@@ -1,5 +1,5 @@
 namespace Common
 {
-    /// <summary>Stored as text in ResourceInfo.RateType. BASE/HOURLY are written, PER_HOUR/PERCMT/Amount read (GAPS.md 8.1).</summary>
-    public enum ResourceRateType { BASE, HOURLY, PER_HOUR, PERCMT, Amount }
+    /// <summary>Stored as text in ResourceInfo.RateType: an hourly amount or a percentage of the fee.</summary>
+    public enum ResourceRateType { HOURLY, PERCMT }
 }

@@ -21,13 +21,12 @@ namespace Nancy
         public NancyEngine()
         {
             var types = LoadedTypes();
-            var bootstrapperType = types.FirstOrDefault(t => typeof(DefaultNancyBootstrapper).IsAssignableFrom(t)
-                && t != typeof(DefaultNancyBootstrapper) && !t.IsAbstract) ?? typeof(DefaultNancyBootstrapper);
+            var bootstrapperType = types.FirstOrDefault(t => IsConcrete(typeof(DefaultNancyBootstrapper), t)) ?? typeof(DefaultNancyBootstrapper);
             bootstrapper = (DefaultNancyBootstrapper)Activator.CreateInstance(bootstrapperType);
             bootstrapper.Initialise();
 
             // Each module is made once here to read its routes; requests get a module of their own.
-            foreach (var type in types.Where(t => typeof(NancyModule).IsAssignableFrom(t) && !t.IsAbstract
+            foreach (var type in types.Where(t => IsConcrete(typeof(NancyModule), t)
                 && t.GetConstructor(Type.EmptyTypes) != null))
             {
                 var module = (NancyModule)Activator.CreateInstance(type);
@@ -58,6 +57,20 @@ namespace Nancy
                 }
             }
             return types;
+        }
+
+        // A concrete subclass of baseType; a type whose base cannot be loaded here (a WPF view model
+        // under Mono) is not one.
+        private static bool IsConcrete(Type baseType, Type t)
+        {
+            try
+            {
+                return baseType.IsAssignableFrom(t) && t != baseType && !t.IsAbstract;
+            }
+            catch (TypeLoadException)
+            {
+                return false;
+            }
         }
 
         private static string FullPath(string modulePath, string route)

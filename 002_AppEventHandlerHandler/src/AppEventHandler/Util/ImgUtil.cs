@@ -1,64 +1,55 @@
 using System;
 using System.IO;
-using System.Windows.Media.Imaging;
+using System.Drawing;
+using System.Drawing.Imaging;
 
 namespace AppEventHandler.Util
 {
     /// <summary>
-    /// Image helpers built on WPF BitmapImage.
+    /// Image helpers built on System.Drawing (GDI+, libgdiplus under Mono).
     /// </summary>
     public class ImgUtil
     {
-        public static BitmapImage RotateLeft(Stream imageStream)
+        public static Bitmap RotateLeft(Stream imageStream)
         {
             return Rotate(imageStream, "left");
         }
 
-        public static BitmapImage RotateRight(Stream imageStream)
+        public static Bitmap RotateRight(Stream imageStream)
         {
             return Rotate(imageStream, "right");
         }
         
         /// <summary>
         /// Rotate270 turns left and Rotate90 turns right; any other direction string decodes
-        /// without rotation. The stream must stay readable until EndInit has run.
+        /// without rotation. The stream must stay readable as long as the bitmap is used.
         /// </summary>
-        private static BitmapImage Rotate(Stream imageStream, string p)
+        private static Bitmap Rotate(Stream imageStream, string p)
         {
-            BitmapImage bi = new BitmapImage();
-            bi.BeginInit();
-            bi.StreamSource = imageStream;
+            Bitmap bi = new Bitmap(imageStream);
             if (p == "left")
-                bi.Rotation = Rotation.Rotate270;
+                bi.RotateFlip(RotateFlipType.Rotate270FlipNone);
             else if (p == "right")
-                bi.Rotation = Rotation.Rotate90;
-            bi.EndInit();
+                bi.RotateFlip(RotateFlipType.Rotate90FlipNone);
             return bi;
         }
         
-        public static BitmapImage StreamToImg(Stream imageStream)
+        public static Bitmap StreamToImg(Stream imageStream)
         {
-            BitmapImage bi = new BitmapImage();
-            bi.BeginInit();
-            bi.StreamSource = imageStream;
-            bi.EndInit();
-            return bi;
+            return new Bitmap(imageStream);
         }
 
         /// <summary>
         /// Always re-encodes to JPEG with default encoder settings, so it is lossy and any rotation
         /// is baked into the pixels.
         /// </summary>
-        public static byte[] ImageToByte(BitmapImage imageSource)
+        public static byte[] ImageToByte(Bitmap imageSource)
         {
-            Stream stream = imageSource.StreamSource;
             Byte[] buffer = null;
             //Image -> ByteArray
-            JpegBitmapEncoder encoder = new JpegBitmapEncoder();
-            encoder.Frames.Add(BitmapFrame.Create(imageSource));
             using (MemoryStream ms = new MemoryStream())
             {
-                encoder.Save(ms);
+                imageSource.Save(ms, ImageFormat.Jpeg);
                 buffer = ms.ToArray();
             }
             return buffer;
@@ -67,15 +58,13 @@ namespace AppEventHandler.Util
         /// <summary>
         /// Same JPEG encoding as ImageToByte.
         /// </summary>
-        public static byte[] bitmapImageToJpg(BitmapImage img)
+        public static byte[] bitmapImageToJpg(Bitmap img)
         {
-            JpegBitmapEncoder jpgEncoder = new JpegBitmapEncoder();
             Guid photoID = System.Guid.NewGuid();
-            jpgEncoder.Frames.Add(BitmapFrame.Create(img));
 
             using (MemoryStream ms = new MemoryStream())
             {
-                jpgEncoder.Save(ms);
+                img.Save(ms, ImageFormat.Jpeg);
                 return ms.ToArray();
             }
         }

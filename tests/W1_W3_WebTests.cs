@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using AppEvent.Event;
+using AppEvent.Result;
+using Common;
+using Dto;
+using Nancy.Hosting.Self;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The web site started the way AppViewModel.DoStart starts it, on 127.0.0.1 and a free port.
+    /// </summary>
+    [Collection("db")]
+    public class W1_W3_WebTests : IDisposable
+    {
+        readonly NancyHost host;
+        readonly string baseUrl;
+
+        public W1_W3_WebTests(DbFixture db)
+        {
+            // MyServer's bootstrapper and modules are found among the loaded assemblies.
+            GC.KeepAlive(typeof(MyNancy.WebApp.MyBootStrapper));
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            baseUrl = "http://127.0.0.1:" + port;
+            var configuration = new HostConfiguration
+            {
+                UrlReservations = new UrlReservations() { CreateAutomatically = true },
+                EnableClientCertificates = true
+            };
+            host = new NancyHost(configuration, new Uri(baseUrl));
+            host.Start();
+        }
+
+        public void Dispose()
+        {
+            host.Stop();
+        }
+
+        HttpClient Client()
+        {
+            return new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(baseUrl) };
+        }
+
+        HttpResponseMessage SignIn(HttpClient c, string pass, string returnUrl)
+        {
+            return c.PostAsync("/login", new FormUrlEncodedContent(new Dictionary<string, string>
+            {
+                { "username", "admin" }, { "password", pass }, { "returnUrl", returnUrl }
+            })).Result;
+        }
+
+        static string Text(HttpResponseMessage r)
+        {
+            return r.Content.ReadAsStringAsync().Result;
+        }
+
+        static ApptItem NewAppt(DateTime start)
+        {
+            var col = ((ColumnEventResult)DbFixture.Send(new ColumnEvent(ColumnEvent.FindAll))).Items.First();
+            var serv = ((MyServEventResult)DbFixture.Send(new MyServEvent(MyServEvent.FindActive))).Services.First();
+            var cust = ((CustEventResult)DbFixture.Send(new CustEvent(CustEvent.FindAll))).Clients.First();
+            var vender = ((AppCfgEventResult)DbFixture.Send(new AppCfgEvent(AppCfgEvent.LoadVenderCfg))).VenderCfgs.First(v => v.IsMaster);
+            var appt = new ApptItem
+            {
+                ClientId = cust.Id, ResourceId = col.Id, ServiceId = serv.Id, ServiceName = serv.Name, Fee = serv.Fee,
+                StartTime = start, EndTime = start.AddMinutes(45), Status = ApptStatus.NEW, VenderId = vender.Id
+            };
+            var r = DbFixture.Send(new ApptEvent(ApptEvent.Merge) { Appt = appt, IgnoreConflict = true, Op = "admin" });
+            Assert.True(r.Success, r.Msg);
+            return appt;
+        }
+
+        [Fact]
+        public void W1_SignInAndOut()
+        {
+            var c = Client();
+            var r = c.GetAsync("/appt").Result;
+            Assert.Equal(HttpStatusCode.SeeOther, r.StatusCode);
+            Assert.StartsWith("/login?returnUrl=", r.Headers.Location.OriginalString);
+
+            var bad = SignIn(c, "wrong", "/appt");
+            Assert.Equal(HttpStatusCode.OK, bad.StatusCode);
+            Assert.Contains("not correct", Text(bad));
+
+            var ok = SignIn(c, "admin", "/appt");
+            Assert.Equal(HttpStatusCode.SeeOther, ok.StatusCode);
+            Assert.Equal("/appt", ok.Headers.Location.OriginalString);
+            var page = c.GetAsync("/appt").Result;
+            Assert.Equal(HttpStatusCode.OK, page.StatusCode);
+            Assert.Contains("admin", Text(page));
+
+            Assert.Equal(HttpStatusCode.SeeOther, c.GetAsync("/logout").Result.StatusCode);
+            Assert.Equal(HttpStatusCode.SeeOther, c.GetAsync("/appt").Result.StatusCode);
+        }
+
+        [Fact]
+        public void W2_DayPageListsTheDaysAppointments()
+        {
+            var appt = NewAppt(new DateTime(2031, 3, 1, 10, 15, 0));
+            var c = Client();
+            SignIn(c, "admin", "/appt");
+            string html = Text(c.GetAsync("/appt?dt=2031-03-01").Result);
+            Assert.Contains("10:15:00", html);
+            Assert.Contains(appt.ServiceName, html);
+            Assert.Contains("/appt?dt=2031-02-28", html);
+            Assert.Contains("/appt?dt=2031-03-02", html);
+        }
+
+        [Fact]
+        public void W3_DayListAsJson()
+        {
+            NewAppt(new DateTime(2031, 4, 2, 14, 0, 0));
+            var c = Client();
+            SignIn(c, "admin", "/appt");
+            var json = JObject.Parse(Text(c.GetAsync("/appt/list?dt=2031-04-02").Result));
+            Assert.Equal("true", (string)json["success"]);
+            Assert.Equal(1, (int)json["total"]);
+            Assert.Equal("14:00:00", (string)json["rows"][0]["start"]);
+            Assert.Equal(45.0, (double)json["rows"][0]["length"]);
+
+            // A dt that is not yyyy-MM-dd makes the route's own parsing fail: the request ends in an error.
+            Assert.Equal(HttpStatusCode.InternalServerError, c.GetAsync("/appt/list?dt=2031-xx-02").Result.StatusCode);
+        }
+    }
+}
