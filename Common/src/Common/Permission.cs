@@ -6,7 +6,6 @@ namespace Common
         ViewCalendar, CreateAppt, ViewOwnAppt, ModifyAppt, ViewInvoice, DeleteInvoice, CreateInvoice,
         DoPayment, ModifyPayment, BillingAndInvoice, ManageBilling, ManageInvoice, ManagePayment,
         ManageSaleRecord, ManageASR, ManageCustomers, QuickReport, Setting, ManageData, CreateCus,
-        ModifyCus, RemoveCus, MultipleBranch, ManageVender, AddInStoreItemDirect, RemoveInStoreItem,
-        ApptMaintenance_ViewAllVendor
+        ModifyCus, RemoveCus, MultipleBranch, ManageVender, AddInStoreItemDirect, RemoveInStoreItem
     }
 }
