@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using AppEvent.Event;
 using AppEventHandler.Base;
+using AppEvent.Result;
 using Common.Util;
 using Xunit;
 
@@ -39,5 +41,35 @@ namespace Tests
     [CollectionDefinition("db")]
     public class DbCollection : ICollectionFixture<DbFixture>
     {
+    }
+
+    /// <summary>Shortcuts the event tests share.</summary>
+    public static class Events
+    {
+        public static T Ok<T>(IGenericEvent e) where T : EventResult
+        {
+            var r = DbFixture.Send(e);
+            Assert.True(r.Success, e.getName() + ": " + r.Msg);
+            return (T)r;
+        }
+
+        public static string Fault(IGenericEvent e)
+        {
+            var r = DbFixture.Send(e);
+            Assert.False(r.Success);
+            return r.Msg;
+        }
+
+        /// <summary>A name no other test uses.</summary>
+        public static string U(string s)
+        {
+            return s + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        /// <summary>The id of the master branch that Prepare made.</summary>
+        public static string Vender()
+        {
+            return Ok<AppCfgEventResult>(new AppCfgEvent(AppCfgEvent.LoadVenderCfg)).VenderCfgs.First(v => v.IsMaster).Id;
+        }
     }
 }

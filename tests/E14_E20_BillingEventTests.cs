@@ -8,6 +8,8 @@ using Common;
 using Dto;
 using Xunit;
 
+using static Tests.Events;
+
 namespace Tests
 {
     [Collection("db")]
@@ -18,30 +20,6 @@ namespace Tests
         public E14_E20_BillingEventTests(DbFixture db)
         {
             this.db = db;
-        }
-
-        static T Ok<T>(IGenericEvent e) where T : EventResult
-        {
-            var r = DbFixture.Send(e);
-            Assert.True(r.Success, r.Msg);
-            return (T)r;
-        }
-
-        static string Fault(IGenericEvent e)
-        {
-            var r = DbFixture.Send(e);
-            Assert.False(r.Success);
-            return r.Msg;
-        }
-
-        static string U(string s)
-        {
-            return s + Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
-
-        static string Vender()
-        {
-            return Ok<AppCfgEventResult>(new AppCfgEvent(AppCfgEvent.LoadVenderCfg)).VenderCfgs.First(v => v.IsMaster).Id;
         }
 
         static string NewCust()

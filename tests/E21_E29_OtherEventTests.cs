@@ -14,6 +14,8 @@ using Common;
 using Dto;
 using Xunit;
 
+using static Tests.Events;
+
 namespace Tests
 {
     [Collection("db")]
@@ -21,22 +23,10 @@ namespace Tests
     {
         public E21_E29_OtherEventTests(DbFixture db) { }
 
-        static T Ok<T>(IGenericEvent e) where T : EventResult
-        {
-            var r = DbFixture.Send(e);
-            Assert.True(r.Success, r.Msg);
-            return (T)r;
-        }
-
         static string NewCust(string name, string email = null, string referredBy = null)
         {
             var c = new ClientDto { FirstName = name, LastName = "Test", Email = email, ReferredBy = referredBy };
             return (string)Ok<CustEventResult>(new CustEvent(CustEvent.Create) { Cust = c, Op = "admin" }).Data;
-        }
-
-        static string Vender()
-        {
-            return Ok<AppCfgEventResult>(new AppCfgEvent(AppCfgEvent.LoadVenderCfg)).VenderCfgs.First(v => v.IsMaster).Id;
         }
 
         static ApptItem NewAppt(string custId, DateTime start, string colId = null)

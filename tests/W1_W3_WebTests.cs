@@ -12,6 +12,8 @@ using Nancy.Hosting.Self;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
+using static Tests.Events;
+
 namespace Tests
 {
     /// <summary>
@@ -66,17 +68,15 @@ namespace Tests
 
         static ApptItem NewAppt(DateTime start)
         {
-            var col = ((ColumnEventResult)DbFixture.Send(new ColumnEvent(ColumnEvent.FindAll))).Items.First();
-            var serv = ((MyServEventResult)DbFixture.Send(new MyServEvent(MyServEvent.FindActive))).Services.First();
-            var cust = ((CustEventResult)DbFixture.Send(new CustEvent(CustEvent.FindAll))).Clients.First();
-            var vender = ((AppCfgEventResult)DbFixture.Send(new AppCfgEvent(AppCfgEvent.LoadVenderCfg))).VenderCfgs.First(v => v.IsMaster);
+            var col = Ok<ColumnEventResult>(new ColumnEvent(ColumnEvent.FindAll)).Items.First();
+            var serv = Ok<MyServEventResult>(new MyServEvent(MyServEvent.FindActive)).Services.First();
+            var cust = Ok<CustEventResult>(new CustEvent(CustEvent.FindAll)).Clients.First();
             var appt = new ApptItem
             {
                 ClientId = cust.Id, ResourceId = col.Id, ServiceId = serv.Id, ServiceName = serv.Name, Fee = serv.Fee,
-                StartTime = start, EndTime = start.AddMinutes(45), Status = ApptStatus.NEW, VenderId = vender.Id
+                StartTime = start, EndTime = start.AddMinutes(45), Status = ApptStatus.NEW, VenderId = Vender()
             };
-            var r = DbFixture.Send(new ApptEvent(ApptEvent.Merge) { Appt = appt, IgnoreConflict = true, Op = "admin" });
-            Assert.True(r.Success, r.Msg);
+            Ok<ApptEventResult>(new ApptEvent(ApptEvent.Merge) { Appt = appt, IgnoreConflict = true, Op = "admin" });
             return appt;
         }
 

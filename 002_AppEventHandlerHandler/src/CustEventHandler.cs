@@ -64,6 +64,12 @@ namespace AppEventHandler.Handler
                 result.Clients = clientService.GetAllPatients();
             }
 
+            // Count
+            if(Event.getName().Equals(CustEvent.Count))
+            {
+                result.Count = clientService.GetRecordsCount();
+            }
+
             // FindAllForExport
             if(Event.getName().Equals(CustEvent.FindAllForExport))
             {

@@ -69,8 +69,7 @@ namespace AppEventHandler.Handler
             {
                 myProductService.deleteById(p.ProductId, p.Op);
             }
-            // This branch matches a MyServEvent name while reading CatId from the ProductEvent.
-            if(Event.getName().Equals(MyServEvent.FindByCatId))
+            if(Event.getName().Equals(ProductEvent.FindByCatId))
             {
                 r.Products = myProductService.findAllProdsByCat(p.CatId);
             }
