@@ -1,11 +1,12 @@
 using System.Net;
-using System.Net.Sockets;
 using AppEvent.Event;
 using AppEvent.Result;
 using ConnProxy;
 using Dto;
 using NetSockets;
 using Xunit;
+
+using static Tests.Events;
 
 namespace Tests
 {
@@ -14,15 +15,6 @@ namespace Tests
     {
         public C2_ClientConnectionTests(DbFixture db)
         {
-        }
-
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
         }
 
         [Fact]

@@ -1,8 +1,9 @@
 using System.Net;
-using System.Net.Sockets;
 using AppResource;
 using LocalService;
 using Xunit;
+
+using static Tests.Events;
 
 namespace Tests
 {
@@ -15,13 +16,8 @@ namespace Tests
         [Fact]
         public void C4_ServerMsgAndAdFallBackWhenSiteUnreachable()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int closedPort = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-
             IWebProxy before = WebRequest.DefaultWebProxy;
-            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", closedPort);
+            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", FreePort());
             try
             {
                 var service = new UtilService();

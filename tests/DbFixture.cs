@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using AppEvent.Event;
 using AppEventHandler.Base;
 using AppEvent.Result;
@@ -64,6 +66,16 @@ namespace Tests
         public static string U(string s)
         {
             return s + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        /// <summary>A port of 127.0.0.1 that nothing listens on now.</summary>
+        public static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
         }
 
         /// <summary>The id of the master branch that Prepare made.</summary>

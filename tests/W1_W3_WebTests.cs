@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using AppEvent.Event;
 using AppEvent.Result;
 using Common;
@@ -29,11 +28,7 @@ namespace Tests
         {
             // MyServer's bootstrapper and modules are found among the loaded assemblies.
             GC.KeepAlive(typeof(MyNancy.WebApp.MyBootStrapper));
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            baseUrl = "http://127.0.0.1:" + port;
+            baseUrl = "http://127.0.0.1:" + FreePort();
             var configuration = new HostConfiguration
             {
                 UrlReservations = new UrlReservations() { CreateAutomatically = true },

@@ -23,20 +23,20 @@ namespace Service {
             NotifyCfg cfg = getNotifyCfg();
             try {
                 if (cust != null && cfg.Cust != null && cfg.Cust.HasAutoNotify(evnt))
-                    NotifyCustAppt(evnt, appt, cust, res);
+                    NotifyAppt(cfg.EmailCfg, evnt, appt, cust, res, cust.Email);
                 if (res != null && cfg.Resource != null && cfg.Resource.HasAutoNotify(evnt))
-                    NotifyResourceAppt(evnt, appt, cust, res);
+                    NotifyAppt(cfg.EmailCfg, evnt, appt, cust, res, res.Email);
             } catch (Exception e) {
                 Console.Error.WriteLine("Auto notify " + evnt + " failed: " + e.Message);
             }
         }
 
         public void NotifyCustAppt(Common.NotifyEventType evnt, ApptDto dto, ClientDto cust, ResourceInfoDto res) {
-            NotifyAppt(evnt, dto, cust, res, cust.Email);
+            NotifyAppt(getNotifyCfg().EmailCfg, evnt, dto, cust, res, cust.Email);
         }
 
         public void NotifyResourceAppt(Common.NotifyEventType evnt, ApptDto dto, ClientDto cust, ResourceInfoDto res) {
-            NotifyAppt(evnt, dto, cust, res, res.Email);
+            NotifyAppt(getNotifyCfg().EmailCfg, evnt, dto, cust, res, res.Email);
         }
 
         /// <summary>
@@ -44,8 +44,7 @@ namespace Service {
         /// made from the appointment. In a template, {ApptNo}, {Cust}, {Staff}, {Service}, {Start},
         /// {End} and {Remark} stand for the appointment's values.
         /// </summary>
-        private void NotifyAppt(Common.NotifyEventType evnt, ApptDto appt, ClientDto cust, ResourceInfoDto res, string destEmail) {
-            EmailCfg emailCfg = getNotifyCfg().EmailCfg;
+        private void NotifyAppt(EmailCfg emailCfg, Common.NotifyEventType evnt, ApptDto appt, ClientDto cust, ResourceInfoDto res, string destEmail) {
             if (emailCfg == null || !emailCfg.IsEnabled) return;
 
             string custName = cust == null ? "" : cust.FullName;

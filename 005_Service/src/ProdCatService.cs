@@ -230,14 +230,7 @@ namespace Service
         /// </summary>
         private IList<CatProdItem> findLinks(string catId, string prodId)
         {
-            string sql = "select ID from CATPRODITEM where CATID = :catId";
-            IDictionary<string, object> paras = new Dictionary<string, object> { { "catId", catId } };
-            if (prodId != null)
-            {
-                sql += " and PRODID = :prodId";
-                paras.Add("prodId", prodId);
-            }
-            return catProdDao.QuerySingleColumn(sql, paras).Select(id => catProdDao.Get(id.ToString())).ToList();
+            return catProdDao.List().Where(l => l.CatId == catId && (prodId == null || l.ProdId == prodId)).ToList();
         }
 
         private static IEnumerable<string> splitIds(string prodIds)

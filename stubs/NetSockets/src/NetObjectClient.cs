@@ -81,19 +81,11 @@ namespace NetSockets
 
         private void ReadLoop(Guid g, NetObjectStream s)
         {
-            try
+            s.ReceiveAll(data =>
             {
-                NetObject data;
-                while ((data = s.Receive()) != null)
-                {
-                    var h = OnReceived;
-                    if (h != null) h(this, new NetClientReceivedEventArgs<NetObject>(g, data));
-                }
-            }
-            catch (Exception)
-            {
-                // a broken connection, a frame that does not deserialize, or a failing handler ends the connection
-            }
+                var h = OnReceived;
+                if (h != null) h(this, new NetClientReceivedEventArgs<NetObject>(g, data));
+            });
             s.Close();
             var d = OnDisconnected;
             if (d != null) d(this, new NetClientDisconnectedEventArgs(g));

@@ -156,19 +156,11 @@ namespace NetSockets
 
         private void ReadLoop(Guid guid, NetObjectStream stream)
         {
-            try
+            stream.ReceiveAll(data =>
             {
-                NetObject data;
-                while ((data = stream.Receive()) != null)
-                {
-                    var h = OnReceived;
-                    if (h != null) h(this, new NetClientReceivedEventArgs<NetObject>(guid, data));
-                }
-            }
-            catch (Exception)
-            {
-                // a broken connection, a frame that does not deserialize, or a failing handler ends this client
-            }
+                var h = OnReceived;
+                if (h != null) h(this, new NetClientReceivedEventArgs<NetObject>(guid, data));
+            });
             Drop(guid, stream);
         }
 

@@ -84,6 +84,25 @@ namespace NetSockets
             }
         }
 
+        /// <summary>
+        /// Hands each object that arrives to received until the other side closes; a broken
+        /// connection, a frame that does not deserialize, or a failing handler also ends it.
+        /// </summary>
+        internal void ReceiveAll(Action<NetObject> received)
+        {
+            try
+            {
+                NetObject data;
+                while ((data = Receive()) != null)
+                {
+                    received(data);
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
         /// <summary>Closes the connection; true only for the call that closed it.</summary>
         internal bool Close()
         {
