@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -23,9 +24,12 @@ namespace Tests
     {
         readonly NancyHost host;
         readonly string baseUrl;
+        readonly CultureInfo culture = CultureInfo.DefaultThreadCurrentCulture;
 
         public W1_W3_WebTests(DbFixture db)
         {
+            // A named culture, as on a real server: the site's views must be found under it too.
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("en-US");
             // MyServer's bootstrapper and modules are found among the loaded assemblies.
             GC.KeepAlive(typeof(MyNancy.WebApp.MyBootStrapper));
             baseUrl = "http://127.0.0.1:" + FreePort();
@@ -41,6 +45,7 @@ namespace Tests
         public void Dispose()
         {
             host.Stop();
+            CultureInfo.DefaultThreadCurrentCulture = culture;
         }
 
         HttpClient Client()

@@ -201,7 +201,7 @@ ALTER TABLE MEDICALRECORD ADD CONSTRAINT UNQ1_MEDICALRECORD UNIQUE (APPTID) ;
 ALTER TABLE MEDICALRECORD ADD CONSTRAINT PK_MEDICALRECORD PRIMARY KEY (ID) ;
 ALTER TABLE MYFILE ADD FILESIZE INTEGER ;
 
-/* ---- Views the code reads but no step creates (SCHEMA.md 6.1) ---- */
+/* ---- Views the code reads but no step creates ---- */
 /* PAID is 0, not NULL, for an invoice with no payment: InvoiceManageService selects "paid.paid = 0". */
 CREATE OR ALTER VIEW INVOICE_PAID (ID, PAID) AS
   select i.id, coalesce(sum(p.amount),0) from invoice i

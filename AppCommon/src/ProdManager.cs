@@ -13,7 +13,7 @@ namespace Common.Util
 
         public string ProductVer { get { return "2.2.2"; } }
 
-        /// <summary>The database version this program expects (SCHEMA.md).</summary>
+        /// <summary>The database version this program expects.</summary>
         public string DbVersion { get { return "2.2.2"; } }
 
         public string ProductInfo { get { return "Version " + ProductVer + ", database " + DbVersion; } }

@@ -1,5 +1,5 @@
 namespace Common
 {
-    /// <summary>How a notice is sent; Email is e-mail (once also written EMAIL, GAPS.md 8.1).</summary>
+    /// <summary>How a notice is sent; Email is e-mail.</summary>
     public enum NotifyType { ALL, Email }
 }

@@ -1,8 +1,7 @@
 namespace Common
 {
     /// <summary>
-    /// Keys of APPSETTING rows; a key is stored as the member name. Database_Version is the version key
-    /// (SCHEMA.md top).
+    /// Keys of APPSETTING rows; a key is stored as the member name. Database_Version is the version key.
     /// </summary>
     public enum SettingKey
     {

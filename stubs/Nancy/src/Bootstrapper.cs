@@ -29,9 +29,12 @@ namespace Nancy
 
     public class NancyConventions
     {
-        /// <summary>Each returns a path under the root path (without ".html"); the first one that names a file wins.</summary>
+        /// <summary>
+        /// Each returns a path under the root path (without ".html"); the first one that names a file wins.
+        /// Nancy's default place, Views/&lt;view&gt;, comes before what a program adds.
+        /// </summary>
         public IList<Func<string, object, ViewLocationContext, string>> ViewLocationConventions { get; set; }
-            = new List<Func<string, object, ViewLocationContext, string>>();
+            = new List<Func<string, object, ViewLocationContext, string>> { (viewName, model, context) => "Views/" + viewName };
     }
 
     /// <summary>The host finds the one subclass of this in the loaded assemblies and starts it.</summary>
