@@ -77,6 +77,18 @@ namespace Tests
             return made.Invoice.Invoice;
         }
 
+        /// <summary>Invoices Shampoo x3 at 15 with 5% GST and Gel x1 at 12 (57.00 + 2.25 tax); returns the invoice id.</summary>
+        internal static string InvoicedUnits(string billTo, string shipTo, string venderId)
+        {
+            var shampoo = new SaleRecordDto { ProductName = "Shampoo", UnitPrice = 15, Qty = 3, ClientId = shipTo, VenderId = venderId };
+            shampoo.AddTax("GST", 5);
+            var gel = new SaleRecordDto { ProductName = "Gel", UnitPrice = 12, Qty = 1, ClientId = shipTo, VenderId = venderId };
+            return Ok<InvoiceEventResult>(new InvoiceEvent(InvoiceEvent.Create)
+            {
+                SaleRecords = new List<SaleRecordDto> { shampoo, gel }, ShipTo = shipTo, BillTo = billTo, VenderId = venderId, Op = "admin"
+            }).Id;
+        }
+
         static PaymentEvent Pay(InvoiceDto inv, string custId, decimal amount, string type)
         {
             return new PaymentEvent(PaymentEvent.Pay) { InvoiceId = inv.Id, AccountId = custId, Amount = amount, PayType = type, VenderId = inv.VenderId, Op = "admin" };
@@ -107,6 +119,14 @@ namespace Tests
             Assert.Equal(132m, item.Total);
             Assert.Equal(132m, item.Balance);
             Assert.NotNull(Listed(InvoiceEvent.GetAllInvoiceItem, inv.Id));
+
+            // Lines of several units, billed to one customer and shipped to another.
+            var archer = new ClientDto { FirstName = "Ann", LastName = U("Archer"), VenderId = Vender() };
+            Ok<CustEventResult>(new CustEvent(CustEvent.Create) { Cust = archer, Op = "admin" });
+            var units = Listed(InvoiceEvent.GetAllInvoiceItem, InvoicedUnits(custId, archer.Id, Vender()));
+            Assert.Equal(59.25m, units.Total);
+            Assert.StartsWith("Payer, ", units.BillToName);
+            Assert.StartsWith(archer.LastName + ", Ann", units.ShipToName);
         }
 
         [Fact]

@@ -44,9 +44,9 @@ namespace Tests
             return ev;
         }
 
-        static void SaveEmailCfg(bool enabled, int port)
+        static void SaveEmailCfg(bool enabled, int port, NotifyTypeCfg custAuto = null)
         {
-            var cfg = new NotifyCfg { EmailCfg = new EmailCfg { IsEnabled = enabled, SenderEmail = "shop@example.com", SmtpServer = "127.0.0.1", SmtpPort = port.ToString() } };
+            var cfg = new NotifyCfg { Cust = custAuto, EmailCfg = new EmailCfg { IsEnabled = enabled, SenderEmail = "shop@example.com", SmtpServer = "127.0.0.1", SmtpPort = port.ToString() } };
             Ok<AppCfgEventResult>(new AppCfgEvent(AppCfgEvent.UpdateNotifyCfg) { NotifyCfg = cfg });
         }
 
@@ -154,16 +154,21 @@ namespace Tests
         {
             string email = Guid.NewGuid().ToString("N") + "@example.com";
             string custId = NewCust("Mail", email);
-            var appt = NewAppt(custId, DateTime.Today.AddDays(5).AddHours(9));
+            ApptItem appt;
             using (var sink = new SmtpSink())
             {
-                SaveEmailCfg(true, sink.Port);
+                var auto = new NotifyTypeCfg();
+                auto.AddAutoNotify(NotifyEventType.Create);
+                SaveEmailCfg(true, sink.Port, auto);
+                // Customers are set to be told of new bookings: booking sends the Create notice itself.
+                appt = NewAppt(custId, DateTime.Today.AddDays(5).AddHours(9));
                 Ok<NotifyEventResult>(new NotifyEvent(NotifyEvent.ApptNew) { ApptId = appt.Id, DestId = custId, NotifyType = NotifyType.Email });
                 Ok<NotifyEventResult>(new NotifyEvent(NotifyEvent.ApptCancel) { ApptId = appt.Id, DestId = custId, NotifyType = NotifyType.Email });
-                Assert.Equal(2, sink.Mails.Count);
+                Assert.Equal(3, sink.Mails.Count);
                 Assert.All(sink.Mails, m => Assert.Contains("RCPT TO:<" + email + ">", m));
                 Assert.Contains("Create", sink.Mails[0]);
-                Assert.Contains("Cancel", sink.Mails[1]);
+                Assert.Contains("Create", sink.Mails[1]);
+                Assert.Contains("Cancel", sink.Mails[2]);
             }
             SaveEmailCfg(false, 25);
             var off = DbFixture.Send(new NotifyEvent(NotifyEvent.ApptNew) { ApptId = appt.Id, DestId = custId, NotifyType = NotifyType.Email });
@@ -174,10 +179,16 @@ namespace Tests
         [Fact]
         public void E26_ReportsReturnFigures()
         {
-            var ar = Ok<ReportEventResult>(new ReportEvent(ReportEvent.ARReport) { StartDate = new DateTime(2001, 1, 1), EndDate = new DateTime(2001, 1, 31) });
-            Assert.Equal(new[] { "InvoicePaid", "InvoiceSubTotal", "InvoiceTotal" }, ar.ARReportAItems.Keys.OrderBy(k => k));
-            Assert.All(ar.ARReportAItems.Values, v => Assert.Equal(0m, v));
-            Assert.Empty(ar.PaySums);
+            // Invoices of a vendor of their own, so that no other test's invoices are counted.
+            string vender = U("v"), custId = NewCust("AR");
+            string inv = E14_E20_BillingEventTests.InvoicedUnits(custId, custId, vender);
+            Ok<PaymentEventResult>(new PaymentEvent(PaymentEvent.Pay) { InvoiceId = inv, AccountId = custId, Amount = 50, PayType = "CASH", VenderId = vender, Op = "admin" });
+            var ar = Ok<ReportEventResult>(new ReportEvent(ReportEvent.ARReport) { StartDate = DateTime.Today, EndDate = DateTime.Today, VenderId = vender });
+            Assert.Equal(57m, ar.ARReportAItems["InvoiceSubTotal"]);
+            Assert.Equal(2.25m, ar.ARReportAItems["GST"]);
+            Assert.Equal(59.25m, ar.ARReportAItems["InvoiceTotal"]);
+            Assert.Equal(50m, ar.ARReportAItems["InvoicePaid"]);
+            Assert.Equal(50m, ar.PaySums.Values.Single());
             string refBy = Guid.NewGuid().ToString("N");
             NewCust("Ref1", null, refBy);
             NewCust("Ref2", null, refBy);
@@ -278,7 +289,11 @@ namespace Tests
                 Assert.Null(Ok<NotifyEventResult>(new NotifyEvent(NotifyEvent.ApptNew) { ApptId = appt.Id, DestId = staff.Id }).Msg);
                 // DestId chooses the receiver: the staff member of the appointment.
                 Ok<NotifyEventResult>(new NotifyEvent(NotifyEvent.ApptNew) { ApptId = appt.Id, DestId = staff.Id, NotifyType = NotifyType.Email });
-                Assert.Contains("RCPT TO:<" + staffMail + ">", sink.Mails.Single());
+                // A cancel notice goes to the staff member too.
+                Ok<NotifyEventResult>(new NotifyEvent(NotifyEvent.ApptCancel) { ApptId = appt.Id, DestId = staff.Id, NotifyType = NotifyType.Email });
+                Assert.Equal(2, sink.Mails.Count);
+                Assert.All(sink.Mails, m => Assert.Contains("RCPT TO:<" + staffMail + ">", m));
+                Assert.Contains("Cancel", sink.Mails[1]);
             }
             SaveEmailCfg(false, 25);
 

@@ -96,7 +96,7 @@ namespace AppEventHandler.Handler
                     if (evnt.IgnoreConflict || !result.FoundApptConflict)
                     {
                         apptService.createAppt(evnt.Appt, evnt.Op);
-                        notifyService.AutoNotifyAppt(NotifyEventType.Modify,
+                        notifyService.AutoNotifyAppt(NotifyEventType.Create,
                             apptService.getApptById(evnt.Appt.Id),
                             clientService.FindPatientById(evnt.Appt.ClientId),
                             resourceService.findResourceById(evnt.Appt.ResourceId));

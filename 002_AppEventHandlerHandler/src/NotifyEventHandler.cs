@@ -79,9 +79,7 @@ namespace AppEventHandler.Handler
                     }
 
                     ApptDto dto = apptService.getApptById(p.ApptId);
-                    // For a cancel the customer is looked up by DestId, unlike the new-appointment
-                    // branch; the match test just below depends on this.
-                    ClientDto cust = clientService.FindPatientById(p.DestId);
+                    ClientDto cust = clientService.FindPatientById(dto.ClientId);
                     ResourceInfoDto res = resourceService.findResourceById(dto.ResourceId);
                     if (cust.Id.Equals(p.DestId))
                     {

@@ -24,7 +24,7 @@ namespace Service
         /// id. QryToItems reads this select by index 0 to 13. Client c joins on shipto and cc joins
         /// on billto, so BillToName comes from cc.
         /// </summary>
-        private string baseQry = "select i.Id, i.InvoiceNo, i.billto, coalesce(c.lastname,'')||', '||coalesce(c.firstname,'')||' ('||c.patientno||')' as BillToName,  i.shipto, coalesce(cc.lastname,'')||', '||coalesce(cc.firstname,'')||' ('||cc.patientno||')'  as ShipToName, i.remark, i.billingdate, i.isvalid, i.comments, total.total, paid.paid, i.VenderId, vc.Name as VenderName from Invoice i left join VenderCfg vc on vc.Id = i.VenderId left join Invoice_Total total on total.id = i.id left join Invoice_Paid paid on paid.id = i.id left join Client c on c.Id = i.shipto left join Client cc on cc.Id = i.billto ";
+        private string baseQry = "select i.Id, i.InvoiceNo, i.billto, coalesce(cc.lastname,'')||', '||coalesce(cc.firstname,'')||' ('||cc.patientno||')' as BillToName,  i.shipto, coalesce(c.lastname,'')||', '||coalesce(c.firstname,'')||' ('||c.patientno||')'  as ShipToName, i.remark, i.billingdate, i.isvalid, i.comments, total.total, paid.paid, i.VenderId, vc.Name as VenderName from Invoice i left join VenderCfg vc on vc.Id = i.VenderId left join Invoice_Total total on total.id = i.id left join Invoice_Paid paid on paid.id = i.id left join Client c on c.Id = i.shipto left join Client cc on cc.Id = i.billto ";
 
         public IApptDao apptDao { get; set; }
         public IInvoiceDao invoiceDao { get; set; }

@@ -198,7 +198,7 @@ namespace Service {
     }
 
     /// <summary>
-    /// Builds one line per sale record, each with quantity 1 at the record's unit price. It throws
+    /// Builds one line per sale record, each with the record's quantity and unit price. It throws
     /// as soon as any record is already on an invoice, before anything is saved.
     /// </summary>
     [UnitOfWork]
@@ -219,7 +219,7 @@ namespace Service {
           throw new Exception(Resource.ErrMsg_Invoice_Exist + "[" + saleItemDto.RecordNo + "]");
         InvoiceLineDto lineDto = new InvoiceLineDto {
           RefId = itemId,
-          Qty = 1,
+          Qty = saleItemDto.Qty,
           Unit = saleItemDto.UnitPrice,
         };
         lineDto.Name = saleItemDto.ProductName;
