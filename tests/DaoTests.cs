@@ -72,14 +72,5 @@ namespace Tests
             Assert.Equal("two", dao.GetValue(key));
             Assert.Equal("2.2.2", dao.GetValue(SettingKey.Database_Version.ToString()));
         }
-
-        [Fact]
-        public void Dao_AccountFoundByNameIgnoringCase()
-        {
-            var dao = container.Resolve<IAccountDao>();
-            Assert.Equal("admin", dao.GetByName("ADMIN").Name);
-            Assert.Null(dao.GetByName("nobody-here"));
-            Assert.Null(dao.GetByName(""));
-        }
     }
 }

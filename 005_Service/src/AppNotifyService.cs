@@ -16,7 +16,7 @@ namespace Service {
 
         /// <summary>
         /// Sends the notice to each side (customer, staff member) whose NotifyTypeCfg has
-        /// auto-notify on for this event type. A failed send is written to the error output and
+        /// auto-notify on for this event type. A failed send is logged and
         /// does not fail the appointment change that caused it.
         /// </summary>
         public void AutoNotifyAppt(Common.NotifyEventType evnt, ApptDto appt, ClientDto cust, ResourceInfoDto res) {
@@ -27,7 +27,7 @@ namespace Service {
                 if (res != null && cfg.Resource != null && cfg.Resource.HasAutoNotify(evnt))
                     NotifyAppt(cfg.EmailCfg, evnt, appt, cust, res, res.Email);
             } catch (Exception e) {
-                Console.Error.WriteLine("Auto notify " + evnt + " failed: " + e.Message);
+                AppUtil.Log(LogLevel.Debug, "Auto notify " + evnt + " failed: " + e.Message, "NotifyService");
             }
         }
 

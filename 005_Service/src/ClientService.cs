@@ -10,6 +10,7 @@ using Dao.Generic;
 using Dto;
 using AppResource;
 
+using LiteDB;
 
 namespace Service
 {

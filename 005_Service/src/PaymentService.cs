@@ -6,6 +6,7 @@ using Dto;
 using Dao.Generic;
 using Common.Util;
 using Common;
+using LiteDB;
 using Resource = AppResource.SchedulerResource;
 
 

@@ -213,7 +213,7 @@ namespace Service
             emp.PopulateWith(data);
 
             if (String.IsNullOrEmpty(emp.RateType))
-                emp.RateType = ResourceRateType.PERCMT.ToString();
+                emp.RateType = ResourceRateType.BASE.ToString();
 
             emp.DisplayOrder = list.Count;
             resourceDao.Save(emp);

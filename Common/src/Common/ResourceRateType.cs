@@ -1,5 +1,5 @@
 namespace Common
 {
-    /// <summary>Stored as text in ResourceInfo.RateType: an hourly amount or a percentage of the fee.</summary>
-    public enum ResourceRateType { HOURLY, PERCMT }
+    /// <summary>Stored as text in ResourceInfo.RateType: an hourly amount, a percentage of the fee, or BASE (no commission).</summary>
+    public enum ResourceRateType { HOURLY, PERCMT, BASE }
 }

@@ -57,41 +57,16 @@ namespace Nancy
             get { return value != null; }
         }
 
-        public object Value
-        {
-            get { return value; }
-        }
-
         public override string ToString()
         {
             return value;
         }
 
-        /// <summary>string, numbers, bool, Guid, enums and their nullable forms; a missing value converts to the default.</summary>
+        /// <summary>Converts to string; a missing value gives null.</summary>
         public override bool TryConvert(ConvertBinder binder, out object result)
         {
-            Type type = Nullable.GetUnderlyingType(binder.Type) ?? binder.Type;
-            if (value == null)
-            {
-                result = binder.Type.IsValueType && Nullable.GetUnderlyingType(binder.Type) == null ? Activator.CreateInstance(binder.Type) : null;
-            }
-            else if (type == typeof(string) || type == typeof(object))
-            {
-                result = value;
-            }
-            else if (type == typeof(Guid))
-            {
-                result = Guid.Parse(value);
-            }
-            else if (type.IsEnum)
-            {
-                result = Enum.Parse(type, value, true);
-            }
-            else
-            {
-                result = Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
-            }
-            return true;
+            result = value;
+            return binder.Type == typeof(string);
         }
     }
 }

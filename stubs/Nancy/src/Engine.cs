@@ -125,7 +125,6 @@ namespace Nancy
             if (result is Response) return (Response)result;
             if (result is string) return (string)result;
             if (result is HttpStatusCode) return (HttpStatusCode)result;
-            if (result is int) return (int)result;
             throw new InvalidOperationException("A route returned what is not a response: " + result);
         }
 

@@ -117,7 +117,7 @@ namespace Nancy
         internal IDictionary<string, string> Cookies { get; set; }
     }
 
-    /// <summary>A path and query; converts to and from string.</summary>
+    /// <summary>A path and query; converts from string.</summary>
     public class Url
     {
         public string Path { get; set; }
@@ -126,11 +126,6 @@ namespace Nancy
         public override string ToString()
         {
             return (Path ?? string.Empty) + (Query ?? string.Empty);
-        }
-
-        public static implicit operator string(Url url)
-        {
-            return url == null ? null : url.ToString();
         }
 
         public static implicit operator Url(string url)

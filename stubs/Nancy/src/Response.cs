@@ -63,11 +63,6 @@ namespace Nancy
         {
             return new Response { StatusCode = statusCode };
         }
-
-        public static implicit operator Response(int statusCode)
-        {
-            return new Response { StatusCode = (HttpStatusCode)statusCode };
-        }
     }
 
     /// <summary>What a module's Response property gives; the As... extension methods build responses from it.</summary>
@@ -97,11 +92,6 @@ namespace Nancy
                 throw new InvalidOperationException("The JSON is longer than JsonSettings.MaxJsonLength.");
             }
             return Response.Text(json, "application/json; charset=utf-8", statusCode);
-        }
-
-        public static Response AsRedirect(this IResponseFormatter formatter, string location)
-        {
-            return Response.Redirect(location);
         }
     }
 }

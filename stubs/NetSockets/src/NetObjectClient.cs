@@ -17,15 +17,6 @@ namespace NetSockets
         public event NetClientReceivedEventHandler<NetObject> OnReceived;
         public event NetClientDisconnectedEventHandler OnDisconnected;
 
-        public bool IsConnected
-        {
-            get
-            {
-                var s = stream;
-                return s != null && s.IsActive;
-            }
-        }
-
         /// <summary>Connects to the server; throws SocketException when it cannot be reached.</summary>
         public void Connect(IPAddress address, int port)
         {
@@ -45,20 +36,6 @@ namespace NetSockets
             new Thread(() => ReadLoop(g, s)) { IsBackground = true, Name = "NetObjectClient" }.Start();
         }
 
-        /// <summary>Connects to the server; false when it cannot be reached.</summary>
-        public bool TryConnect(IPAddress address, int port)
-        {
-            try
-            {
-                Connect(address, port);
-                return true;
-            }
-            catch (SocketException)
-            {
-                return false;
-            }
-        }
-
         /// <summary>Sends one object; throws when not connected or the connection fails.</summary>
         public void Send(NetObject data)
         {
@@ -68,15 +45,6 @@ namespace NetSockets
                 throw new InvalidOperationException("Not connected.");
             }
             s.Send(data);
-        }
-
-        public void Disconnect()
-        {
-            var s = stream;
-            if (s != null)
-            {
-                s.Close();
-            }
         }
 
         private void ReadLoop(Guid g, NetObjectStream s)
