@@ -21,6 +21,9 @@ namespace Tests
             try
             {
                 var service = new LocalAppMainService();
+                // Before any config file exists the getters read an empty config's defaults.
+                Assert.True(service.getShowNew());
+                Assert.False(service.getHideTipsAtStartup());
                 service.updateLocalCfg(new LocalCfg { Server = "127.0.0.1", Port = 12800 });
                 service.setShowCancelledLocal(true);
                 service.setShowNew(false);

@@ -110,6 +110,7 @@ namespace Tests
             var ev = NewEvent(day, "r1", "NONE", def.Id);
             var found = Ok<MyEventEventResult>(new MyEventEvent(MyEventEvent.FindEventsByDate) { StartDate = day.Date, EndDate = day.Date.AddDays(1) });
             Assert.Contains(found.Items, x => x.Id == ev.Id);
+            Assert.StartsWith("Closed ", string.Format("{0}", found.Items.First(x => x.Id == ev.Id)));
 
             Ok<MyEventEventResult>(new MyEventEvent(MyEventEvent.DeleteEventById) { EventId = ev.Id, Op = "admin" });
             found = Ok<MyEventEventResult>(new MyEventEvent(MyEventEvent.FindEventsByDate) { StartDate = day.Date, EndDate = day.Date.AddDays(1) });

@@ -25,6 +25,10 @@ namespace Tests
             Assert.Equal(7, res.Count);
             Assert.Equal("ok", res.Msg);
 
+            // A payload may hold only what events and results are made of.
+            obj.encodePayload(new EventResult(EventResult.Result) { Data = new System.Uri("http://127.0.0.1/") });
+            Assert.Null(obj.parseToResult());
+
             var text = EventUtil.ObjectToString(evt);
             var again = (CustEvent)new EventUtil().StringToObject(text);
             Assert.Equal(CustEvent.Find, again.getName());

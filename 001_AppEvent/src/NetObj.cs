@@ -46,7 +46,7 @@ namespace AppEvent
                 msDecode.Position = 0;
                 try
                 {
-					BinaryFormatter formatter = new BinaryFormatter();
+					BinaryFormatter formatter = new BinaryFormatter { Binder = new PayloadBinder() };
 
                     return (Event.IGenericEvent)formatter.Deserialize(msDecode);
                 }
@@ -69,7 +69,7 @@ namespace AppEvent
                 msDecode.Position = 0;
                 try
                 {
-					BinaryFormatter formatter = new BinaryFormatter();
+					BinaryFormatter formatter = new BinaryFormatter { Binder = new PayloadBinder() };
 
                     return (Event.EventResult)formatter.Deserialize(msDecode);
                 }

@@ -13,9 +13,9 @@ namespace Dao
             if (String.IsNullOrEmpty(name))
                 return null;
 
-            // The name is matched case-insensitively. More than one match throws, and an empty
-            // name has already returned null.
-            var c = CurrentSession.QueryOver<Account>().WhereRestrictionOn(p => p.Name).IsInsensitiveLike(name).SingleOrDefault();
+            // The name is matched whole and case-insensitively. More than one match throws, and an
+            // empty name has already returned null.
+            var c = CurrentSession.QueryOver<Account>().Where(Restrictions.Eq(Projections.SqlFunction("lower", NHibernateUtil.String, Projections.Property<Account>(p => p.Name)), name.ToLower())).SingleOrDefault();
             return c;
         }
     }

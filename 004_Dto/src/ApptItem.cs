@@ -235,8 +235,8 @@ namespace Dto
         }
 
         /// <summary>
-        /// The label comes from the derived StatusForDisplay. The balance suffix depends on the
-        /// stored Status being PARTIALPAID. With a total of 100 and 40 paid, the suffix shows 60
+        /// The label comes from the derived StatusForDisplay. The balance suffix is added when that
+        /// status is PARTIALPAID. With a total of 100 and 40 paid, the suffix shows 60
         /// formatted as currency in the current culture.
         /// </summary>
         public string StatusStr
@@ -244,7 +244,7 @@ namespace Dto
             get
             {
                 ApptStatus st = this.StatusForDisplay;
-                if (this.Status.Equals(ApptStatus.PARTIALPAID))
+                if (st.Equals(ApptStatus.PARTIALPAID))
                     return ConstantUtil.getApptStatusString(st) + " (" + string.Format("{0:c}", (this.InvoiceTotal - this.Paid)) + ")";
                 else
                     return ConstantUtil.getApptStatusString(st);

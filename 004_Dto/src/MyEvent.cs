@@ -53,7 +53,7 @@ namespace Dto
         /// Builds a one-line summary. Weekly events show only clock times, because the date changes
         /// with each repeat. Non-repeating events show full dates.
         /// </summary>
-        public String ToString()
+        public override String ToString()
         {
             StringBuilder sb = new StringBuilder();
             sb.Append(Subject + " ");

@@ -19,9 +19,9 @@ namespace LocalService
 
         public bool getShowCancelled()
         {
-            // Get returns null when no config file exists, so this getter throws then, unlike the
-            // setters, which skip the update.
-            return this.localCfgDao.Get().ShowCancelled;
+            // Get returns null when no config file exists; the getters then read the defaults of an
+            // empty config, and the setters skip the update.
+            return (this.localCfgDao.Get() ?? new LocalCfg()).ShowCancelled;
         }
 
         public void setShowCancelledLocal(bool value) {
@@ -36,7 +36,7 @@ namespace LocalService
         {
             // The file stores Hide flags, so every Show getter and setter inverts them; a missing
             // element deserializes to false and means shown.
-            return this.localCfgDao.Get().HideNew == false;
+            return (this.localCfgDao.Get() ?? new LocalCfg()).HideNew == false;
         }
 
         public void setShowNew(bool value) {
@@ -49,7 +49,7 @@ namespace LocalService
 
         public bool getShowCheckin()
         {
-            return this.localCfgDao.Get().HideCheckedIn == false;
+            return (this.localCfgDao.Get() ?? new LocalCfg()).HideCheckedIn == false;
         }
 
         public void setShowCheckin(bool value) {
@@ -62,7 +62,7 @@ namespace LocalService
 
         public bool getShowClosed()
         {
-            return this.localCfgDao.Get().HideClosed == false;
+            return (this.localCfgDao.Get() ?? new LocalCfg()).HideClosed == false;
         }
 
         public void setShowClosed(bool p)
@@ -77,7 +77,7 @@ namespace LocalService
 
         public bool getShowBilled()
         {
-            return this.localCfgDao.Get().HideBilled == false;
+            return (this.localCfgDao.Get() ?? new LocalCfg()).HideBilled == false;
         }
 
         public void setShowBilled(bool p)
@@ -92,7 +92,7 @@ namespace LocalService
 
         public bool getShowPaid()
         {
-            return this.localCfgDao.Get().HidePaid == false;
+            return (this.localCfgDao.Get() ?? new LocalCfg()).HidePaid == false;
         }
 
         public void setShowPaid(bool p)
@@ -107,7 +107,7 @@ namespace LocalService
 
         public bool getShowHasBalance()
         {
-            return this.localCfgDao.Get().HideHasBalance == false;
+            return (this.localCfgDao.Get() ?? new LocalCfg()).HideHasBalance == false;
         }
 
         public void setShowHasBalance(bool p)
@@ -122,7 +122,7 @@ namespace LocalService
 
         public bool getHideTipsAtStartup()
         {
-            return this.localCfgDao.Get().HideTipsAtStartup;
+            return (this.localCfgDao.Get() ?? new LocalCfg()).HideTipsAtStartup;
         }
 
         public void setHideTipsAtStartup(bool value)

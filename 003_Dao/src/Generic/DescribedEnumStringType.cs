@@ -24,7 +24,7 @@ namespace Dao.Generic
             {
                 return FromString(code as string);
             }
-            catch (ArgumentOutOfRangeException anOutOfRangeException)
+            catch (ArgumentException anOutOfRangeException)
             {
                 throw new HibernateException("Can't Parse " + code + " as [" + typeof(T) + "]", anOutOfRangeException);
             }

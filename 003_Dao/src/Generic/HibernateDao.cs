@@ -116,6 +116,7 @@ namespace Dao.Generic
             var session = CurrentSession;
             //deleteing a proxy object causes exception
             TEntity entity = session.Get<TEntity>(id);
+            if (entity == null) return;
             session.Delete(entity);
 
             if (entity is SyncObj)

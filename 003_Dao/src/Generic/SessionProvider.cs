@@ -6,6 +6,7 @@ using NHibernate.Dialect;
 using NHibernate.Driver;
 using NHibernate.Tool.hbm2ddl;
 using System;
+using System.Runtime.CompilerServices;
 
 namespace Dao.Generic
 {
@@ -21,10 +22,11 @@ namespace Dao.Generic
 
         public static ISessionFactory SessionFactory
         {
+            [MethodImpl(MethodImplOptions.Synchronized)]
             get
             {
-                // Lazy creation has no lock, so two threads hitting this first can each build a
-                // factory; the last assignment wins.
+                // Lazy creation holds the class's lock, so two threads hitting this first share
+                // one factory.
                 if (_sessionFactory == null)
                 {
                     _sessionFactory = CreateSessionFactory();
@@ -36,6 +38,7 @@ namespace Dao.Generic
 
         public static Configuration Config
         {
+            [MethodImpl(MethodImplOptions.Synchronized)]
             get
             {
                 if (_config == null)

@@ -65,14 +65,13 @@ namespace Dao.Generic
         }
 
         /// <summary>
-        /// Binary columns need the byte form; any other parameter type receives the value
-        /// unchanged.
+        /// Binary columns need the byte form; any other parameter type receives the Guid.
         /// </summary>
         public override void Set(DbCommand cmd, object value, int index, ISessionImplementor session)
         {
             var parameter = (IDataParameter)cmd.Parameters[index];
             //Check whether it's a binary type or something else...
-            parameter.Value = (parameter.DbType == DbType.Binary ? ((Guid)value).ToByteArray() : value);
+            parameter.Value = (parameter.DbType == DbType.Binary ? ((ShortGuid)value).Guid.ToByteArray() : (object)((ShortGuid)value).Guid);
         }
 
         public override string Name

@@ -548,6 +548,7 @@ namespace MyServer
 
                 _clients = new BindableCollection<MyUserDto>();
 
+                NetObjectStream.Binder = new AppEvent.PayloadBinder(typeof(NetObject).Assembly);
                 server = new NetObjectServer();
 
                 server.ReciverBufferSize = 64 * 1024;
@@ -753,6 +754,10 @@ namespace MyServer
                             PopUpUtil.Error(AppResource.SchedulerResource.ErrMsg_App_DestDir + ":" + bkPath);
                         }
                         return;
+                    }
+                    finally
+                    {
+                        System.IO.File.Delete(destFileZip);
                     }
 
                     write(AppResource.SchedulerResource.Msg_App_DataBackupSavedTo + " " + destFileBk);

@@ -83,12 +83,12 @@ namespace StartClient.ViewModels
             AppDomain.CurrentDomain.SetThreadPrincipal(customPrincipal);
             this.finished += this.OnLoadingFinished;
             this.IsLoading = true;
-            Task.Factory.StartNew(() => load());
+            Task.Factory.StartNew(() => load()).ContinueWith(t => { PopUpUtil.Error(t.Exception.GetBaseException().Message); DoClose(); }, TaskContinuationOptions.OnlyOnFaulted);
         }
 
         private void OnCurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
-            PopUpUtil.Info(sender.ToString() + "\r\n" + e.ToString());
+            PopUpUtil.Info(sender.ToString() + "\r\n" + e.ExceptionObject);
         }
 
         public double LoadingProgress

@@ -65,6 +65,7 @@ namespace ConnProxy
 
             public Connection(string server, int port)
             {
+                NetObjectStream.Binder = new AppEvent.PayloadBinder(typeof(NetObject).Assembly);
                 Client.OnReceived += OnReceived;
                 Client.OnDisconnected += OnDisconnected;
                 Client.Connect(IPAddress.Parse(server), port);

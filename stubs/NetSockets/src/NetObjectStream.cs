@@ -1,10 +1,12 @@
 // Stand-in for the NetSockets library (object messages over TCP), used because NetSockets is not
 // served. NetObjectStream is one TCP connection that carries NetObject values: each one is
-// serialized with BinaryFormatter and framed by a 4-byte length prefix.
+// serialized with BinaryFormatter and framed by a 4-byte length prefix. What arrives is read
+// through Binder when the program sets one.
 using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 
@@ -17,6 +19,9 @@ namespace NetSockets
         private readonly BinaryWriter writer;
         private readonly object sendLock = new object();
         private int closed;
+
+        /// <summary>The binder every connection reads with; without one any type is read.</summary>
+        public static SerializationBinder Binder;
 
         internal NetObjectStream(TcpClient client)
         {
@@ -80,7 +85,7 @@ namespace NetSockets
             }
             using (var ms = new MemoryStream(body))
             {
-                return (NetObject)new BinaryFormatter().Deserialize(ms);
+                return (NetObject)new BinaryFormatter { Binder = Binder }.Deserialize(ms);
             }
         }
 

@@ -71,10 +71,13 @@ namespace MyServer.Util {
                 return false;
             }
 
-            // Any exception while reading the directory's access control list makes the result
-            // false.
+            // Any exception while reading the directory's access control list, or while writing
+            // and removing a file there, makes the result false.
             try {
                 Directory.GetAccessControl(directory);
+                string probe = Path.Combine(directory, Path.GetRandomFileName());
+                using (File.Create(probe)) { }
+                File.Delete(probe);
             }
             catch (System.Exception) {
                 return false;

@@ -183,6 +183,8 @@ namespace MyServer.ViewModels {
             // the running configuration as it was.
             serverCfgService.Update(cfg);
             AppContext.Instance.serverCfg = cfg;
+            NotifyOfPropertyChange(() => ServerIpDisp);
+            NotifyOfPropertyChange(() => ServerPortDisp);
 
             // The running service may need a restart before the new values take effect.
             PopUpUtil.Info(SchedulerResource.Msg_C_Saved + ". " + SchedulerResource.Msg_May_Restart_Service);

@@ -73,19 +73,24 @@ namespace MyServer.ViewModels
 
         protected override void OnActivate()
         {
-            // Any unhandled exception in the domain, including one from the loading task, is shown
-            // to the user in a popup.
+            // Any unhandled exception in the domain is shown to the user in a popup.
             AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(OnCurrentDomain_UnhandledException);
             // Loading starts on a background task so this screen stays responsive while the
-            // progress updates.
+            // progress updates; an exception that ends it is shown and closes this screen.
             finished += new EventHandler(OnLoadingFinished);
             IsLoading = true;
-            Task.Factory.StartNew(() => load());
+            Task.Factory.StartNew(() => load()).ContinueWith(t => { PopUpUtil.Error(t.Exception.GetBaseException().Message); DoClose(); }, TaskContinuationOptions.OnlyOnFaulted);
+        }
+
+        protected override void OnDeactivate(bool close)
+        {
+            base.OnDeactivate(close);
+            AppDomain.CurrentDomain.UnhandledException -= OnCurrentDomain_UnhandledException;
         }
 
         void OnCurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
-            String exp = sender + "\r\n" + e;
+            String exp = sender + "\r\n" + e.ExceptionObject;
             PopUpUtil.Info(exp);
         }
         
@@ -199,6 +204,7 @@ namespace MyServer.ViewModels
                 {
                     PopUpUtil.Error(e.Message);
                     DoClose();
+                    return;
                 }
             }                       
             
@@ -212,6 +218,7 @@ namespace MyServer.ViewModels
             {
                 PopUpUtil.Error(ep.Msg);
                 DoClose();
+                return;
             }
             
             LoadingProgress = 30d;

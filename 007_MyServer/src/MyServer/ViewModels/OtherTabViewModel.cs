@@ -74,6 +74,8 @@ namespace MyServer.ViewModels
 				this.NotifyOfPropertyChange(() => this.SelectedBkInterval);
 				this.NotifyOfPropertyChange(() => this.UseFixedAutoBk);
 				this.NotifyOfPropertyChange(() => this.UseIntervalAutoBk);
+				this.NotifyOfPropertyChange(() => this.AutoBkFixed);
+				this.NotifyOfPropertyChange(() => this.AutoBkByInterval);
 			}
 		}
 
@@ -239,8 +241,10 @@ namespace MyServer.ViewModels
 				else
 				{
 					// A single space, not an empty string, is what this class uses as a cleared
-					// message.
+					// message; a path that is set must still be writable.
 					BkPathErrMsg = " ";
+					if (!String.IsNullOrEmpty(Cfg.BkPath) && !FileUtil.CheckDirectoryWritable(Cfg.BkPath))
+						BkPathErrMsg = AppResource.SchedulerResource.ErrMsg_Dir_NotAccessable;
 				}
 				// The Use* properties derive from this flag, so their bindings are refreshed here.
 				this.NotifyOfPropertyChange(() => this.UseFixedAutoBk);
