@@ -119,6 +119,8 @@ namespace Tests
             Assert.Equal(c.Id, byName.Id);
             var byNo = Ok<CustEventResult>(new CustEvent(CustEvent.Find) { PatientNo = byName.PatientNo.ToString() }).ClientItems;
             Assert.Equal(c.Id, byNo.Single().Id);
+            var blankName = new CustEvent(CustEvent.Find) { CustName = "  ", PatientNo = byName.PatientNo.ToString() };
+            Assert.Equal(c.Id, Ok<CustEventResult>(blankName).ClientItems.Single().Id);
 
             var dto = Ok<CustEventResult>(new CustEvent(CustEvent.FindById) { CustId = c.Id }).Client;
             dto.CellPhone = "555-0101";

@@ -261,6 +261,13 @@ namespace Tests
             Assert.True(all.Single(t => t.Id == tran.Id).IsMerged);
             Assert.True(all.Single(t => t.Id == other.Id).IsVoid);
             Assert.Contains(tran.Provider, Ok<InventoryEventResult>(new InventoryEvent(InventoryEvent.FindProvidersAndWarehouses)).Providers);
+
+            // A return of the whole stock leaves none, at the cost it had.
+            var back = new InventoryTransactionDto { Items = new List<InventoryTransactionItemDto> { new InventoryTransactionItemDto { ProdId = prod.Id, Quantity = 20, UnitPrice = 4 } } };
+            Ok<InventoryEventResult>(new InventoryEvent(InventoryEvent.CreateTransaction) { dto = back, Op = "admin" });
+            Ok<InventoryEventResult>(new InventoryEvent(InventoryEvent.MergeInTransaction) { itemId = back.Id, Op = "admin" });
+            Assert.Equal(0m, Product(prod.Id).Quantity);
+            Assert.Equal(4m, Product(prod.Id).Cost);
         }
 
         [Fact]
@@ -280,7 +287,15 @@ namespace Tests
             Assert.Equal(4m, Product(prod.Id).Quantity);
             var consumable = Ok<InStoreEventResult>(new InStoreEvent(InStoreEvent.FindConsumableInStoreItemsByClientId) { ClientId = custId }).Items;
             Ok<InStoreEventResult>(new InStoreEvent(InStoreEvent.DeleteInStoreItemById) { ItemId = consumable.First().Id });
-            Assert.Single(Ok<InStoreEventResult>(new InStoreEvent(InStoreEvent.FindConsumableInStoreItemsByClientId) { ClientId = custId }).Items);
+            var left = Assert.Single(Ok<InStoreEventResult>(new InStoreEvent(InStoreEvent.FindConsumableInStoreItemsByClientId) { ClientId = custId }).Items);
+
+            // The item sold, its invoice deleted, then its stored sale invoiced again.
+            var use = new SaleRecordDto { ProductId = left.Id, ProductName = left.Name, Qty = 1, ClientId = custId, VenderId = Vender() };
+            Func<SaleRecordDto, InvoiceEvent> bill = s => new InvoiceEvent(InvoiceEvent.Create) { SaleRecords = new List<SaleRecordDto> { s }, ShipTo = custId, BillTo = custId, VenderId = Vender(), Op = "admin" };
+            Ok<InvoiceEventResult>(new InvoiceEvent(InvoiceEvent.DeleteById) { InvoiceId = Ok<InvoiceEventResult>(bill(use)).Id, Op = "admin" });
+            var stored = Ok<SaleEventResult>(new SaleEvent(SaleEvent.FindById) { SaleRecordId = use.Id }).SaleRecord;
+            Assert.True(stored.RecordNo > 0);
+            Ok<InvoiceEventResult>(bill(stored));
             Assert.Contains(Ok<ItemConvertorEventResult>(new ItemConvertorEvent(ItemConvertorEvent.FindAll)).Dtos, d => d.Id == conv.Id);
 
             Ok<ItemConvertorEventResult>(new ItemConvertorEvent(ItemConvertorEvent.DeleteById) { Id = conv.Id });

@@ -212,13 +212,13 @@ namespace Service
                 // matched on locationid, and all other tables on venderid.
                 IDictionary<string, object> param = new Dictionary<string, object>();
                 param.Add("id", id);
-                int count1 = Convert.ToInt16(venderCfgDao.QuerySingleColumn("select count(*) from account where venderid = :id", param)[0]);
-                int count2 = Convert.ToInt16(venderCfgDao.QuerySingleColumn("select count(*) from appt where venderid = :id", param)[0]);
-                int count3 = Convert.ToInt16(venderCfgDao.QuerySingleColumn("select count(*) from timespaninfo where locationid = :id", param)[0]);
-                int count4 = Convert.ToInt16(venderCfgDao.QuerySingleColumn("select count(*) from resourceinfo where venderid = :id", param)[0]);
-                int count5 = Convert.ToInt16(venderCfgDao.QuerySingleColumn("select count(*) from payment where venderid = :id", param)[0]);
-                int count6 = Convert.ToInt16(venderCfgDao.QuerySingleColumn("select count(*) from invoice where venderid = :id", param)[0]);
-                int count7 = Convert.ToInt16(venderCfgDao.QuerySingleColumn("select count(*) from salerecord where venderid = :id", param)[0]);
+                int count1 = Convert.ToInt32(venderCfgDao.QuerySingleColumn("select count(*) from account where venderid = :id", param)[0]);
+                int count2 = Convert.ToInt32(venderCfgDao.QuerySingleColumn("select count(*) from appt where venderid = :id", param)[0]);
+                int count3 = Convert.ToInt32(venderCfgDao.QuerySingleColumn("select count(*) from timespaninfo where locationid = :id", param)[0]);
+                int count4 = Convert.ToInt32(venderCfgDao.QuerySingleColumn("select count(*) from resourceinfo where venderid = :id", param)[0]);
+                int count5 = Convert.ToInt32(venderCfgDao.QuerySingleColumn("select count(*) from payment where venderid = :id", param)[0]);
+                int count6 = Convert.ToInt32(venderCfgDao.QuerySingleColumn("select count(*) from invoice where venderid = :id", param)[0]);
+                int count7 = Convert.ToInt32(venderCfgDao.QuerySingleColumn("select count(*) from salerecord where venderid = :id", param)[0]);
 
                 // The checks run in a fixed order, so the caller sees only the first reason that
                 // applies. Employee/resource links and working hours share one message, which is

@@ -114,10 +114,10 @@ namespace Service
 
             // "1=1" lets every later condition begin with "and" whatever is present.
             strQuery += "where 1=1 ";
-            if (!string.IsNullOrEmpty(name) || !string.IsNullOrEmpty(tel) || !string.IsNullOrEmpty(fileNo) || (clientNo > 0))
+            if (!string.IsNullOrWhiteSpace(name) || !string.IsNullOrEmpty(tel) || !string.IsNullOrEmpty(fileNo) || (clientNo > 0))
             {
                 strQuery += "and ( ";
-                if (!string.IsNullOrEmpty(name))
+                if (!string.IsNullOrWhiteSpace(name))
                 {
                     // Each space-separated word becomes its own LIKE test against last name
                     // followed by first name, and the tests are joined with "or". Repeated spaces
@@ -156,7 +156,7 @@ namespace Service
 
             IDictionary<string, object> paras = new Dictionary<string, object>();
 
-            if (!string.IsNullOrEmpty(name))
+            if (!string.IsNullOrWhiteSpace(name))
             {
                 string[] names = name.Split(new char[] { ' ' });
                 int i = 0;
@@ -317,7 +317,7 @@ namespace Service
         {
             ClientItem obj = new ClientItem();
             obj.Id = row[0] as string;
-            obj.PatientNo = Convert.ToInt16(row[1]);
+            obj.PatientNo = Convert.ToInt32(row[1]);
             obj.FirstName = row[2] as string;
             obj.LastName = row[3] as string;
             obj.Gender = EnumUtil.StrToEnum<Gender>((string)row[4]);

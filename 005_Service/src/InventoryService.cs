@@ -90,8 +90,8 @@ namespace Service
                 newQty = tran.IsReceive ? prod.Quantity + item.Quantity : prod.Quantity - item.Quantity;
                 // Weighted average cost. Stock of 10 at 4 is worth 40; receiving 10 worth 40 gives
                 // 80/20 = 4. A return subtracts its value instead. If the new quantity is 0,
-                // dividing throws.
-                newCost = tran.IsReceive ? (origPrice + itemPrice) / newQty
+                // the cost stays as it was.
+                newCost = newQty == 0 ? prod.Cost : tran.IsReceive ? (origPrice + itemPrice) / newQty
                                                              : (origPrice - itemPrice)/newQty;
                 
 
@@ -204,7 +204,7 @@ namespace Service
                 item.Warehouse = o[6] as string;
                 item.Discount = o[7] == null ? 0: Convert.ToDecimal(o[7]);
                 item.OriBillNo = o[8] as string;
-                item.RecordNo = Convert.ToInt16(o[9]);
+                item.RecordNo = Convert.ToInt32(o[9]);
                 item.IsReceive = Convert.ToInt16(o[10]) > 0;
                 item.IsMerged = Convert.ToInt16(o[11]) > 0;
                 item.IsVoid = Convert.ToInt16(o[12]) > 0;

@@ -214,9 +214,7 @@ namespace Service
             {
                 InvoiceItem item = new InvoiceItem();
                 item.Id = row[0] as String;
-                // InvoiceNo is read as Int16, so invoice numbers above 32767 throw an
-                // OverflowException.
-                item.InvoiceNo = Convert.ToInt16(row[1]);
+                item.InvoiceNo = Convert.ToInt32(row[1]);
                 item.BillTo = row[2] as String;
                 item.BillToName = row[3] as String;
                 item.ShipTo = row[4] as String;

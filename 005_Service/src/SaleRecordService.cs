@@ -106,12 +106,12 @@ namespace Service
             item.OrderId = row[3] as String;
             item.UnitPrice = Convert.ToDecimal(row[4]);
             item.UnitCost = Convert.ToDecimal(row[5]);
-            // Qty and RecordNo go through Int16, so values above 32767 throw an OverflowException.
+            // Qty goes through Int16, so a value above 32767 throws an OverflowException.
             item.Qty = Convert.ToInt16(row[6]);
             item.SoldBy = row[7] as String;
             item.SoldByName = row[8] as String;
             item.Commission = Convert.ToDecimal(row[9]);
-            item.RecordNo = Convert.ToInt16(row[10]);
+            item.RecordNo = Convert.ToInt32(row[10]);
             // A direct cast, so a null CreatedAt throws here.
             item.Timestamp = (DateTime)row[11];
             item.VenderId = row[12] as String;
@@ -173,9 +173,9 @@ namespace Service
                 {
                     //check for duplicate
                     IList<SaleRecord> dup = this.saleRecordDao.FindByProductId(inStoreItem.Id);
-                    // Any existing sale for this pre-purchased item rejects the whole call and
+                    // Any other stored sale for this pre-purchased item rejects the whole call and
                     // names the item in the message.
-                    if (dup != null && dup.Count > 0)
+                    if (dup != null && dup.Any(s => s.Id != rec.Id))
                     {
                         throw new System.Exception(SchedulerResource.Err_Msg_InStoreItem_Not_Avail + " [" + inStoreItem.Name + "]");
                     }
@@ -280,7 +280,7 @@ namespace Service
         {
             SaleRecordExport item = new SaleRecordExport();
          
-            item.RecordNo = Convert.ToInt16(row[0]);
+            item.RecordNo = Convert.ToInt32(row[0]);
             item.ProductName = row[1] as String;
             item.ProductInfo = row[2] as String;
             item.UnitPrice = Convert.ToDecimal(row[3]);
