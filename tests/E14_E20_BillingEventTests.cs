@@ -127,6 +127,13 @@ namespace Tests
             Assert.Equal(59.25m, units.Total);
             Assert.StartsWith("Payer, ", units.BillToName);
             Assert.StartsWith(archer.LastName + ", Ann", units.ShipToName);
+
+            // No invoice found: no vender, so no logo either.
+            Assert.Null(Ok<InvoiceEventResult>(new InvoiceEvent(InvoiceEvent.Find) { InvoiceId = "none", NeedLogo = true }).Invoice.Invoice);
+            // An invoice of a branch with no settings: the answer comes at once, not after the 8 s wait.
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            var found = DbFixture.Send(new InvoiceEvent(InvoiceEvent.Find) { InvoiceId = InvoicedUnits(custId, custId, U("v")) });
+            Assert.True(watch.ElapsedMilliseconds < 8000, found.Msg);
         }
 
         [Fact]
@@ -363,6 +370,7 @@ namespace Tests
             var info = Ok<InvoiceEventResult>(new InvoiceEvent(InvoiceEvent.FindPaymentInfo) { InvoiceId = inv.Id });
             Assert.Equal(0m, info.Paid);
             Assert.Empty(info.Payments);
+            Assert.Equal(SchedulerResource.C_ItemNotFound, Fault(new InvoiceEvent(InvoiceEvent.FindPaymentInfo) { InvoiceId = "none" }));
 
             var methods = Ok<PaymentEventResult>(new PaymentEvent(PaymentEvent.LoadPaymentMethods)).PaymentMethods.ToList();
             methods.Add(new PaymentMethodDto { Label = "No name" });

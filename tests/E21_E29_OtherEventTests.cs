@@ -230,6 +230,8 @@ namespace Tests
             Assert.Contains(r.Appts, a => a.Id == appt.Id);
             Assert.Contains(r.Evnts, e => (string)e["Id"] == ev.Id && (string)e["ColumnId"] == appt.ResourceId);
             Assert.Equal(r.Titles.Distinct().Count(), r.Titles.Count);
+            // A load that fails (the events', with no end date) is a fault, not a part result after 20 s.
+            Fault(new BulkDataEvent(BulkDataEvent.ColumnsAndAppts) { StartDate = day });
         }
 
         // Rules and error paths the jobs rest on.

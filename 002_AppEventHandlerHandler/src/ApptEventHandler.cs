@@ -68,7 +68,7 @@ namespace AppEventHandler.Handler
                                 {
                                     // Names of conflicting resources are collected in Msg so the
                                     // caller can show who is busy, e.g. "A B" when both conflict.
-                                    result.Msg = resourceInfoDto.FullName;
+                                    result.Msg = resourceInfoDto.FullName + result.Msg;
                                 }
                             }
 

@@ -37,14 +37,14 @@ namespace AppEventHandler.Handler
 
                 // The three loads run concurrently on the shared result; each sets its own flag
                 // when done.
-                Task.Factory.StartNew(() =>
+                Task apptLoad = Task.Factory.StartNew(() =>
                 {
                     result.Appts = apptService.findAppts(evnt.StartDate, evnt.EndDate, null, null);
                     apptLoaded = true;
 
                 });
 
-                Task.Factory.StartNew(() =>
+                Task columnsLoad = Task.Factory.StartNew(() =>
                 {
                     result.Columns = resourceService.getAllResources();
 
@@ -69,7 +69,7 @@ namespace AppEventHandler.Handler
 
                 });
 
-                Task.Factory.StartNew(() =>
+                Task evntsLoad = Task.Factory.StartNew(() =>
                 {
                     // The end date becomes the start of the next day so its events are included;
                     // both dates must have values.
@@ -80,13 +80,18 @@ namespace AppEventHandler.Handler
 
                 DateTime stdTime = DateTime.Now;
                 // Polls every 20 ms for up to 20 seconds; after the timeout the result is returned
-                // with whatever has loaded, and a task that threw leaves its flag unset until
-                // then.
+                // with whatever has loaded. A task that threw never sets its flag, so its
+                // exception ends the wait as the fault.
                 while (true)
                 {
                     if (apptLoaded && columnsLoaded && evntsLoaded)
                     {
                         break;
+                    }
+
+                    foreach (Task load in new[] { apptLoad, columnsLoad, evntsLoad })
+                    {
+                        if (load.IsFaulted) throw load.Exception.InnerException;
                     }
 
                     if ((DateTime.Now - stdTime).TotalMilliseconds > 20 * 1000)

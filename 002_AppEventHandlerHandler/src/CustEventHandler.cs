@@ -38,11 +38,11 @@ namespace AppEventHandler.Handler
             if(Event.getName().Equals(CustEvent.Find))
             {
                 // -1 stands for no patient number; anything that fails to convert, including
-                // values outside the Int16 range (beyond 32767), silently keeps -1.
+                // values outside the Int32 range, silently keeps -1.
                 int pNo = -1;
                 try
                 {
-                    pNo = Convert.ToInt16(myEvent.PatientNo);
+                    pNo = Convert.ToInt32(myEvent.PatientNo);
                 }
                 catch { }
                 result.ClientItems = clientService.Search(myEvent.CustName, pNo,

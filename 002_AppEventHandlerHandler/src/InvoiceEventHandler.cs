@@ -48,8 +48,8 @@ namespace AppEventHandler.Handler
                 }
                 LoadInvoiceInfo(result);
                 // Needs the vender loaded by LoadInvoiceInfo; if the invoice was not found or the
-                // vender load did not finish within its wait, Vender is null and this throws.
-                if(myEvent.NeedLogo)
+                // vender load did not finish within its wait, Vender is null and no logo is sent.
+                if(myEvent.NeedLogo && result.Invoice.Vender != null)
                 {
                     result.LogoFile = myfileService.getFileById(result.Invoice.Vender.LogoId);
                     result.LogoFileBody = myfileService.getFileBodyByFileId(result.Invoice.Vender.LogoId);
@@ -72,8 +72,9 @@ namespace AppEventHandler.Handler
             {
                 if (!string.IsNullOrEmpty(myEvent.InvoiceId))
                 {
-                    // No null check here, so an unknown InvoiceId throws on invoice.Total.
+                    // An unknown InvoiceId is reported as not found.
                     InvoiceDto invoice = invoiceService.findByInvoiceId(myEvent.InvoiceId);
+                    if (invoice == null) throw new Exception(SchedulerResource.C_ItemNotFound);
                     result.InvoiceTotal = invoice.Total;
                     result.Payments = paymentService.findByInvoiceId(myEvent.InvoiceId);
                     result.Paid = paymentService.getInvoicePaymentSum(myEvent.InvoiceId);
@@ -209,8 +210,9 @@ namespace AppEventHandler.Handler
 
         /// <summary>
         /// Fills ship-to, bill-to, sale records, paid sum and vender in parallel, then polls every
-        /// 30 ms for up to 8000 ms. After a timeout it returns with whatever finished; unfinished
-        /// fields stay null and their tasks may still write to result later.
+        /// 30 ms for up to 8000 ms. A load that throws ends the wait with its exception. After a
+        /// timeout it returns with whatever finished; unfinished fields stay null and their tasks
+        /// may still write to result later.
         /// </summary>
         private void LoadInvoiceInfo(InvoiceEventResult result)
         {
@@ -225,35 +227,35 @@ namespace AppEventHandler.Handler
 
                 // The flags are written on pool threads and read here without volatile or locking;
                 // the polling loop depends on seeing those writes.
-                Task.Factory.StartNew(() =>
+                Task shipToLoad = Task.Factory.StartNew(() =>
                 {
                     result.Invoice.ShipTo = clientService.FindPatientById(result.Invoice.Invoice.ShipTo);
                     shipToLoaded = true;
                 });
 
                 // Load bill to client
-                Task.Factory.StartNew(() =>
+                Task billToLoad = Task.Factory.StartNew(() =>
                 {
                     result.Invoice.BillTo = clientService.FindPatientById(result.Invoice.Invoice.BillTo);
                     billToLoaded = true;
                 });
 
                 // Load Sale Records
-                Task.Factory.StartNew(() =>
+                Task srLoad = Task.Factory.StartNew(() =>
                 {
                     result.Invoice.SaleRecords = saleRecordService.getSaleItemsByInvoiceId(result.Invoice.Invoice.Id);
                     srLoaded = true;
                 });
 
                 // Load Paid
-                Task.Factory.StartNew(() =>
+                Task paidLoad = Task.Factory.StartNew(() =>
                 {
                     result.Invoice.Paid = paymentService.getInvoicePaymentSum(result.Invoice.Invoice.Id);
                     paidLoaded = true;
                 });
 
                 // Load Vender
-                Task.Factory.StartNew(() =>
+                Task venderLoad = Task.Factory.StartNew(() =>
                 {
                     result.Invoice.Vender = mainService.getVenderCfgById(result.Invoice.Invoice.VenderId);
                     venderLoaded = true;
@@ -268,6 +270,11 @@ namespace AppEventHandler.Handler
                     }
                     else
                     {
+                        // A load that threw never sets its flag; its exception becomes the fault.
+                        foreach (Task load in new[] { shipToLoad, billToLoad, srLoad, paidLoad, venderLoad })
+                        {
+                            if (load.IsFaulted) throw load.Exception.InnerException;
+                        }
                         // Example: if one service call takes 10 s, the loop exits near 8000 ms and
                         // that field is left unset.
                         if ((DateTime.Now - current).TotalMilliseconds > 8000)

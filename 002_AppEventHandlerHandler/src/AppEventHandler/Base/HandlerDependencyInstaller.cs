@@ -70,6 +70,7 @@ namespace AppEventHandler.Base
                 Console.Out.WriteLine("register interceptor for "+handler.ComponentModel.Implementation.FullName);
                 handler.ComponentModel.Interceptors.Add(
                     new InterceptorReference(typeof(NhUnitOfWorkInterceptor)));
+                return;
             }
 
             // Other classes get the interceptor if any public method carries the unit-of-work
