@@ -190,6 +190,11 @@ namespace Tests
             Ok<MyServEventResult>(new MyServEvent(MyServEvent.Merge) { Service = s, CatId = root, Op = "admin" });
             Assert.Equal(30, Ok<MyServEventResult>(new MyServEvent(MyServEvent.Find) { Id = s.Id }).Service.Fee);
             Assert.Contains(Ok<MyServEventResult>(new MyServEvent(MyServEvent.FindByCatId) { CatId = root }).Services, x => x.Id == s.Id);
+            // A category lists whole ids: a service whose id lies inside a listed id is no member.
+            string cat = Ok<ProdCatEventResult>(new ProdCatEvent(ProdCatEvent.AddCat) { Name = U("C"), Code = "C", ParentId = root, Op = "admin" }).CatId;
+            var s2 = new ServiceDto { Id = s.Id + "2", Name = U("Dry"), Fee = 5, Duration = 10, IsActive = true };
+            Ok<MyServEventResult>(new MyServEvent(MyServEvent.Merge) { Service = s2, CatId = cat, Op = "admin" });
+            Assert.DoesNotContain(Ok<MyServEventResult>(new MyServEvent(MyServEvent.FindByCatId) { CatId = cat }).Services, x => x.Id == s.Id);
         }
 
         [Fact]
@@ -220,6 +225,10 @@ namespace Tests
             Ok<ProductEventResult>(new ProductEvent(ProductEvent.Merge) { product = p, Op = "admin" });
             Ok<ProdCatEventResult>(new ProdCatEvent(ProdCatEvent.MoveProdsToCat) { ProdIds = p.Id, SourceCatId = root, DestCatId = a, Op = "admin" });
             Assert.Contains(Ok<ProductEventResult>(new ProductEvent(ProductEvent.FindByCatId) { CatId = a }).Products, x => x.Id == p.Id);
+            // A product whose id lies inside a listed id is no member of that category.
+            var q = new MyProductDto { Id = p.Id.Substring(1), Name = U("Ink"), Code = U("I"), Price = 1, IsActive = true };
+            Ok<ProductEventResult>(new ProductEvent(ProductEvent.Merge) { product = q, Op = "admin" });
+            Assert.DoesNotContain(Ok<ProductEventResult>(new ProductEvent(ProductEvent.FindByCatId) { CatId = a }).Products, x => x.Id == q.Id);
 
             Ok<ProdCatEventResult>(new ProdCatEvent(ProdCatEvent.LockCatById) { CatId = b, Op = "admin" });
             Assert.True(Ok<ProdCatEventResult>(new ProdCatEvent(ProdCatEvent.GetCatById) { CatId = b }).ProdCat.IsLocked);

@@ -37,9 +37,9 @@ namespace Tests
             return appt;
         }
 
-        static MyEvent NewEvent(DateTime start, string attendees, string recur, string defId = "nodef")
+        static MyEvent NewEvent(DateTime start, string attendees, string recur, string defId = "nodef", int count = 0)
         {
-            var ev = new MyEvent { Subject = "Closed", EventDefId = defId, Attendees = attendees, StartFrom = start, EndAt = start.AddHours(1), Recur = recur, RangeStart = start, EventRangeStart = start };
+            var ev = new MyEvent { Subject = "Closed", EventDefId = defId, Attendees = attendees, StartFrom = start, EndAt = start.AddHours(1), Recur = recur, RangeStart = start, EventRangeStart = start, RecurCount = count };
             Ok<MyEventEventResult>(new MyEventEvent(MyEventEvent.MergeEvent) { Evnt = ev, Op = "admin" });
             return ev;
         }
@@ -258,6 +258,13 @@ namespace Tests
             Assert.Equal(new[] { 2, 4, 6 }, occ.Where(o => (string)o["ColumnId"] == "r2").Select(o => ((DateTime)o["StartDate"]).Day));
             Assert.All(occ, o => Assert.Equal("#FFFFFFFF", o["BkColor"]));
             Assert.Empty(Ok<MyEventEventResult>(new MyEventEvent(MyEventEvent.ParseEvnt) { EvntId = "none", StartDate = monday, EndDate = monday }).Evnts);
+            // RecurCount 2 gives two repeats after the first day, also for an event without a definition id.
+            var counted = NewEvent(monday, "r1", "135", null, 2);
+            occ = Ok<MyEventEventResult>(new MyEventEvent(MyEventEvent.ParseEvnt) { EvntId = counted.Id, StartDate = monday.Date, EndDate = monday.Date.AddDays(13) }).Evnts;
+            Assert.Equal(new[] { 2, 4, 6 }, occ.Select(o => ((DateTime)o["StartDate"]).Day));
+            // An event without attendees shows nothing, also where only its repeats fall in the range.
+            var nobody = NewEvent(monday, null, "135");
+            Assert.Empty(Ok<MyEventEventResult>(new MyEventEvent(MyEventEvent.ParseEvnt) { EvntId = nobody.Id, StartDate = monday.Date.AddDays(1), EndDate = monday.Date.AddDays(6) }).Evnts);
         }
 
         [Fact]

@@ -115,9 +115,11 @@ namespace Service
                 }
                 else
                 {
-                    // On update CreatedBy is overwritten with the current operator and CreatedAt
-                    // is left as the caller passed it.
-                    evnt.CreatedBy = op;
+                    // On update the stored creator and creation time are kept; the current
+                    // operator goes to UpdatedBy.
+                    evnt.CreatedBy = it.CreatedBy;
+                    evnt.CreatedAt = it.CreatedAt;
+                    evnt.UpdatedBy = op;
                     evnt.UpdatedAt = DateTime.Now;
                     items.Update(evnt);
                 }
@@ -185,8 +187,8 @@ namespace Service
             foreach (var evnt in evnts)
             {
                 // Falls back to the first definition whose Name equals the event Subject when
-                // EventDefId has no match.
-                def = defs.ContainsKey(evnt.EventDefId) ? defs[evnt.EventDefId] : null;
+                // EventDefId is empty or has no match.
+                def = evnt.EventDefId != null && defs.ContainsKey(evnt.EventDefId) ? defs[evnt.EventDefId] : null;
                 if(def == null)
                 {
                     foreach(var defItem in defs.Values)
@@ -247,7 +249,8 @@ namespace Service
                 }
 
                 // "NONE" means no repetition; anything else is read as a set of weekday digits.
-                if ("NONE".Equals(evnt.Recur))
+                // An event without attendees has no repeats to show either.
+                if ("NONE".Equals(evnt.Recur) || evnt.Attendees == null)
                 {
                     continue;
                 }
@@ -278,7 +281,7 @@ namespace Service
 
                 int i = days;
                 // Walks one day at a time from recurDate; stops at the requested range end, at
-                // RangeEnd, or once the matching-day count passes RecurCount.
+                // RangeEnd, or once the matching-day count reaches RecurCount.
                 while (true)
                 {
                     DateTime custDt = recurDate.AddDays(i);
@@ -295,7 +298,7 @@ namespace Service
 
                     if (evnt.RangeEnd != null && custDt >= evnt.RangeEnd) break;
 
-                    if (evnt.RecurCount > 0 && recurCount > evnt.RecurCount) break;
+                    if (evnt.RecurCount > 0 && recurCount >= evnt.RecurCount) break;
 
                     // Recur lists weekday digits, 0 for Sunday through 6 for Saturday; e.g. "135"
                     // repeats Monday, Wednesday and Friday.

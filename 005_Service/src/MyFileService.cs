@@ -32,6 +32,8 @@ namespace Service {
 			using (var db = new LiteDatabase(AppUtil.AppFileDbFile(entity.ClientId))) {
 				// The body is keyed by the record Id, the same key saveFileBody uploads under.
 				var f = db.FileStorage.FindById(entity.Id);
+				if (f == null)
+					return null;
 				var stream = f.OpenRead();
 				using (MemoryStream mem = new MemoryStream()) {
 					stream.CopyTo(mem);

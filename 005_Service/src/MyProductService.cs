@@ -232,16 +232,15 @@ namespace Service
 				param.Add("catId", catId);
 			}
 			IList<Object> list = catDao.QuerySingleColumn(hql, param);
-			string ids = "";
+			string ids = ",";
 			foreach(Object obj in list){
 				ids += obj.ToString()+",";
 			}
 			List<MyProductDto> allActive = this.findAllActive();
 			List<MyProductDto> rs = new List<MyProductDto>();
 			foreach(MyProductDto prod in allActive){
-				// This is a substring test on a comma-joined list, so an id contained inside a
-				// longer listed id also matches.
-				if(ids.Contains(prod.Id)){
+				// Each listed id stands between commas, so only a whole listed id matches.
+				if(ids.Contains("," + prod.Id + ",")){
 					rs.Add(prod);
 				}
 			}
@@ -268,14 +267,14 @@ namespace Service
 				param.Add("catId", catId);
 			}
 			IList<Object> list = catDao.QuerySingleColumn(hql, param);
-			string ids = "";
+			string ids = ",";
 			foreach(Object obj in list){
 				ids += obj.ToString()+",";
 			}
 			List<MyProductDto> allActive = this.findAll();
 			List<MyProductDto> rs = new List<MyProductDto>();
 			foreach(MyProductDto prod in allActive){
-				if(ids.Contains(prod.Id)){
+				if(ids.Contains("," + prod.Id + ",")){
 					rs.Add(prod);
 				}
 			}

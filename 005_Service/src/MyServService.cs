@@ -81,8 +81,8 @@ namespace Service {
 				sqlParams = new Dictionary<string, object> { { "catId", catId } };
 			}
 			var idItems = catDao.QuerySingleColumn(sqlForIds, sqlParams);
-			// Matching Ids are joined with a trailing comma, for example "a1,b2,".
-			string strIds = "";
+			// Matching Ids are joined between commas, for example ",a1,b2,".
+			string strIds = ",";
 			foreach (var id in idItems) {
 				strIds += id.ToString() + ",";
 			}
@@ -90,10 +90,9 @@ namespace Service {
 			var servs = findActiveServices();
 			List<ServiceDto> rstList = new List<ServiceDto>();
 			foreach(var s in servs) {
-				// This is a substring test on the joined Id text, so an Id that appears inside
-				// another listed Id also matches. An empty id result gives an empty list, as long
-				// as every service Id is non-empty.
-				if(strIds.Contains(s.Id)) {
+				// The Id is looked up between commas, so only a whole listed Id matches. An empty
+				// id result gives an empty list, as long as every service Id is non-empty.
+				if(strIds.Contains("," + s.Id + ",")) {
 					rstList.Add(s);
 				}
 			}
@@ -117,7 +116,7 @@ namespace Service {
 				sqlParams = new Dictionary<string, object> { { "catId", catId } };
 			}
 			var idItems = catDao.QuerySingleColumn(sqlForIds, sqlParams);
-			string strIds = "";
+			string strIds = ",";
 			foreach (var id in idItems) {
 				strIds += id.ToString() + ",";
 			}
@@ -126,7 +125,7 @@ namespace Service {
 			var servs = findAllServices();
 			List<ServiceDto> rstList = new List<ServiceDto>();
 			foreach (var s in servs) {
-				if (strIds.Contains(s.Id)) {
+				if (strIds.Contains("," + s.Id + ",")) {
 					rstList.Add(s);
 				}
 			}

@@ -112,7 +112,7 @@ namespace Service
 		/// </summary>
 		public IList<KVIntReportItem> getDataForCustReferral(DateTime startDate, DateTime endDate){
 			string hql = "select COALESCE(c.referredby,''), count(COALESCE(c.referredby,'')) from Client c " +
-				" where c.CreatedAt >= :startDate and c.CreatedAt < :endDate group by c.referredby " ;
+				" where c.CreatedAt >= :startDate and c.CreatedAt < :endDate group by COALESCE(c.referredby,'') " ;
 
 
 			Dictionary<string, object> param = new Dictionary<string, object> ();
@@ -124,7 +124,7 @@ namespace Service
 			foreach(Object[] p in list){
 				rs.Add(new KVIntReportItem(){
 						Key = p[0] as string,
-						Value = Convert.ToInt16(p[1])
+						Value = Convert.ToInt32(p[1])
 					});
 			}
 			return rs;

@@ -350,8 +350,8 @@ namespace Service
 
             IList<Object> ids = resourceDao.QuerySingleColumn(sql, dic);
 
-            // Matching uses substring search on a comma-joined string, so an id contained inside
-            // another id would also match.
+            // Each id is preceded by a comma; an id is looked up between commas, so only a whole
+            // id matches.
             string conflictIds = "";
             if (ids != null)
             {
@@ -362,7 +362,7 @@ namespace Service
             var list = getActiveResources();
             foreach (var item in list)
             {
-                if (conflictIds.Contains(item.Id))
+                if ((conflictIds + ",").Contains("," + item.Id + ","))
                     item.ApptConflict = true;
 
                 item.WorkingHourConflict = !item.CheckAvail(apptStart, apptEnd, venderId);
