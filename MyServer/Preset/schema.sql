@@ -4,7 +4,7 @@
  * Rebuild it with build-db.sh, which runs this script with isql-fb in embedded mode.
  *
  * Layout: the tables from before 2.0 (no code creates them; columns follow the entity properties),
- * then the upgrade chain of 005_Service/src/DbService.cs and DbUpdates/DbUpdater220To222.cs in its
+ * then the upgrade chain of Service/src/DbService.cs and DbUpdates/DbUpdater220To222.cs in its
  * own order, copied from the code, so the result matches a database that ran the chain.
  * The seed rows are the ones the chain inserts and PrepareData does not create.
  */
