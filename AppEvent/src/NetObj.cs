@@ -38,11 +38,11 @@ namespace AppEvent
         public Event.IGenericEvent parseToEvent()
         {
             if (string.IsNullOrEmpty(this.Data)) return null;
-            byte[] b = Convert.FromBase64String(this.Data);
+            byte[] bytes = Convert.FromBase64String(this.Data);
 
-            using (MemoryStream msDecode = new MemoryStream(b, 0, b.Length))
+            using (MemoryStream msDecode = new MemoryStream(bytes, 0, bytes.Length))
             {
-                msDecode.Write(b, 0, b.Length);
+                msDecode.Write(bytes, 0, bytes.Length);
                 msDecode.Position = 0;
                 try
                 {
@@ -61,11 +61,11 @@ namespace AppEvent
         public Event.EventResult parseToResult()
         {
             if (string.IsNullOrEmpty(this.Data)) return null;
-            byte[] b = Convert.FromBase64String(this.Data);
+            byte[] bytes = Convert.FromBase64String(this.Data);
 
-            using (MemoryStream msDecode = new MemoryStream(b, 0, b.Length))
+            using (MemoryStream msDecode = new MemoryStream(bytes, 0, bytes.Length))
             {
-                msDecode.Write(b, 0, b.Length);
+                msDecode.Write(bytes, 0, bytes.Length);
                 msDecode.Position = 0;
                 try
                 {

@@ -29,8 +29,8 @@ namespace AppEvent.Event
         public BaseEvent(String eventName)
         {
             this.setName(eventName);
-            string[] evnts = this.getAsyncEvents();
-            if( evnts != null && evnts.Contains(eventName) )
+            string[] asyncEvents = this.getAsyncEvents();
+            if( asyncEvents != null && asyncEvents.Contains(eventName) )
                 this.Asycn = true; //make event async if pre-defined async event
         }
 
