@@ -24,14 +24,14 @@ namespace AppEventHandler.Util
         /// Rotate270 turns left and Rotate90 turns right; any other direction string decodes
         /// without rotation. The stream must stay readable as long as the bitmap is used.
         /// </summary>
-        private static Bitmap Rotate(Stream imageStream, string p)
+        private static Bitmap Rotate(Stream imageStream, string direction)
         {
-            Bitmap bi = new Bitmap(imageStream);
-            if (p == "left")
-                bi.RotateFlip(RotateFlipType.Rotate270FlipNone);
-            else if (p == "right")
-                bi.RotateFlip(RotateFlipType.Rotate90FlipNone);
-            return bi;
+            Bitmap bitmap = new Bitmap(imageStream);
+            if (direction == "left")
+                bitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
+            else if (direction == "right")
+                bitmap.RotateFlip(RotateFlipType.Rotate90FlipNone);
+            return bitmap;
         }
         
         public static Bitmap StreamToImg(Stream imageStream)
@@ -60,8 +60,6 @@ namespace AppEventHandler.Util
         /// </summary>
         public static byte[] bitmapImageToJpg(Bitmap img)
         {
-            Guid photoID = System.Guid.NewGuid();
-
             using (MemoryStream ms = new MemoryStream())
             {
                 img.Save(ms, ImageFormat.Jpeg);
