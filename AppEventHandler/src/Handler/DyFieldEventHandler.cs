@@ -15,20 +15,20 @@ namespace AppEventHandler.Handler
 
         public EventResult execute(IGenericEvent Event)
         {
-            DyFieldEvent p = Event as DyFieldEvent;
-            DyFieldEventResult r = new DyFieldEventResult(EventResult.Result);
+            DyFieldEvent evnt = Event as DyFieldEvent;
+            DyFieldEventResult result = new DyFieldEventResult(EventResult.Result);
             // Only a load fills DyFields; an update returns the result without fields.
             if (Event.getName().Equals(DyFieldEvent.LoadAllFields))
             {
-               r.DyFields = propertyService.GetModelFields(p.ModelName);
+               result.DyFields = propertyService.GetModelFields(evnt.ModelName);
             }
 
             if (Event.getName().Equals(DyFieldEvent.UpdateAllFields))
             {
-                propertyService.UpdatePropertiesForModel(p.ModelName, p.DyFields);
+                propertyService.UpdatePropertiesForModel(evnt.ModelName, evnt.DyFields);
             }
 
-            return r;
+            return result;
          }
     }
 }

@@ -21,58 +21,58 @@ namespace AppEventHandler.Handler
 
         public EventResult execute(IGenericEvent Event)
         {
-            // The cast yields null for any other event type, so every branch that reads p needs an
+            // The cast yields null for any other event type, so every branch that reads evnt needs an
             // InStoreEvent.
-            InStoreEvent p = Event as InStoreEvent;
-            InStoreEventResult r = new InStoreEventResult(EventResult.Result);
+            InStoreEvent evnt = Event as InStoreEvent;
+            InStoreEventResult result = new InStoreEventResult(EventResult.Result);
             if (Event.getName().Equals(InStoreEvent.AddBatchInStoreItems))
             {
-                itemService.addBatchInStoreItems(p.Items, p.VenderId, p.Op);
+                itemService.addBatchInStoreItems(evnt.Items, evnt.VenderId, evnt.Op);
             }
 
             if (Event.getName().Equals(InStoreEvent.DeleteInStoreItemById))
             {
-                itemService.deleteInStoreItemById(p.ItemId);
+                itemService.deleteInStoreItemById(evnt.ItemId);
             }
 
             if (Event.getName().Equals(InStoreEvent.FindAllInStoreItemsByClientId))
             {
-                r.ViewItems = itemService.findAllInStoreItemsByClientId(p.ClientId);
+                result.ViewItems = itemService.findAllInStoreItemsByClientId(evnt.ClientId);
             }
 
             if (Event.getName().Equals(InStoreEvent.FindConsumableInStoreItemsByClientId))
             {
-                r.Items = itemService.findConsumableInStoreItemsByClientId(p.ClientId);
+                result.Items = itemService.findConsumableInStoreItemsByClientId(evnt.ClientId);
             }
 
             if (Event.getName().Equals(InStoreEvent.GetInStoreItemById))
             {
-                r.Item = itemService.getInStoreItemById(p.ItemId);
+                result.Item = itemService.getInStoreItemById(evnt.ItemId);
             }
 
             if (Event.getName().Equals(InStoreEvent.UpdateInStoreItem))
             {
-                itemService.updateInStoreItem(p.Item, p.Op);
+                itemService.updateInStoreItem(evnt.Item, evnt.Op);
             }
 
             if (Event.getName().Equals(InStoreEvent.GetCreditByCustId))
             {
-                r.CustCredit = itemService.getCreditsByCustId(p.CustId);
+                result.CustCredit = itemService.getCreditsByCustId(evnt.CustId);
             }
 
             if (Event.getName().Equals(InStoreEvent.GetInStoreTransactionById))
             {
                 // The customer and vendor are looked up only when the transaction exists; on a
                 // missing id all three fields stay unset.
-                r.TransactionDto = itemService.getTransactionById(p.TransactionId);
-                if(r.TransactionDto != null)
+                result.TransactionDto = itemService.getTransactionById(evnt.TransactionId);
+                if(result.TransactionDto != null)
                 {
-                    r.Cust = clientService.FindPatientById(r.TransactionDto.CustId);
-                    r.Vender = appService.getVenderCfgById(r.TransactionDto.VenderId);
+                    result.Cust = clientService.FindPatientById(result.TransactionDto.CustId);
+                    result.Vender = appService.getVenderCfgById(result.TransactionDto.VenderId);
                 }
             }
 
-            return r;
+            return result;
         }
     }
 }

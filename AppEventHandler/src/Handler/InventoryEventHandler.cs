@@ -7,7 +7,7 @@ using Service;
 namespace AppEventHandler.Handler
 {
     /// <summary>
-    /// Handles inventory transaction events; every branch reads from the cast p, which is null for
+    /// Handles inventory transaction events; every branch reads from the cast evnt, which is null for
     /// other event types.
     /// </summary>
     public class InventoryEventHandler : AppEventHandler.Base.IGenericEventHandler<IGenericEvent>
@@ -15,50 +15,50 @@ namespace AppEventHandler.Handler
         public IInventoryService inventoryService { get; set; }
         public EventResult execute(IGenericEvent Event)
         {
-            InventoryEvent p = Event as InventoryEvent;
-            InventoryEventResult r = new InventoryEventResult(EventResult.Result);
+            InventoryEvent evnt = Event as InventoryEvent;
+            InventoryEventResult result = new InventoryEventResult(EventResult.Result);
             if (Event.getName().Equals(InventoryEvent.FindTransactionById))
             {
                 // The lookup key for a find comes from itemId, while create and update take their
                 // data from dto.
-                r.Dto = inventoryService.getInventoryTransactionById(p.itemId);
+                result.Dto = inventoryService.getInventoryTransactionById(evnt.itemId);
             }
             if (Event.getName().Equals(InventoryEvent.CreateOrUpdateTransaction))
             {
                 // Creates the transaction when no stored one has dto.Id and updates it otherwise,
                 // so this one event does both jobs.
-                if (inventoryService.getInventoryTransactionById(p.dto.Id) == null)
-                    inventoryService.createTransaction(p.dto, p.Op);
+                if (inventoryService.getInventoryTransactionById(evnt.dto.Id) == null)
+                    inventoryService.createTransaction(evnt.dto, evnt.Op);
                 else
-                    inventoryService.updateInventoryTransaction(p.dto, p.Op);
+                    inventoryService.updateInventoryTransaction(evnt.dto, evnt.Op);
             }
             if (Event.getName().Equals(InventoryEvent.CreateTransaction))
             {
-                inventoryService.createTransaction(p.dto, p.Op);
+                inventoryService.createTransaction(evnt.dto, evnt.Op);
             }
             if (Event.getName().Equals(InventoryEvent.UpdateTransaction))
             {
-                inventoryService.updateInventoryTransaction(p.dto, p.Op);
+                inventoryService.updateInventoryTransaction(evnt.dto, evnt.Op);
             }
             if (Event.getName().Equals(InventoryEvent.VoidTransaction))
             {
-                inventoryService.cancelInventoryTransaction(p.itemId, p.Op);
+                inventoryService.cancelInventoryTransaction(evnt.itemId, evnt.Op);
             }
             if (Event.getName().Equals(InventoryEvent.MergeInTransaction))
             {
-                inventoryService.mergeInInventoryTransaction(p.itemId, p.Op);
+                inventoryService.mergeInInventoryTransaction(evnt.itemId, evnt.Op);
             }
             if (Event.getName().Equals(InventoryEvent.FindAllTransaction))
             {
-                r.items = inventoryService.getAllInventoryTransactions();
+                result.items = inventoryService.getAllInventoryTransactions();
             }
             // Providers and warehouses are fetched together so one request fills both lists.
             if (Event.getName().Equals(InventoryEvent.FindProvidersAndWarehouses))
             {
-                r.Providers = inventoryService.getProviders();
-                r.Warehouses = inventoryService.getWarehouses();
+                result.Providers = inventoryService.getProviders();
+                result.Warehouses = inventoryService.getWarehouses();
             }
-            return r;
+            return result;
         }
     }
 }

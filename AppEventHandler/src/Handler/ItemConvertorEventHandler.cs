@@ -16,31 +16,31 @@ namespace AppEventHandler.Handler
 
         public EventResult execute(IGenericEvent Event)
         {
-            ItemConvertorEvent p = Event as ItemConvertorEvent;
-            ItemConvertorEventResult r = new ItemConvertorEventResult(EventResult.Result);
+            ItemConvertorEvent evnt = Event as ItemConvertorEvent;
+            ItemConvertorEventResult result = new ItemConvertorEventResult(EventResult.Result);
 
             if(Event.getName().Equals(ItemConvertorEvent.CreateOrUpdate))
             {
-                convertorService.createOrUpdateCovertor(p.Dto, p.Op);
+                convertorService.createOrUpdateCovertor(evnt.Dto, evnt.Op);
             }
 
             if(Event.getName().Equals(ItemConvertorEvent.DeleteById))
             {
-                convertorService.removeConvertor(p.Id);
+                convertorService.removeConvertor(evnt.Id);
             }
 
             // FindAll and FindByItemId both fill Dtos, so callers read the same field either way.
             if (Event.getName().Equals(ItemConvertorEvent.FindAll))
             {
-                r.Dtos = convertorService.getAllConvertors();
+                result.Dtos = convertorService.getAllConvertors();
             }
 
             if (Event.getName().Equals(ItemConvertorEvent.FindByItemId))
             {
-                r.Dtos = convertorService.getConvertorsByItemId(p.ItemId);
+                result.Dtos = convertorService.getConvertorsByItemId(evnt.ItemId);
             }
 
-            return r;
+            return result;
         }
     }
 }

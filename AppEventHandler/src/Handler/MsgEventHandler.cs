@@ -15,20 +15,20 @@ namespace AppEventHandler.Handler
 
         public EventResult execute(IGenericEvent Event)
         {
-            MsgEvent p = Event as MsgEvent;
-            MsgEventResult r = new MsgEventResult(EventResult.Result);
+            MsgEvent evnt = Event as MsgEvent;
+            MsgEventResult result = new MsgEventResult(EventResult.Result);
 
             if(Event.getName().Equals(MsgEvent.LoadAllByAccountId))
             {
                 // Lists the messages whose destination is the given account id.
-                r.Msgs = msgService.ListAllMsgByDest(p.AccountId);
+                result.Msgs = msgService.ListAllMsgByDest(evnt.AccountId);
             }
 
             if(Event.getName().Equals(MsgEvent.DeleteMsgById))
             {
-                msgService.DeleteById(p.MsgId);
+                msgService.DeleteById(evnt.MsgId);
             }
-            return r;
+            return result;
         }
     }
 }

@@ -16,44 +16,44 @@ namespace AppEventHandler.Handler
 
         public EventResult execute(IGenericEvent Event)
         {
-            MyEventEvent p = Event as MyEventEvent;
-            MyEventEventResult r = new MyEventEventResult(EventResult.Result);
+            MyEventEvent evnt = Event as MyEventEvent;
+            MyEventEventResult result = new MyEventEventResult(EventResult.Result);
             if (Event.getName().Equals(MyEventEvent.FindAll))
             {
                 // FindAll and FindEventsByDate both fill Items, filtered by the same vendor id.
-                r.Items = myService.getAllEvent(p.VernderId);
+                result.Items = myService.getAllEvent(evnt.VernderId);
             }
             if(Event.getName().Equals(MyEventEvent.LoadAllDefs))
             {
-                r.Defs = myService.getEventDefs();
+                result.Defs = myService.getEventDefs();
             }
             if(Event.getName().Equals(MyEventEvent.UpdateAllDefs))
             {
-                myService.updateEventDefs(p.Defs);
+                myService.updateEventDefs(evnt.Defs);
             }
             if (Event.getName().Equals(MyEventEvent.MergeEvent))
             {
-                myService.CreateOrUpdateEvent(p.Evnt, p.Op);
+                myService.CreateOrUpdateEvent(evnt.Evnt, evnt.Op);
             }
             if (Event.getName().Equals(MyEventEvent.DeleteEventById))
             {
-                myService.DeleteEventById(p.EventId, p.Op);
+                myService.DeleteEventById(evnt.EventId, evnt.Op);
             }
             if (Event.getName().Equals(MyEventEvent.FindEventById))
             {
-                r.Item = myService.getEventById(p.EventId);
+                result.Item = myService.getEventById(evnt.EventId);
             }
             if (Event.getName().Equals(MyEventEvent.FindEventsByDate))
             {
-                r.Items = myService.getEvents(p.StartDate, p.EndDate,p.VernderId);
+                result.Items = myService.getEvents(evnt.StartDate, evnt.EndDate,evnt.VernderId);
             }
             if (Event.getName().Equals(MyEventEvent.ParseEvnt))
             {
                 // The end is moved to midnight after EndDate, so the whole end day is included; an
                 // end of noon on the 5th becomes midnight starting the 6th.
-                r.Evnts = myService.getParsedEvents(p.EvntId, p.StartDate, p.EndDate.Date.AddDays(1));
+                result.Evnts = myService.getParsedEvents(evnt.EvntId, evnt.StartDate, evnt.EndDate.Date.AddDays(1));
             }
-            return r;
+            return result;
         }
     }
 }

@@ -25,26 +25,26 @@ namespace AppEventHandler.Handler
 
         public EventResult execute(IGenericEvent Event)
         {
-            NotifyEvent p = Event as NotifyEvent;
-            NotifyEventResult r = new NotifyEventResult(EventResult.Result);
+            NotifyEvent evnt = Event as NotifyEvent;
+            NotifyEventResult result = new NotifyEventResult(EventResult.Result);
 
             // Only e-mail notices are handled; other notify types return the empty result with no
             // message.
-            if (p.getName().Equals(NotifyEvent.ApptNew))
+            if (evnt.getName().Equals(NotifyEvent.ApptNew))
             {
-                if (p.NotifyType.Equals(NotifyType.Email))
+                if (evnt.NotifyType.Equals(NotifyType.Email))
                 {
                     NotifyCfg cfg = notifyService.getNotifyCfg();
                     // When e-mail notification is off, a fault result with that reason replaces
                     // the normal result.
                     if (!cfg.EmailCfg.IsEnabled)
                     {
-                        EventResult result = p.FaultResult();
-                        result.Msg = SchedulerResource.Err_EmailNotifyNotEnabled;
-                        return result;
+                        EventResult fault = evnt.FaultResult();
+                        fault.Msg = SchedulerResource.Err_EmailNotifyNotEnabled;
+                        return fault;
                     }
 
-                    ApptDto dto = apptService.getApptById(p.ApptId);
+                    ApptDto dto = apptService.getApptById(evnt.ApptId);
                     // For a new appointment the customer comes from the appointment itself, and
                     // DestId chooses who gets the notice.
                     ClientDto cust = clientService.FindPatientById(dto.ClientId);
@@ -52,49 +52,49 @@ namespace AppEventHandler.Handler
 
                     // When DestId matches both the customer and the resource, both are notified
                     // and Msg keeps the resource text.
-                    if (cust.Id.Equals(p.DestId))
+                    if (cust.Id.Equals(evnt.DestId))
                     {
                         notifyService.NotifyCustAppt(NotifyEventType.Create, dto, cust, res);
-                        r.Msg = String.Format(SchedulerResource.Msg_MessageInQueue, cust.NameAndNo);
+                        result.Msg = String.Format(SchedulerResource.Msg_MessageInQueue, cust.NameAndNo);
                     }
 
-                    if (res.Id.Equals(p.DestId))
+                    if (res.Id.Equals(evnt.DestId))
                     {
                         notifyService.NotifyResourceAppt(NotifyEventType.Create, dto, cust, res);
-                        r.Msg = String.Format(SchedulerResource.Msg_MessageInQueue, res.Display);
+                        result.Msg = String.Format(SchedulerResource.Msg_MessageInQueue, res.Display);
                     }
                 }
             }
 
-            if (p.getName().Equals(NotifyEvent.ApptCancel))
+            if (evnt.getName().Equals(NotifyEvent.ApptCancel))
             {
-                if (p.NotifyType.Equals(NotifyType.Email))
+                if (evnt.NotifyType.Equals(NotifyType.Email))
                 {
                     NotifyCfg cfg = notifyService.getNotifyCfg();
                     if (!cfg.EmailCfg.IsEnabled)
                     {
-                        EventResult result = p.FaultResult();
-                        result.Msg = SchedulerResource.Err_EmailNotifyNotEnabled;
-                        return result;
+                        EventResult fault = evnt.FaultResult();
+                        fault.Msg = SchedulerResource.Err_EmailNotifyNotEnabled;
+                        return fault;
                     }
 
-                    ApptDto dto = apptService.getApptById(p.ApptId);
+                    ApptDto dto = apptService.getApptById(evnt.ApptId);
                     ClientDto cust = clientService.FindPatientById(dto.ClientId);
                     ResourceInfoDto res = resourceService.findResourceById(dto.ResourceId);
-                    if (cust.Id.Equals(p.DestId))
+                    if (cust.Id.Equals(evnt.DestId))
                     {
                         notifyService.NotifyCustAppt(NotifyEventType.Cancel, dto, cust, res);
-                        r.Msg = String.Format(SchedulerResource.Msg_MessageInQueue, cust.NameAndNo);
+                        result.Msg = String.Format(SchedulerResource.Msg_MessageInQueue, cust.NameAndNo);
                     }
 
-                    if (res.Id.Equals(p.DestId))
+                    if (res.Id.Equals(evnt.DestId))
                     {
                         notifyService.NotifyResourceAppt(NotifyEventType.Cancel, dto, cust, res);
-                        r.Msg = String.Format(SchedulerResource.Msg_MessageInQueue, res.Display);
+                        result.Msg = String.Format(SchedulerResource.Msg_MessageInQueue, res.Display);
                     }
                 }
             }
-            return r;
+            return result;
         }
     }
 }

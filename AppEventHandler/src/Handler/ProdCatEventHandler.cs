@@ -14,66 +14,66 @@ namespace AppEventHandler.Handler
         public IProdCatService prodCatService { get; set; }
         public EventResult execute(IGenericEvent Event)
         {
-            ProdCatEvent p = Event as ProdCatEvent;
-            ProdCatEventResult r = new ProdCatEventResult(EventResult.Result);
+            ProdCatEvent evnt = Event as ProdCatEvent;
+            ProdCatEventResult result = new ProdCatEventResult(EventResult.Result);
             if (Event.getName().Equals(ProdCatEvent.GetAllCats))
             {
-                r.ProdCats = prodCatService.getAllCats();
+                result.ProdCats = prodCatService.getAllCats();
             }
             if(Event.getName().Equals(ProdCatEvent.GetCatById))
             {
-                r.ProdCat = prodCatService.getCatById(p.CatId);
+                result.ProdCat = prodCatService.getCatById(evnt.CatId);
             }
             if (Event.getName().Equals(ProdCatEvent.GetChildCats))
             {
-                r.ProdCats = prodCatService.getChildCats(p.CatId);
+                result.ProdCats = prodCatService.getChildCats(evnt.CatId);
             }
             if (Event.getName().Equals(ProdCatEvent.MoveCatById))
             {
-                prodCatService.MoveCat(p.CatId, p.DestCatId, p.Op);
+                prodCatService.MoveCat(evnt.CatId, evnt.DestCatId, evnt.Op);
             }
             if (Event.getName().Equals(ProdCatEvent.MoveProdsToCat))
             {
                 // Moves the listed products from the source category to the destination; unlike
                 // the other writes, no operator is passed on.
-                prodCatService.moveProdsToCat(p.ProdIds,p.SourceCatId,p.DestCatId);
+                prodCatService.moveProdsToCat(evnt.ProdIds,evnt.SourceCatId,evnt.DestCatId);
             }
 
             if (Event.getName().Equals(ProdCatEvent.RemoveCatById))
             {
-                prodCatService.RemoveCat(p.CatId);
+                prodCatService.RemoveCat(evnt.CatId);
             }
 
             if(Event.getName().Equals(ProdCatEvent.UpdateCat))
             {
-                prodCatService.updateCat(p.CatId, p.Name, p.Code, p.Op);
+                prodCatService.updateCat(evnt.CatId, evnt.Name, evnt.Code, evnt.Op);
             }
 
             if(Event.getName().Equals(ProdCatEvent.AddCat))
             {
                // Only AddCat returns the new category id, through CatId.
-               r.CatId = prodCatService.AddNewCat(p.Name, p.Code,p.ParentId, p.Op);
+               result.CatId = prodCatService.AddNewCat(evnt.Name, evnt.Code,evnt.ParentId, evnt.Op);
             }
             // The service root and the regular product root are fetched by separate calls, and
             // both fill ProdCat.
             if(Event.getName().Equals(ProdCatEvent.GetServiceRootCat))
             {
-                r.ProdCat = prodCatService.getServiceRootCat();
+                result.ProdCat = prodCatService.getServiceRootCat();
             }
             if(Event.getName().Equals(ProdCatEvent.GetProdRootCat))
             {
-                r.ProdCat = prodCatService.getRegularProdRootCat();
+                result.ProdCat = prodCatService.getRegularProdRootCat();
             }
             if(Event.getName().Equals(ProdCatEvent.LockCatById))
             {
-                prodCatService.lockCatById(p.CatId, p.Op);
+                prodCatService.lockCatById(evnt.CatId, evnt.Op);
             }
 
             if(Event.getName().Equals(ProdCatEvent.UnLockCatById))
             {
-                prodCatService.unlockCatById(p.CatId, p.Op);
+                prodCatService.unlockCatById(evnt.CatId, evnt.Op);
             }
-            return r;
+            return result;
         }
     }
 }

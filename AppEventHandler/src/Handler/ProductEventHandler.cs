@@ -9,7 +9,7 @@ namespace AppEventHandler.Handler
 {
     /// <summary>
     /// Handles product events; the cast is null for other event types, and only branches that read
-    /// p depend on it.
+    /// evnt depend on it.
     /// </summary>
     public class ProductEventHandler : AppEventHandler.Base.IGenericEventHandler<IGenericEvent>
     {
@@ -21,59 +21,59 @@ namespace AppEventHandler.Handler
 
         public AppEvent.Event.EventResult execute(IGenericEvent Event)
         {
-            ProductEvent p = Event as ProductEvent;
-            ProductEventResult r = new ProductEventResult(EventResult.Result);
+            ProductEvent evnt = Event as ProductEvent;
+            ProductEventResult result = new ProductEventResult(EventResult.Result);
             if (Event.getName().Equals(ProductEvent.Merge))
             {
                 // Merge looks the product up by id first, updating an existing one and adding it
                 // otherwise.
-                var item = myProductService.findById(p.product.Id);
+                var item = myProductService.findById(evnt.product.Id);
                 if(item != null)
-                    myProductService.updateProduct(p.product, p.Op);
+                    myProductService.updateProduct(evnt.product, evnt.Op);
                else
-                    myProductService.addNewProduct(p.product, p.Op);
+                    myProductService.addNewProduct(evnt.product, evnt.Op);
             }
 
             if(Event.getName().Equals(ProductEvent.FindActive))
             {
-               r.Products =  myProductService.findAllActive();
+               result.Products =  myProductService.findAllActive();
             }
             if (Event.getName().Equals(ProductEvent.FindById))
             {
-                r.Product = myProductService.findById(p.ProductId);
-                if(r.Product != null)
+                result.Product = myProductService.findById(evnt.ProductId);
+                if(result.Product != null)
                 {
                     // Convertors are attached after loading, so a found product comes back with
                     // its conversions filled in.
-                    r.Product.Convertors = itemConvertorService.getConvertorsByItemId(r.Product.Id);
+                    result.Product.Convertors = itemConvertorService.getConvertorsByItemId(result.Product.Id);
                 }
             }
 
             if (Event.getName().Equals(ProductEvent.FindAll))
             {
-                r.Products = myProductService.findAll();
+                result.Products = myProductService.findAll();
             }
 
             if (Event.getName().Equals(ProductEvent.FindProdAndService))
             {
                 // Returns all products, active and inactive, together with all services.
-                r.Products = myProductService.findAll();
-                r.Services = myServService.findAllServices();
+                result.Products = myProductService.findAll();
+                result.Services = myServService.findAllServices();
             }
 
             if (Event.getName().Equals(ProductEvent.FindInactive))
             {
-                r.Products = myProductService.findAllInactive();
+                result.Products = myProductService.findAllInactive();
             }
             if (Event.getName().Equals(ProductEvent.DeleteById))
             {
-                myProductService.deleteById(p.ProductId, p.Op);
+                myProductService.deleteById(evnt.ProductId, evnt.Op);
             }
             if(Event.getName().Equals(ProductEvent.FindByCatId))
             {
-                r.Products = myProductService.findAllProdsByCat(p.CatId);
+                result.Products = myProductService.findAllProdsByCat(evnt.CatId);
             }
-            return r;
+            return result;
            
         }
     }

@@ -15,23 +15,23 @@ namespace AppEventHandler.Handler
 
         public EventResult execute(IGenericEvent Event)
         {
-            ReportEvent p = Event as ReportEvent;
-            ReportEventResult r = new ReportEventResult(EventResult.Result);
+            ReportEvent evnt = Event as ReportEvent;
+            ReportEventResult result = new ReportEventResult(EventResult.Result);
            
             if(Event.getName().Equals(ReportEvent.ARReport))
             {
                 // The AR report needs two queries over the same range and vendor: the line items
                 // and the payment sums.
-                r.ARReportAItems = reportService.getDataForARSumReport(p.StartDate,p.EndDate, p.VenderId);
-                r.PaySums = reportService.getPaySumsForARSumReport(p.StartDate, p.EndDate, p.VenderId);
+                result.ARReportAItems = reportService.getDataForARSumReport(evnt.StartDate,evnt.EndDate, evnt.VenderId);
+                result.PaySums = reportService.getPaySumsForARSumReport(evnt.StartDate, evnt.EndDate, evnt.VenderId);
             }
 
             if(Event.getName().Equals(ReportEvent.CustReferral))
             {
                 // The referral report takes no vendor id.
-                r.CustReferralItems = reportService.getDataForCustReferral(p.StartDate, p.EndDate);
+                result.CustReferralItems = reportService.getDataForCustReferral(evnt.StartDate, evnt.EndDate);
             }
-            return r;
+            return result;
         }
     }
 }

@@ -16,40 +16,40 @@ namespace AppEventHandler.Handler
 
         public EventResult execute(IGenericEvent Event)
         {
-            RoleEvent p = Event as RoleEvent;
-            RoleEventResult r = new RoleEventResult(EventResult.Result);
+            RoleEvent evnt = Event as RoleEvent;
+            RoleEventResult result = new RoleEventResult(EventResult.Result);
 
             if(Event.getName().Equals(RoleEvent.GetAllPermissions))
             {
-                r.Permissions = roleService.getFullPermissionList();
+                result.Permissions = roleService.getFullPermissionList();
             }
 
             if (Event.getName().Equals(RoleEvent.GetAllRoles))
             {
-                r.Roles = roleService.getAllRoles();
+                result.Roles = roleService.getAllRoles();
             }
 
             if (Event.getName().Equals(RoleEvent.CreateOrUpdateRole))
             {
-                roleService.CreateOrUpdateRole(p.Role, p.Op);
+                roleService.CreateOrUpdateRole(evnt.Role, evnt.Op);
             }
 
             if (Event.getName().Equals(RoleEvent.EnableRole))
             {
-                roleService.enableRole(p.RoleId,p.Op);
+                roleService.enableRole(evnt.RoleId,evnt.Op);
             }
 
             if (Event.getName().Equals(RoleEvent.DeleteRole))
             {
                 // Deleting a role passes no operator, unlike create, enable and disable.
-                roleService.deleteRoleById(p.RoleId);
+                roleService.deleteRoleById(evnt.RoleId);
             }
 
             if (Event.getName().Equals(RoleEvent.DisableRole))
             {
-                roleService.disableRole(p.RoleId,p.Op);
+                roleService.disableRole(evnt.RoleId,evnt.Op);
             }
-            return r;
+            return result;
         }
     }
 }

@@ -17,45 +17,45 @@ namespace AppEventHandler.Handler
         public ISaleRecordService service { get; set; }
         public EventResult execute(IGenericEvent Event)
         {
-            SaleEvent p = Event as SaleEvent;
-            SaleEventResult r = new SaleEventResult(EventResult.Result);
+            SaleEvent evnt = Event as SaleEvent;
+            SaleEventResult result = new SaleEventResult(EventResult.Result);
 
             if (Event.getName().Equals(SaleEvent.Search))
             {
                 // Search filters by resource and vendor; the export query filters by vendor only.
-                r.SaleItems = service.getSaleItems(p.StartDate, p.EndDate, p.ResourceId, p.VenderId);
+                result.SaleItems = service.getSaleItems(evnt.StartDate, evnt.EndDate, evnt.ResourceId, evnt.VenderId);
             }
 
             if(Event.getName().Equals(SaleEvent.GetSaleRecordForExport))
             {
-                r.Records = service.getSaleRecordForExport(p.StartDate, p.EndDate, p.VenderId);
+                result.Records = service.getSaleRecordForExport(evnt.StartDate, evnt.EndDate, evnt.VenderId);
             }
 
             if(Event.getName().Equals(SaleEvent.FindByOrderId))
             {
-                r.SaleRecord = service.getSaleItemByOrderItemId(p.OrderId);
+                result.SaleRecord = service.getSaleItemByOrderItemId(evnt.OrderId);
             }
 
             if(Event.getName().Equals(SaleEvent.GetSaleItemsByOrderIds))
             {
-                r.SaleRecords = new List<SaleRecordDto>();
+                result.SaleRecords = new List<SaleRecordDto>();
                 // One lookup runs per order id, and the results stay in input order; a lookup that
                 // returns null still adds a null entry.
-                foreach(string id in p.OrderIds)
+                foreach(string id in evnt.OrderIds)
                 {
-                    r.SaleRecords.Add( service.getSaleItemByOrderItemId(id));
+                    result.SaleRecords.Add( service.getSaleItemByOrderItemId(id));
                 }
             }
 
             if(Event.getName().Equals(SaleEvent.FindBillableItemByClientId))
             {
-                r.SaleRecords = service.getBillableItems(p.ClientId, p.VenderId);
+                result.SaleRecords = service.getBillableItems(evnt.ClientId, evnt.VenderId);
             }
             if(Event.getName().Equals(SaleEvent.FindById))
             {
-                r.SaleRecord = service.getSaleItemById(p.SaleRecordId);
+                result.SaleRecord = service.getSaleItemById(evnt.SaleRecordId);
             }
-            return r;
+            return result;
             
         }
     }

@@ -14,19 +14,19 @@ namespace AppEventHandler.Handler
         public ILogService logService { get; set; }
         public EventResult execute(IGenericEvent Event)
         {
-            SysLogEvent p = Event as SysLogEvent;
-            SysLogEventResult r = new SysLogEventResult(EventResult.Result);
+            SysLogEvent evnt = Event as SysLogEvent;
+            SysLogEventResult result = new SysLogEventResult(EventResult.Result);
 
             if(Event.getName().Equals(SysLogEvent.GetByRefId))
             {
-                r.Logs = logService.getLogs(p.RefId);
+                result.Logs = logService.getLogs(evnt.RefId);
             }
 
             if (Event.getName().Equals(SysLogEvent.GetAll))
             {
-                r.Logs = logService.getLogs();
+                result.Logs = logService.getLogs();
             }
-            return r;
+            return result;
         }
     }
 }

@@ -17,26 +17,26 @@ namespace AppEventHandler.Handler
 
         public EventResult execute(IGenericEvent Event)
         {
-            TaxItemEvent p = Event as TaxItemEvent;
-            TaxItemEventResult r = new TaxItemEventResult(EventResult.Result);
+            TaxItemEvent evnt = Event as TaxItemEvent;
+            TaxItemEventResult result = new TaxItemEventResult(EventResult.Result);
 
             if(Event.getName().Equals(TaxItemEvent.GetAll))
             {
-                r.TaxItems = taxItemService.getAllTaxItems();
+                result.TaxItems = taxItemService.getAllTaxItems();
             }
 
             if(Event.getName().Equals(TaxItemEvent.Merge))
             {
                 // Merge adds or updates the tax item in one call, with no operator passed on.
-                taxItemService.addOrUpdateTaxItem(p.TaxItem);
+                taxItemService.addOrUpdateTaxItem(evnt.TaxItem);
             }
 
             if(Event.getName().Equals(TaxItemEvent.DeleteById))
             {
-                taxItemService.deleteById(p.ItemId);
+                taxItemService.deleteById(evnt.ItemId);
             }
 
-            return r;
+            return result;
         }
     }
 }
