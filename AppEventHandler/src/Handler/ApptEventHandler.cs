@@ -27,7 +27,7 @@ namespace AppEventHandler.Handler
 
         public EventResult execute(IGenericEvent Event)
         {
-            DateTime stdTime = DateTime.Now;
+            DateTime startTime = DateTime.Now;
 
             ApptEvent evnt = Event as ApptEvent;
             ApptEventResult result = new ApptEventResult(EventResult.Result);
@@ -191,7 +191,7 @@ namespace AppEventHandler.Handler
 
             DateTime endTime = DateTime.Now;
             // Elapsed milliseconds from the start of execute, tagged with the event name.
-            AppUtil.Log(LogLevel.Debug, "Time used: " + endTime.Subtract(stdTime).TotalMilliseconds, "ApptEventHandler " + Event.getName());
+            AppUtil.Log(LogLevel.Debug, "Time used: " + endTime.Subtract(startTime).TotalMilliseconds, "ApptEventHandler " + Event.getName());
 
             return result;
         }

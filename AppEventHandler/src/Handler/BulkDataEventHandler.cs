@@ -78,7 +78,7 @@ namespace AppEventHandler.Handler
 
                 });
 
-                DateTime stdTime = DateTime.Now;
+                DateTime startTime = DateTime.Now;
                 // Polls every 20 ms for up to 20 seconds; after the timeout the result is returned
                 // with whatever has loaded. A task that threw never sets its flag, so its
                 // exception ends the wait as the fault.
@@ -94,7 +94,7 @@ namespace AppEventHandler.Handler
                         if (load.IsFaulted) throw load.Exception.InnerException;
                     }
 
-                    if ((DateTime.Now - stdTime).TotalMilliseconds > 20 * 1000)
+                    if ((DateTime.Now - startTime).TotalMilliseconds > 20 * 1000)
                     {
                         break;
                     }

@@ -261,7 +261,7 @@ namespace AppEventHandler.Handler
                     venderLoaded = true;
                 });
 
-                DateTime current = DateTime.Now;
+                DateTime startTime = DateTime.Now;
                 while (true)
                 {
                     if (shipToLoaded && billToLoaded && srLoaded && paidLoaded && venderLoaded)
@@ -277,7 +277,7 @@ namespace AppEventHandler.Handler
                         }
                         // Example: if one service call takes 10 s, the loop exits near 8000 ms and
                         // that field is left unset.
-                        if ((DateTime.Now - current).TotalMilliseconds > 8000)
+                        if ((DateTime.Now - startTime).TotalMilliseconds > 8000)
                         {
                             break;
                         }
