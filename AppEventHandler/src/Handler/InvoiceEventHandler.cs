@@ -104,16 +104,16 @@ namespace AppEventHandler.Handler
             {
                 // Sale records are saved first so their ids exist when the invoice is created and
                 // linked to them.
-                List<string> SaleRecordIds = new List<string>();
+                List<string> saleRecordIds = new List<string>();
                 if(myEvent.SaleRecords != null)
                 {
                     saleRecordService.createSaleRecord(myEvent.SaleRecords, myEvent.Op);
                     foreach (var item in myEvent.SaleRecords)
                     {
-                        SaleRecordIds.Add(item.Id);
+                        saleRecordIds.Add(item.Id);
                     }
                 }
-                result.Id = invoiceService.createInvoice(SaleRecordIds, myEvent.ShipTo,
+                result.Id = invoiceService.createInvoice(saleRecordIds, myEvent.ShipTo,
                     myEvent.BillTo, myEvent.Op, myEvent.VenderId);
                 // Converters run after the invoice exists, as they work from its id.
                 itemConvertorService.processConvertosByInvoiceId(result.Id, myEvent.ShipTo, myEvent.VenderId, myEvent.Op);
@@ -153,9 +153,9 @@ namespace AppEventHandler.Handler
             // CreateInvoceFromSaleRecords
             if(Event.getName().Equals(InvoiceEvent.CreateInvoceFromSaleRecords))
             {
-                string InvoiceId = invoiceService.createInvoice(myEvent.SaleRecordIds,
+                string invoiceId = invoiceService.createInvoice(myEvent.SaleRecordIds,
                     myEvent.ShipTo, myEvent.BillTo, myEvent.Op, myEvent.VenderId);
-                result.Invoice.Invoice = invoiceService.findByInvoiceId(InvoiceId);
+                result.Invoice.Invoice = invoiceService.findByInvoiceId(invoiceId);
                 LoadInvoiceInfo(result);
                 // Converters run after LoadInvoiceInfo here, but before it in
                 // CreateInvoceFromOrderIds, so the loaded sale records may differ between the two
@@ -183,7 +183,7 @@ namespace AppEventHandler.Handler
             // CreateInvoceFromOrderIds
             if(Event.getName().Equals(InvoiceEvent.CreateInvoceFromOrderIds))
             {
-                List<String> SaleRecordIds = new List<String>();
+                List<String> saleRecordIds = new List<String>();
                 foreach(var orderId in myEvent.OrderIds)
                 {
                     SaleRecordDto item = saleRecordService.getSaleItemByOrderItemId(orderId);
@@ -191,16 +191,16 @@ namespace AppEventHandler.Handler
                     // is used as the new sale record id.
                     if (item == null)
                     {
-                        SaleRecordIds.Add(apptService.CloseAppt(orderId,myEvent.Op));
+                        saleRecordIds.Add(apptService.CloseAppt(orderId,myEvent.Op));
                     }
                     else
                     {
-                        SaleRecordIds.Add(item.Id);
+                        saleRecordIds.Add(item.Id);
                     }
                 }
-                string InvoiceId = invoiceService.createInvoice(SaleRecordIds,
+                string invoiceId = invoiceService.createInvoice(saleRecordIds,
                     myEvent.ShipTo, myEvent.BillTo, myEvent.Op, myEvent.VenderId);
-                result.Invoice.Invoice = invoiceService.findByInvoiceId(InvoiceId);
+                result.Invoice.Invoice = invoiceService.findByInvoiceId(invoiceId);
                 itemConvertorService.processConvertosByInvoiceId(result.Invoice.Invoice.Id, result.Invoice.Invoice.ShipTo, myEvent.VenderId, myEvent.Op);
                 LoadInvoiceInfo(result);
             }
@@ -221,7 +221,7 @@ namespace AppEventHandler.Handler
             {
                 bool shipToLoaded = false;
                 bool billToLoaded = false;
-                bool srLoaded = false;
+                bool saleRecordsLoaded = false;
                 bool paidLoaded = false;
                 bool venderLoaded = false;
 
@@ -241,10 +241,10 @@ namespace AppEventHandler.Handler
                 });
 
                 // Load Sale Records
-                Task srLoad = Task.Factory.StartNew(() =>
+                Task saleRecordsLoad = Task.Factory.StartNew(() =>
                 {
                     result.Invoice.SaleRecords = saleRecordService.getSaleItemsByInvoiceId(result.Invoice.Invoice.Id);
-                    srLoaded = true;
+                    saleRecordsLoaded = true;
                 });
 
                 // Load Paid
@@ -264,14 +264,14 @@ namespace AppEventHandler.Handler
                 DateTime startTime = DateTime.Now;
                 while (true)
                 {
-                    if (shipToLoaded && billToLoaded && srLoaded && paidLoaded && venderLoaded)
+                    if (shipToLoaded && billToLoaded && saleRecordsLoaded && paidLoaded && venderLoaded)
                     {
                         break;
                     }
                     else
                     {
                         // A load that threw never sets its flag; its exception becomes the fault.
-                        foreach (Task load in new[] { shipToLoad, billToLoad, srLoad, paidLoad, venderLoad })
+                        foreach (Task load in new[] { shipToLoad, billToLoad, saleRecordsLoad, paidLoad, venderLoad })
                         {
                             if (load.IsFaulted) throw load.Exception.InnerException;
                         }
