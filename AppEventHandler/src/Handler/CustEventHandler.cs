@@ -39,13 +39,13 @@ namespace AppEventHandler.Handler
             {
                 // -1 stands for no patient number; anything that fails to convert, including
                 // values outside the Int32 range, silently keeps -1.
-                int pNo = -1;
+                int patientNo = -1;
                 try
                 {
-                    pNo = Convert.ToInt32(myEvent.PatientNo);
+                    patientNo = Convert.ToInt32(myEvent.PatientNo);
                 }
                 catch { }
-                result.ClientItems = clientService.Search(myEvent.CustName, pNo,
+                result.ClientItems = clientService.Search(myEvent.CustName, patientNo,
                     myEvent.FileNo, myEvent.Tel, myEvent.CustStatus);
             }
 
@@ -117,22 +117,22 @@ namespace AppEventHandler.Handler
             if (Event.getName().Equals(CustEvent.FindTranItemsByCustId))
             {
                 List<TranItem> items = new List<TranItem>();
-                IList<InStoreTransactionDto> rt = inStoreService.getTransactionsByClientId(myEvent.CustId);
-                foreach(InStoreTransactionDto tr in rt)
+                IList<InStoreTransactionDto> transactions = inStoreService.getTransactionsByClientId(myEvent.CustId);
+                foreach(InStoreTransactionDto transaction in transactions)
                 {
                     // A null VenderId keeps transactions from every vender; otherwise only that
                     // vender's transactions are kept.
-                    if(myEvent.VenderId != null &&( !myEvent.VenderId.Equals(tr.VenderId)))
+                    if(myEvent.VenderId != null &&( !myEvent.VenderId.Equals(transaction.VenderId)))
                     {
                         continue;
                     }
 
                     items.Add(new TranItem{
-                        Id = tr.Id,
-                        CreatedAt = tr.CreatedAt,
-                        CustId = tr.CustId,
-                        VenderId = tr.VenderId,
-                        Info = tr.Description
+                        Id = transaction.Id,
+                        CreatedAt = transaction.CreatedAt,
+                        CustId = transaction.CustId,
+                        VenderId = transaction.VenderId,
+                        Info = transaction.Description
                     });
                 }
                 // Newest transactions come first.
