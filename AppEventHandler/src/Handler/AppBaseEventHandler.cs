@@ -41,11 +41,11 @@ namespace AppEventHandler.Handler
 
                     // Version is read again after updateAll so a failed or partial upgrade is
                     // reported rather than assumed done.
-                    string currentDb2 = appService.getDbVersion();
-                    if (!currentDb2.Equals(evnt.ExpectedDbVersion))
+                    string dbAfterUpdate = appService.getDbVersion();
+                    if (!dbAfterUpdate.Equals(evnt.ExpectedDbVersion))
                     {
                         throw new Exception(string.Format(SchedulerResource.Err_DbVerMismatch,
-                            evnt.ExpectedDbVersion, currentDb2));
+                            evnt.ExpectedDbVersion, dbAfterUpdate));
                     }
 
                     if (evnt.createSampleData)
