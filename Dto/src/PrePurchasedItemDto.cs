@@ -64,8 +64,8 @@ namespace Dto
         {
             if (!string.IsNullOrEmpty(Taxs))
             {
-                string[] arr = Taxs.Split(',');
-                foreach (string tax in arr)
+                string[] taxIds = Taxs.Split(',');
+                foreach (string tax in taxIds)
                 {
                     if (tax.Equals(id))
                         return true;

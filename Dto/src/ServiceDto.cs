@@ -24,12 +24,12 @@ namespace Dto
         {
             if (!string.IsNullOrEmpty(this.Taxs))
             {
-                string[] ss = this.Taxs.Split(new char[]{','});
-                foreach (string s in ss)
+                string[] taxIds = this.Taxs.Split(new char[]{','});
+                foreach (string tax in taxIds)
                 {
                     // Match is exact, with no trimming. In "1, 2" the id "2" is not found, because
                     // the part is " 2".
-                    if (s.Equals(id))
+                    if (tax.Equals(id))
                         return true;
                 }
             }

@@ -64,16 +64,16 @@ namespace Dto
                 // "9:30:00", leaves the values unchanged.
                 if (value.IndexOf(':') > 0)
                 {
-                    string[] sss = value.Split(new char[]{':'});
-                    if (sss.Length == 2)
+                    string[] parts = value.Split(new char[]{':'});
+                    if (parts.Length == 2)
                     {
-                       int t = 0;
+                       int hour = 0;
                        // A failed parse yields 0, so "9:x" sets 9:00.
-                       int.TryParse(sss[0], out t);
-                       this.StartHour = t;
-                       int tt = 0;
-                       int.TryParse(sss[1], out tt);
-                       this.StartMinute = tt;
+                       int.TryParse(parts[0], out hour);
+                       this.StartHour = hour;
+                       int minute = 0;
+                       int.TryParse(parts[1], out minute);
+                       this.StartMinute = minute;
                     }
                 }
             }
