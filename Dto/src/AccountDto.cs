@@ -126,20 +126,20 @@ namespace Dto
             return false;
         }
         /// <summary>
-        /// The first entry whose key equals p decides the result, and later duplicates are ignored.
+        /// The first entry whose key equals permission decides the result, and later duplicates are ignored.
         /// A permission that is not listed counts as denied.
         /// </summary>
-        public Boolean hasPermission(Permission p)
+        public Boolean hasPermission(Permission permission)
         {
             if (isDefault)
                 return true;
 
             if (PermissionList == null)
                 return false;
-            foreach (PermissionItem i in PermissionList)
+            foreach (PermissionItem item in PermissionList)
             {
-                if (i.Key.Equals(p))
-                    return i.IsEnabled;
+                if (item.Key.Equals(permission))
+                    return item.IsEnabled;
             }
             return false;
         }

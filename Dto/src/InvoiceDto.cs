@@ -117,11 +117,11 @@ namespace Dto
         {
             if (Lines != null)
             {
-                foreach (InvoiceLineDto o in Lines)
+                foreach (InvoiceLineDto line in Lines)
                 {
-                    if (o.RefId.Equals(refId))
+                    if (line.RefId.Equals(refId))
                     {
-                        Lines.Remove(o);
+                        Lines.Remove(line);
                         return;
                     }
                 }
@@ -137,9 +137,9 @@ namespace Dto
             if (Lines == null)
                 return false;
 
-            foreach (InvoiceLineDto o in Lines)
+            foreach (InvoiceLineDto line in Lines)
             {
-                if (o.RefId.Equals(refId))
+                if (line.RefId.Equals(refId))
                 {
                     return true;
                 }
@@ -157,9 +157,9 @@ namespace Dto
                 decimal sub = new decimal(0);
                 if (Lines != null)
                 {
-                    foreach (InvoiceLineDto o in Lines)
+                    foreach (InvoiceLineDto line in Lines)
                     {
-                        sub += o.Amount;
+                        sub += line.Amount;
                     }
                 }
 
@@ -178,9 +178,9 @@ namespace Dto
                 decimal tax = new decimal(0);
                 if (Lines != null)
                 {
-                    foreach (InvoiceLineDto o in Lines)
+                    foreach (InvoiceLineDto line in Lines)
                     {
-                        tax += o.TaxAmout;
+                        tax += line.TaxAmout;
                     }
                 }
                 return SubTotal + tax;

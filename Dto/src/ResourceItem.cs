@@ -134,14 +134,14 @@ namespace Dto
                 // The ", " separator is added only when both names are present, so a single name
                 // shows alone. If FirstName is empty, LastName is returned unchanged, even when
                 // null.
-                string FN = LastName;
+                string fullName = LastName;
                 if (!string.IsNullOrEmpty(FirstName))
                 {
-                    if (!string.IsNullOrEmpty(FN))
-                        FN += ", ";
-                    FN += FirstName;
+                    if (!string.IsNullOrEmpty(fullName))
+                        fullName += ", ";
+                    fullName += FirstName;
                 }
-                return FN;
+                return fullName;
             }
         }
 

@@ -122,9 +122,9 @@ namespace Dto
                 if (TaxItems != null && TaxItems.Count > 0)
                 {
                     str += "\r\n";
-                    foreach (SaleRecordTaxItemDto dto in TaxItems)
+                    foreach (SaleRecordTaxItemDto taxItem in TaxItems)
                     {
-                        str += dto.Name + "(" + dto.TaxValue + "%): " + Common.Util.StrUtil.ToCurrency(dto.Amount) + " ";
+                        str += taxItem.Name + "(" + taxItem.TaxValue + "%): " + Common.Util.StrUtil.ToCurrency(taxItem.Amount) + " ";
                     }
                 }
 
