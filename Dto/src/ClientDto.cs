@@ -228,10 +228,7 @@ namespace Dto
         {
             get
             {
-                String str = FullName + " (" + PatientNo + ")";
-
-
-                return str;
+                return FullName + " (" + PatientNo + ")";
             }
         }
 

@@ -166,8 +166,7 @@ namespace Dto
         public Boolean workAtThisDate(DateTime workDay)
         {
 
-                IList<TimeSpanInfoDto> timespans = this.getWorkingHoursByDate(workDay);
-                return timespans.Count > 0;
+                return this.getWorkingHoursByDate(workDay).Count > 0;
         }
 
         public String Desc
