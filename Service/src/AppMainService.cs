@@ -212,23 +212,23 @@ namespace Service
                 // matched on locationid, and all other tables on venderid.
                 IDictionary<string, object> param = new Dictionary<string, object>();
                 param.Add("id", id);
-                int count1 = Convert.ToInt32(venderCfgDao.QuerySingleColumn("select count(*) from account where venderid = :id", param)[0]);
-                int count2 = Convert.ToInt32(venderCfgDao.QuerySingleColumn("select count(*) from appt where venderid = :id", param)[0]);
-                int count3 = Convert.ToInt32(venderCfgDao.QuerySingleColumn("select count(*) from timespaninfo where locationid = :id", param)[0]);
-                int count4 = Convert.ToInt32(venderCfgDao.QuerySingleColumn("select count(*) from resourceinfo where venderid = :id", param)[0]);
-                int count5 = Convert.ToInt32(venderCfgDao.QuerySingleColumn("select count(*) from payment where venderid = :id", param)[0]);
-                int count6 = Convert.ToInt32(venderCfgDao.QuerySingleColumn("select count(*) from invoice where venderid = :id", param)[0]);
-                int count7 = Convert.ToInt32(venderCfgDao.QuerySingleColumn("select count(*) from salerecord where venderid = :id", param)[0]);
+                int accountCount = Convert.ToInt32(venderCfgDao.QuerySingleColumn("select count(*) from account where venderid = :id", param)[0]);
+                int apptCount = Convert.ToInt32(venderCfgDao.QuerySingleColumn("select count(*) from appt where venderid = :id", param)[0]);
+                int workingHourCount = Convert.ToInt32(venderCfgDao.QuerySingleColumn("select count(*) from timespaninfo where locationid = :id", param)[0]);
+                int resourceCount = Convert.ToInt32(venderCfgDao.QuerySingleColumn("select count(*) from resourceinfo where venderid = :id", param)[0]);
+                int paymentCount = Convert.ToInt32(venderCfgDao.QuerySingleColumn("select count(*) from payment where venderid = :id", param)[0]);
+                int invoiceCount = Convert.ToInt32(venderCfgDao.QuerySingleColumn("select count(*) from invoice where venderid = :id", param)[0]);
+                int saleRecordCount = Convert.ToInt32(venderCfgDao.QuerySingleColumn("select count(*) from salerecord where venderid = :id", param)[0]);
 
                 // The checks run in a fixed order, so the caller sees only the first reason that
                 // applies. Employee/resource links and working hours share one message, which is
-                // why count3 and count4 are summed.
-                if (count1 > 0) throw new Exception("此分店有关联账户存在，不可删除");
-                if (count2 > 0) throw new Exception("此分店有预约记录存在，不可删除");
-                if (count3 + count4 > 0) throw new Exception("此分店有关联雇员/资源或者工时存在，不可删除");
-                if (count5 > 0) throw new Exception("此分店有支付记录存在，不可删除");
-                if (count6 > 0) throw new Exception("此分店有关联发票存在，不可删除");
-                if (count7 > 0) throw new Exception("此分店有销售记录存在，不可删除");
+                // why workingHourCount and resourceCount are summed.
+                if (accountCount > 0) throw new Exception("此分店有关联账户存在，不可删除");
+                if (apptCount > 0) throw new Exception("此分店有预约记录存在，不可删除");
+                if (workingHourCount + resourceCount > 0) throw new Exception("此分店有关联雇员/资源或者工时存在，不可删除");
+                if (paymentCount > 0) throw new Exception("此分店有支付记录存在，不可删除");
+                if (invoiceCount > 0) throw new Exception("此分店有关联发票存在，不可删除");
+                if (saleRecordCount > 0) throw new Exception("此分店有销售记录存在，不可删除");
 
                 venderCfgDao.Delete(venderCfg);
             }
@@ -315,12 +315,12 @@ namespace Service
         public OtherCfg getOtherCfg()
         {
             OtherCfg cfg = new OtherCfg();
-            string val1 = settingDao.GetValue(SettingKey.EnableSimpleAuth.ToString());
-            if (String.IsNullOrEmpty(val1)) cfg.EnableSimpleAuth = false; else cfg.EnableSimpleAuth = (TrueFalse.T.ToString().Equals(val1));
-            string val2 = settingDao.GetValue(SettingKey.EnableBilling.ToString());
-            if (String.IsNullOrEmpty(val2)) cfg.EnableBilling = false; else cfg.EnableBilling = (TrueFalse.T.ToString().Equals(val2));
-            string val3 = settingDao.GetValue(SettingKey.DisableWaitingList.ToString());
-            if (String.IsNullOrEmpty(val3)) cfg.DisableWaitingList = false; else cfg.DisableWaitingList = (TrueFalse.T.ToString().Equals(val3));
+            string simpleAuthValue = settingDao.GetValue(SettingKey.EnableSimpleAuth.ToString());
+            if (String.IsNullOrEmpty(simpleAuthValue)) cfg.EnableSimpleAuth = false; else cfg.EnableSimpleAuth = (TrueFalse.T.ToString().Equals(simpleAuthValue));
+            string billingValue = settingDao.GetValue(SettingKey.EnableBilling.ToString());
+            if (String.IsNullOrEmpty(billingValue)) cfg.EnableBilling = false; else cfg.EnableBilling = (TrueFalse.T.ToString().Equals(billingValue));
+            string waitingListValue = settingDao.GetValue(SettingKey.DisableWaitingList.ToString());
+            if (String.IsNullOrEmpty(waitingListValue)) cfg.DisableWaitingList = false; else cfg.DisableWaitingList = (TrueFalse.T.ToString().Equals(waitingListValue));
             return cfg;
         }
 
@@ -329,12 +329,12 @@ namespace Service
         /// </summary>
         public void updateOtherCfg(OtherCfg cfg)
         {
-            string val1 = cfg.EnableSimpleAuth ? TrueFalse.T.ToString() : TrueFalse.F.ToString();
-            settingDao.UpdateValue(SettingKey.EnableSimpleAuth.ToString(), val1);
-            string val2 = cfg.EnableBilling ? TrueFalse.T.ToString() : TrueFalse.F.ToString();
-            settingDao.UpdateValue(SettingKey.EnableBilling.ToString(), val2);
-            string val3 = cfg.DisableWaitingList ? TrueFalse.T.ToString() : TrueFalse.F.ToString();
-            settingDao.UpdateValue(SettingKey.DisableWaitingList.ToString(), val3);
+            string simpleAuthValue = cfg.EnableSimpleAuth ? TrueFalse.T.ToString() : TrueFalse.F.ToString();
+            settingDao.UpdateValue(SettingKey.EnableSimpleAuth.ToString(), simpleAuthValue);
+            string billingValue = cfg.EnableBilling ? TrueFalse.T.ToString() : TrueFalse.F.ToString();
+            settingDao.UpdateValue(SettingKey.EnableBilling.ToString(), billingValue);
+            string waitingListValue = cfg.DisableWaitingList ? TrueFalse.T.ToString() : TrueFalse.F.ToString();
+            settingDao.UpdateValue(SettingKey.DisableWaitingList.ToString(), waitingListValue);
         }
 
         /// <summary>
