@@ -78,9 +78,9 @@ namespace Service{
 				item.Timestamp = values[3] != null ? (DateTime) values[3] : (DateTime) values[2];
 				if(values[4] != null) 
 					item.LastLogin = (DateTime?) values[4];
-				int ia = 0;
-				int.TryParse(values[5].ToString(), out ia);
-				item.IsActive = ia > 0;
+				int activeFlag = 0;
+				int.TryParse(values[5].ToString(), out activeFlag);
+				item.IsActive = activeFlag > 0;
 				
 				item.SourceIp = values[7] as string;
 				item.RefId = values[8] == null ? null: values[8] as string;
@@ -204,11 +204,11 @@ namespace Service{
 			
 			if(account != null){
 				if(!String.IsNullOrEmpty(account.Permissions)){
-					char[] sp = {','};
-					String[] rids = account.Permissions.Split(sp);
+					char[] separators = {','};
+					String[] roleIds = account.Permissions.Split(separators);
 				
-					for(int i = 0; i < rids.Length; i++){
-						AppRoleDto role = roleService.getRoleById(rids[i]);
+					for(int i = 0; i < roleIds.Length; i++){
+						AppRoleDto role = roleService.getRoleById(roleIds[i]);
 						if(role != null) roles.Add(role);
 					}
 				}

@@ -23,11 +23,11 @@ namespace Service
         public IList<AppRoleDto> getEnabledRoles()
         {
             IList<AppRoleDto> list = new List<AppRoleDto>();
-            IList<AppRole> lst = roleDao.List();
+            IList<AppRole> roles = roleDao.List();
 
-            if (lst != null)
+            if (roles != null)
             {
-                foreach (AppRole role in lst)
+                foreach (AppRole role in roles)
                 {
                     if(role.IsActive) list.Add(role.TranslateTo<AppRoleDto>());
                 }
@@ -39,11 +39,11 @@ namespace Service
         public IList<AppRoleDto> getAllRoles()
         {
             IList<AppRoleDto> list = new List<AppRoleDto>();
-            IList<AppRole> lst = roleDao.List();
+            IList<AppRole> roles = roleDao.List();
 
-            if (lst != null)
+            if (roles != null)
             {
-                foreach (AppRole role in lst)
+                foreach (AppRole role in roles)
                 {
                     list.Add(role.TranslateTo<AppRoleDto>());
                 }
@@ -56,9 +56,7 @@ namespace Service
         {
             AppRole role = roleDao.Get(id);
             if (role == null) return null;
-            AppRoleDto roleDto = role.TranslateTo<AppRoleDto>();
-
-            return roleDto;
+            return role.TranslateTo<AppRoleDto>();
         }
 
         public void deleteRoleById(string id)
@@ -198,17 +196,17 @@ namespace Service
 
             IList<PermissionItem> fullList = getFullPermissionList();
 
-            List<PermissionItem> list2 = new List<PermissionItem>();
+            List<PermissionItem> permitted = new List<PermissionItem>();
 
             foreach (PermissionItem pi in fullList)
             {
                 // Matching is exact and case-sensitive against the enum name, so stored names with
                 // spaces or a different case are dropped, as are names that are not in the full
                 // list.
-                if (perms.Contains(pi.Key.ToString()))list2.Add(pi);
+                if (perms.Contains(pi.Key.ToString()))permitted.Add(pi);
             }
 
-            return list2;
+            return permitted;
         }
     }
 }
