@@ -44,9 +44,9 @@ namespace Service
         public IList<ClientDto> GetAllPatients()
         {
             IList<ClientDto> retList = new List<ClientDto>();
-            var query = from Client in clientDao.List()
-                        orderby Client.PatientNo
-                        select Client;
+            var query = from client in clientDao.List()
+                        orderby client.PatientNo
+                        select client;
 
             foreach (Client p in query) retList.Add(p.TranslateTo<ClientDto>());
             return retList;
@@ -204,12 +204,12 @@ namespace Service
             // Single quotes are doubled so the id stays inside the quoted literals of the
             // statements below.
             string sqlId = (id ?? string.Empty).Replace("'", "''");
-            string dQry11 = "delete from payment p where p.invoiceid in ( select il.invoiceid from InvoiceLine il where il.refid in ( select sr.id from salerecord sr where sr.orderid in ( select a.id from appt a inner join SALERECORD ss on a.id=ss.ORDERID where a.clientid = '" + sqlId + "' ) ) )";
-            string dQry0 = "delete from Invoice i where i.billto = '" + sqlId + "'";
-            string dQry1 = "delete from InvoiceLine il where il.refid in ( select sr.id from salerecord sr where sr.orderid in ( select a.id from appt a inner join SALERECORD ss on a.id=ss.ORDERID where a.clientid = '" + sqlId + "' ) )";
-            string dQry2 = "delete from SALERECORD s where s.ORDERID in (select a.id from appt a inner join SALERECORD ss on a.id=ss.ORDERID where a.clientid='" + sqlId + "')";
-            string dQry3 = "delete from APPT a where a.clientid='" + sqlId + "'";
-            string dQry5 = "delete from DYENTRY where instanceid = '" + sqlId + "'";
+            string deletePayments = "delete from payment p where p.invoiceid in ( select il.invoiceid from InvoiceLine il where il.refid in ( select sr.id from salerecord sr where sr.orderid in ( select a.id from appt a inner join SALERECORD ss on a.id=ss.ORDERID where a.clientid = '" + sqlId + "' ) ) )";
+            string deleteInvoices = "delete from Invoice i where i.billto = '" + sqlId + "'";
+            string deleteInvoiceLines = "delete from InvoiceLine il where il.refid in ( select sr.id from salerecord sr where sr.orderid in ( select a.id from appt a inner join SALERECORD ss on a.id=ss.ORDERID where a.clientid = '" + sqlId + "' ) )";
+            string deleteSaleRecords = "delete from SALERECORD s where s.ORDERID in (select a.id from appt a inner join SALERECORD ss on a.id=ss.ORDERID where a.clientid='" + sqlId + "')";
+            string deleteAppts = "delete from APPT a where a.clientid='" + sqlId + "'";
+            string deleteDyEntries = "delete from DYENTRY where instanceid = '" + sqlId + "'";
 
             Client client = clientDao.Get(id);
             // An unknown id does nothing; no statement runs.
@@ -218,13 +218,13 @@ namespace Service
                 // Dependent rows are removed before the rows they point to: payments first, then
                 // invoice lines, invoices, sale records and appointments, then the client's
                 // dynamic entries. The payment and invoice line selects go through sale records,
-                // so they must run before dQry2 deletes them.
-                clientDao.RunQueryWithTrans(dQry11);
-                clientDao.RunQueryWithTrans(dQry1);
-                clientDao.RunQueryWithTrans(dQry0);
-                clientDao.RunQueryWithTrans(dQry2);
-                clientDao.RunQueryWithTrans(dQry3);
-                clientDao.RunQueryWithTrans(dQry5);
+                // so they must run before deleteSaleRecords deletes them.
+                clientDao.RunQueryWithTrans(deletePayments);
+                clientDao.RunQueryWithTrans(deleteInvoiceLines);
+                clientDao.RunQueryWithTrans(deleteInvoices);
+                clientDao.RunQueryWithTrans(deleteSaleRecords);
+                clientDao.RunQueryWithTrans(deleteAppts);
+                clientDao.RunQueryWithTrans(deleteDyEntries);
 
                 // ClientInfo refers to the client, so it is deleted before the client row itself.
                 ClientInfo cInfo = clientInfoDao.GetByClientId(client.Id);
@@ -336,9 +336,9 @@ namespace Service
             obj.Notes = row[17] as string;
             // isactive is read through its text form, so any value that parses above 0 counts as
             // active and an unparsable one as inactive.
-            int iscA = 0;
-            int.TryParse(row[18].ToString(), out iscA);
-            obj.IsActive = iscA > 0;
+            int activeFlag = 0;
+            int.TryParse(row[18].ToString(), out activeFlag);
+            obj.IsActive = activeFlag > 0;
             obj.FileNo = row[19] as string;
             obj.Label = row[20] as string;
             // Points and Credits come from the left-joined ClientInfo; a client without one gets 0

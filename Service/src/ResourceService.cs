@@ -24,11 +24,11 @@ namespace Service
         private IList<ResourceItem> QryToItems(IList<object[]> qry)
         {
             IList<ResourceItem> ret = new List<ResourceItem>();
-            foreach (var o in qry)
+            foreach (var row in qry)
             {
                 ResourceItem item = new ResourceItem();
-                item.Id = o[0] as string;
-                var empName = o[1] as string;
+                item.Id = row[0] as string;
+                var empName = row[1] as string;
                 if (!String.IsNullOrEmpty(empName))
                 {
                     // Name is built as "last, first", so an empty last name leaves a leading
@@ -43,23 +43,23 @@ namespace Service
                     }
                 }
                 // The resource number goes in parentheses after the name, e.g. "Smith, Ann(12)".
-                item.Name = empName + "(" + o[2] + ")";
-                item.VenderId = o[3] as string;
-                item.VenderName = o[4] as string;
-                item.FirstName = o[5] as string;
-                item.LastName = o[6] as string;
-                item.Title = o[7] as string;
+                item.Name = empName + "(" + row[2] + ")";
+                item.VenderId = row[3] as string;
+                item.VenderName = row[4] as string;
+                item.FirstName = row[5] as string;
+                item.LastName = row[6] as string;
+                item.Title = row[7] as string;
                 // IsActive may come back as a numeric column, so any value above zero counts as
                 // active.
-                var IsAc = Convert.ToInt16(o[8]);
-                item.IsActive = IsAc > 0;
-                item.Extra = o[9] as string;
-                item.Email = o[10] as string;
+                var activeFlag = Convert.ToInt16(row[8]);
+                item.IsActive = activeFlag > 0;
+                item.Extra = row[9] as string;
+                item.Email = row[10] as string;
                 // HourRate goes through Convert.ToInt16, so any fractional part is rounded and
                 // values outside the Int16 range throw.
-                item.HourRate = Convert.ToInt16(o[11]);
-                item.RateType = o[12] as string;
-                item.DisplayOrder = (int)Convert.ToInt16(o[13]);
+                item.HourRate = Convert.ToInt16(row[11]);
+                item.RateType = row[12] as string;
+                item.DisplayOrder = Convert.ToInt16(row[13]);
                 ret.Add(item);
             }
 
