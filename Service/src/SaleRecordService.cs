@@ -214,11 +214,11 @@ namespace Service
             // Throws a NullReferenceException if the resource has no RateType.
             if (resource.RateType.Equals(ResourceRateType.HOURLY.ToString()))
             {
-                commission = (decimal)serviceMinutes / new decimal(60) * (decimal)resource.HourRate;
+                commission = (decimal)serviceMinutes / new decimal(60) * resource.HourRate;
             }
 
             if (resource.RateType.Equals(ResourceRateType.PERCMT.ToString()))
-                commission = Fee * (decimal)resource.HourRate / new decimal(100);
+                commission = Fee * resource.HourRate / new decimal(100);
 
             return commission;
         }
@@ -267,11 +267,11 @@ namespace Service
 
             // The array is sized to the row count, so each row fills exactly one slot.
             SaleRecordExport[] exItems = new SaleRecordExport[data.Count];
-            int num = 0;
+            int index = 0;
             foreach (object[] row in data)
             {
-                exItems[num] = this.RowToExportObj(row);
-                num++;
+                exItems[index] = this.RowToExportObj(row);
+                index++;
             }
             return exItems;
         }
@@ -374,7 +374,7 @@ namespace Service
 
             IList<object[]> items = this.saleRecordDao.QueryList(qry, param);
 
-            Dictionary<string,string> dicts = new Dictionary<string, string>();
+            Dictionary<string,string> result = new Dictionary<string, string>();
 
             if (items.Count != 0)
             {
@@ -382,10 +382,10 @@ namespace Service
                 {
                     // Dictionary.Add throws on a duplicate id, which can happen if the join
                     // returns one sale more than once.
-                    dicts.Add(row[0] as String, row[1] as string);
+                    result.Add(row[0] as String, row[1] as string);
                 }
             }
-            return dicts;
+            return result;
         }
 
         /// <summary>
@@ -413,7 +413,7 @@ namespace Service
 
             IList<object[]> items = this.saleRecordDao.QueryList(qry, param);
 
-            List<SaleRecordDto> lists = new List<SaleRecordDto>();
+            List<SaleRecordDto> result = new List<SaleRecordDto>();
 
             if (items != null)
             {
@@ -432,10 +432,10 @@ namespace Service
                     entity.VenderId = row[12] as String;
                     var dto = EntityToDto(entity);
                     dto.VenderName = row[13] as String;
-                    lists.Add(dto);
+                    result.Add(dto);
                 }
             }
-            return lists;
+            return result;
         }
 
     }
