@@ -47,17 +47,17 @@ namespace Service
         /// </summary>
         public List<Dictionary<string, object>> getParsedEvents(DateTime start, DateTime end, string venderId)
         {
-            IList<MyEvent> eventaa = getEvents(start, end, venderId);
+            IList<MyEvent> events = getEvents(start, end, venderId);
 
-            IList<MyEventDef> defas = getEventDefs();
+            IList<MyEventDef> defs = getEventDefs();
             // Keyed by definition Id; a duplicate Id among stored definitions makes Add throw.
             Dictionary<string, MyEventDef> dictDef = new Dictionary<string, MyEventDef>();
-            foreach(var item in defas)
+            foreach(var item in defs)
             {
                 dictDef.Add(item.Id, item);
             }
 
-            return Parse(dictDef, eventaa, start, end);
+            return Parse(dictDef, events, start, end);
         }
 
         /// <summary>
@@ -72,11 +72,11 @@ namespace Service
             var items = new List<MyEvent>();
             items.Add(item);
 
-            IList<MyEventDef> defas = getEventDefs();
+            IList<MyEventDef> defs = getEventDefs();
             Dictionary<string, MyEventDef> dictDef = new Dictionary<string, MyEventDef>();
-            foreach (var itemaa in defas)
+            foreach (var def in defs)
             {
-                dictDef.Add(itemaa.Id, itemaa);
+                dictDef.Add(def.Id, def);
             }
 
             return Parse(dictDef, items, start, end);
@@ -88,12 +88,12 @@ namespace Service
             {
                 var items = db.GetCollection<MyEvent>(MyEventDB);
 
-                var it = items.FindById((BsonValue)eventId);
+                var existing = items.FindById(eventId);
                 // Deleting an unknown id does nothing and writes no log entry.
-                if (it != null)
+                if (existing != null)
                 {
-                    items.Delete((BsonValue)eventId);
-                    logger.Log($"{SchedulerResource.Log_Event_Delete} [{it.ToString()}]", op, LogType.APP, eventId);
+                    items.Delete(eventId);
+                    logger.Log($"{SchedulerResource.Log_Event_Delete} [{existing.ToString()}]", op, LogType.APP, eventId);
                 }
             }
         }
@@ -106,8 +106,8 @@ namespace Service
 
                 // Insert or update is chosen by whether a record with this Id already exists; both
                 // paths are logged.
-                var it = items.FindById((BsonValue)evnt.Id);
-                if (it == null)
+                var existing = items.FindById(evnt.Id);
+                if (existing == null)
                 {
                     evnt.CreatedBy = op;
                     evnt.CreatedAt = DateTime.Now;
@@ -117,8 +117,8 @@ namespace Service
                 {
                     // On update the stored creator and creation time are kept; the current
                     // operator goes to UpdatedBy.
-                    evnt.CreatedBy = it.CreatedBy;
-                    evnt.CreatedAt = it.CreatedAt;
+                    evnt.CreatedBy = existing.CreatedBy;
+                    evnt.CreatedAt = existing.CreatedAt;
                     evnt.UpdatedBy = op;
                     evnt.UpdatedAt = DateTime.Now;
                     items.Update(evnt);
@@ -129,14 +129,14 @@ namespace Service
 
         public MyEvent getEventById(string id)
         {
-            var venderDt = appMainService.getMasterVenderCfg();
+            var masterVender = appMainService.getMasterVenderCfg();
             using (LiteDatabase db = new LiteDatabase(AppUtil.MyEventDBFilePath))
             {
                 var itemCol = db.GetCollection<MyEvent>(MyEventDB);
-                var item = itemCol.FindById((BsonValue)id);
+                var item = itemCol.FindById(id);
                 // An empty LocationId is filled with the master configuration's Id on the returned
                 // object only; the stored record keeps it empty.
-                if (item != null && string.IsNullOrEmpty(item.LocationId)) item.LocationId = venderDt.Id;
+                if (item != null && string.IsNullOrEmpty(item.LocationId)) item.LocationId = masterVender.Id;
                 return item;
             }
         }
@@ -163,7 +163,7 @@ namespace Service
                 var items = defCol.FindAll().ToList();
                 foreach (var item in items)
                 {
-                    defCol.Delete((BsonValue)item.Id);
+                    defCol.Delete(item.Id);
                 }
 
                 foreach (var item in defs)
@@ -181,7 +181,7 @@ namespace Service
         {
             List<Dictionary<string, object>> res = new List<Dictionary<string, object>>();
 
-            var venderDt = appMainService.getMasterVenderCfg();
+            var masterVender = appMainService.getMasterVenderCfg();
 
             MyEventDef def;
             foreach (var evnt in evnts)
@@ -223,11 +223,10 @@ namespace Service
                         // No attendees skips the event entirely, including all of its repeats.
                         continue;
                     }
-                    foreach (var attendee in evnt.Attendees.Split(','))
+                    foreach (var attendeeId in evnt.Attendees.Split(','))
                     {
                         // Items are used as split, so a space after a comma stays part of the id;
                         // empty items from ",," or a trailing comma are skipped.
-                        string attendeeId = attendee; 
                         if(string.IsNullOrEmpty(attendeeId))
                         {
                             continue;
@@ -277,15 +276,13 @@ namespace Service
                 int recurCount = 0;
 
 
-                int days = 0;
-
-                int i = days;
+                int i = 0;
                 // Walks one day at a time from recurDate; stops at the requested range end, at
                 // RangeEnd, or once the matching-day count reaches RecurCount.
                 while (true)
                 {
-                    DateTime custDt = recurDate.AddDays(i);
-                    DateTime recurEndDate = custDt.AddMinutes(eventDuration);
+                    DateTime recurStart = recurDate.AddDays(i);
+                    DateTime recurEndDate = recurStart.AddMinutes(eventDuration);
 
                     // Same all-day widening as the first occurrence: the end moves to the next
                     // midnight.
@@ -294,25 +291,24 @@ namespace Service
                         recurEndDate = recurEndDate.Date.AddDays(1);
                     }
 
-                    if (custDt >= endDate) break;
+                    if (recurStart >= endDate) break;
 
-                    if (evnt.RangeEnd != null && custDt >= evnt.RangeEnd) break;
+                    if (evnt.RangeEnd != null && recurStart >= evnt.RangeEnd) break;
 
                     if (evnt.RecurCount > 0 && recurCount >= evnt.RecurCount) break;
 
                     // Recur lists weekday digits, 0 for Sunday through 6 for Saturday; e.g. "135"
                     // repeats Monday, Wednesday and Friday.
-                    if (evnt.Recur.Contains(DayOfWeekToIndex(custDt.DayOfWeek) + ""))
+                    if (evnt.Recur.Contains(DayOfWeekToIndex(recurStart.DayOfWeek) + ""))
                     {
                         // Counted before the range check, so occurrences before startDate still
                         // use up RecurCount.
                         recurCount++;
 
-                        if (!(custDt >= endDate) && !(recurEndDate <= startDate))
+                        if (!(recurStart >= endDate) && !(recurEndDate <= startDate))
                         {
-                            foreach (var attendee in evnt.Attendees.Split(','))
+                            foreach (var attendeeId in evnt.Attendees.Split(','))
                             {
-                                string attendeeId = attendee;
                                 if(string.IsNullOrEmpty(attendeeId))
                                 {
                                     continue;
@@ -321,7 +317,7 @@ namespace Service
                                 Dictionary<string, object> dict = new Dictionary<string, object>();
                                 dict.Add("Id", evnt.Id);
                                 dict.Add("ColumnId", attendeeId);
-                                dict.Add("StartDate", custDt);
+                                dict.Add("StartDate", recurStart);
                                 dict.Add("EndDate", recurEndDate);
                                 dict.Add("Subject", evnt.Subject);
                                 dict.Add("Detail", evnt.Details);
