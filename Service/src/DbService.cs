@@ -172,21 +172,21 @@ namespace Service
         /// </summary>
         public bool hasUpdate(string dbVersion)
         {
-            foreach (IDbUpdater u in Updates)
+            foreach (IDbUpdater updater in Updates)
             {
                 // Throws if dbVersion is null, since Equals is called on the updater's version and
                 // a null argument just returns false; a null from-version on an updater would
                 // throw.
-                if (u.getFromVersion().Equals(dbVersion)) return true;
+                if (updater.getFromVersion().Equals(dbVersion)) return true;
             }
             return false;
         }
 
         private IDbUpdater getUpdater(string dbVersion)
         {
-            foreach (IDbUpdater u in Updates)
+            foreach (IDbUpdater updater in Updates)
             {
-                if (u.getFromVersion().Equals(dbVersion)) return u;
+                if (updater.getFromVersion().Equals(dbVersion)) return updater;
             }
             return null;
         }
@@ -197,28 +197,28 @@ namespace Service
         /// </summary>
         public string runUpdate(string fromVersion)
         {
-            IDbUpdater upd = getUpdater(fromVersion);
+            IDbUpdater updater = getUpdater(fromVersion);
 
-            if (upd == null) return fromVersion;
+            if (updater == null) return fromVersion;
 
-            foreach (string updScript in upd.getQueries())
+            foreach (string query in updater.getQueries())
             {
                 // Each query runs in its own transaction, so a failure partway leaves earlier
                 // queries applied while the stored version is not advanced.
-                settingDao.RunQueryWithTrans(updScript);
+                settingDao.RunQueryWithTrans(query);
             }
 
             // The custom script runs only after every plain query of this step has succeeded.
-            if(upd is DbUpdater220To222) {
-                DbUpdater220To222 updScpt = (DbUpdater220To222)upd;
+            if(updater is DbUpdater220To222) {
+                DbUpdater220To222 scriptUpdater = (DbUpdater220To222)updater;
                 // The DAOs are set on the updater here, just before RunScript, because the chain
                 // creates it without them.
-                updScpt.settingDao = this.settingDao;
-                updScpt.venderCfgDao = this.venderCfgDao;
-                updScpt.myFileService = this.myFileService;
-                updScpt.RunScript();
+                scriptUpdater.settingDao = this.settingDao;
+                scriptUpdater.venderCfgDao = this.venderCfgDao;
+                scriptUpdater.myFileService = this.myFileService;
+                scriptUpdater.RunScript();
             }
-            return upd.getToVersion();
+            return updater.getToVersion();
         }
 
         /// <summary>

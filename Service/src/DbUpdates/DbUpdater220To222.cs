@@ -361,10 +361,10 @@ namespace Service.DbUpdates
 
             // The logo body is copied into the file service only when a logo setting exists.
             if (!String.IsNullOrEmpty(logoId)) { 
-                String hql = "select bodydata from filebody where fileid = :fileid";
-                IDictionary<string, object> hqlParams = new Dictionary<string, object>(); 
-                hqlParams.Add("fileid", logoId);
-                IList<Object> fileBodyBlob = settingDao.QuerySingleColumn(hql, hqlParams);
+                String sql = "select bodydata from filebody where fileid = :fileid";
+                IDictionary<string, object> sqlParams = new Dictionary<string, object>(); 
+                sqlParams.Add("fileid", logoId);
+                IList<Object> fileBodyBlob = settingDao.QuerySingleColumn(sql, sqlParams);
                 // The body is copied only if exactly one row matches the file id. When nothing
                 // matches, the logo is left without a copied body.
                 if (fileBodyBlob != null && fileBodyBlob.Count == 1)
@@ -379,18 +379,18 @@ namespace Service.DbUpdates
             // tagged with the master location id.
             using (var db = new LiteDB.LiteDatabase(AppUtil.DBSecFilePath))
             {
-                LiteDB.ILiteCollection<MyEvent> itemSecCol = db.GetCollection<MyEvent>("MyEvent");
-                myEventList = itemSecCol.FindAll();
+                LiteDB.ILiteCollection<MyEvent> oldCol = db.GetCollection<MyEvent>("MyEvent");
+                myEventList = oldCol.FindAll();
                 // When the collection is empty, the new event store is never opened.
                 if (myEventList != null && myEventList.Count() > 0)
                 {
-                    using (var dbnew = new LiteDBv3.LiteDatabase(AppUtil.MyEventDBFilePath, null))
+                    using (var newDb = new LiteDBv3.LiteDatabase(AppUtil.MyEventDBFilePath, null))
                     {
-                        LiteDBv3.LiteCollection<MyEvent> itemSecColNewCol = dbnew.GetCollection<MyEvent>("MyEvent");
+                        LiteDBv3.LiteCollection<MyEvent> newCol = newDb.GetCollection<MyEvent>("MyEvent");
                         foreach (MyEvent evt in myEventList)
                         {
                             evt.LocationId = venderCfg.Id; 
-                            itemSecColNewCol.Insert(evt);
+                            newCol.Insert(evt);
                         }
                     }
                 }
@@ -399,16 +399,16 @@ namespace Service.DbUpdates
             IEnumerable<MyEventDef> myEventDefList = null;
             using (var db = new LiteDB.LiteDatabase(AppUtil.DBSecFilePath))
             {
-                LiteDB.ILiteCollection<MyEventDef> itemSecCol = db.GetCollection<MyEventDef>("MyEventDef");
-                myEventDefList = itemSecCol.FindAll();
+                LiteDB.ILiteCollection<MyEventDef> oldCol = db.GetCollection<MyEventDef>("MyEventDef");
+                myEventDefList = oldCol.FindAll();
                 if (myEventDefList != null && myEventDefList.Count() > 0)
                 {
-                    using (var dbnew = new LiteDBv3.LiteDatabase(AppUtil.MyEventDBFilePath, null))
+                    using (var newDb = new LiteDBv3.LiteDatabase(AppUtil.MyEventDBFilePath, null))
                     {
-                        LiteDBv3.LiteCollection<MyEventDef> itemSecColNewCol = dbnew.GetCollection<MyEventDef>("MyEventDef");
+                        LiteDBv3.LiteCollection<MyEventDef> newCol = newDb.GetCollection<MyEventDef>("MyEventDef");
                         foreach (MyEventDef evtDef in myEventDefList)
                         {
-                            itemSecColNewCol.Insert(evtDef);
+                            newCol.Insert(evtDef);
                         }
                     }
                 }
@@ -434,19 +434,19 @@ namespace Service.DbUpdates
                 // and nothing is copied.
                 using (var db = new LiteDB.LiteDatabase(AppUtil.TempSysLogPath))
                 {
-                    LiteDB.ILiteCollection<SysLog> itemSecCol = db.GetCollection<SysLog>("SysLog");
+                    LiteDB.ILiteCollection<SysLog> oldCol = db.GetCollection<SysLog>("SysLog");
                     // Logs are loaded fully into an array, newest first, so insertion into the new
                     // store happens in that order.
-                    SysLog[] itemSecColNew = itemSecCol.FindAll().OrderByDescending(x => x.CreatedAt).ToArray();
-                    using (var dbnew = new LiteDBv3.LiteDatabase(AppUtil.SysLogFilePath, null))
+                    SysLog[] oldLogs = oldCol.FindAll().OrderByDescending(x => x.CreatedAt).ToArray();
+                    using (var newDb = new LiteDBv3.LiteDatabase(AppUtil.SysLogFilePath, null))
                     {
-                        LiteDBv3.LiteCollection<SysLog> itemSecColNewCol = dbnew.GetCollection<SysLog>("SysLog");
-                        foreach (SysLog sysLog in itemSecColNew)
+                        LiteDBv3.LiteCollection<SysLog> newCol = newDb.GetCollection<SysLog>("SysLog");
+                        foreach (SysLog sysLog in oldLogs)
                         {
                             // Each log entry is tagged with the master location id, which is null
                             // when no vendor id setting existed.
                             sysLog.VenderId = venderCfg.Id;
-                            itemSecColNewCol.Insert(sysLog);
+                            newCol.Insert(sysLog);
                         }
                     }
                 }

@@ -13,7 +13,7 @@ namespace Service.DbUpdates
         string getToVersion();
         void AddQuery(String qry);
         /// <summary>
-        /// Runs the queries held by this updater.
+        /// Runs the extra steps of this updater; DbService runs its queries first.
         /// </summary>
         void RunScript();
     }
