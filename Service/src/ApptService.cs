@@ -18,9 +18,9 @@ namespace Service{
 		public IResourceService resourceService { get; set; }
 
 		public ApptDto getApptById(string id) {
-			Appt m = apptDao.Get(id);
-			if(m == null) return null;
-			return m.TranslateTo<ApptDto>();
+			Appt appt = apptDao.Get(id);
+			if(appt == null) return null;
+			return appt.TranslateTo<ApptDto>();
 		}
 		
 		public ApptItem getApptItemById(string id){
@@ -66,12 +66,12 @@ namespace Service{
 				item.CloseAt = (values[18] != null) ? (DateTime) values[18] : (DateTime?) null;
 				item.ProvidedBy = values[20] !=null ? values[20] as String + ", " + values[19]: values[19] as String;
 				item.ClientContactStr = SchedulerResource.C_Contact+": ";
-				List<String> ccs = new List<String>();
-				if(values[21] != null) ccs.Add(values[21] as String); //client.HomePhone
-				if(values[22] != null) ccs.Add(values[22] as String); //client.Workphone
-				if(values[23] != null) ccs.Add(values[23] as String); //client.Cellphone
-				if(values[24] != null) ccs.Add(values[24] as String); //client.Email
-				item.ClientContactStr = item.ClientContactStr + ccs.ListToStr();
+				List<String> contacts = new List<String>();
+				if(values[21] != null) contacts.Add(values[21] as String); //client.HomePhone
+				if(values[22] != null) contacts.Add(values[22] as String); //client.Workphone
+				if(values[23] != null) contacts.Add(values[23] as String); //client.Cellphone
+				if(values[24] != null) contacts.Add(values[24] as String); //client.Email
+				item.ClientContactStr = item.ClientContactStr + contacts.ListToStr();
 				item.SecResourceId = values[25] as String;
 				item.AssitBy = values[27] !=null ? values[27] as String + ", " + values[26]: values[26] as String;
 				item.CustNote = values[28] as string;	//Client.Notes
@@ -170,19 +170,19 @@ namespace Service{
 			if(result == null || result.Count == 0) return new ApptItem[0];
 			
 
-			String qry2 = this.baseQry +
+			String apptQry = this.baseQry +
 				"where a.Id in (";
 			Dictionary<string, object> idParams = new Dictionary<string, object>();
 			int i = 0;
 			foreach(object id in result){
-				if(i > 0) qry2 += ",";
-				qry2 = qry2 + ":id" + i;
+				if(i > 0) apptQry += ",";
+				apptQry = apptQry + ":id" + i;
 				idParams.Add("id" + i, Convert.ToString(id));
 				i++;
 			}
-			qry2 += ")";
+			apptQry += ")";
 
-			return this.QryToItems(apptDao.QueryList(qry2, idParams));
+			return this.QryToItems(apptDao.QueryList(apptQry, idParams));
 		}
 
 		public void createAppt(ApptItem data, string op){

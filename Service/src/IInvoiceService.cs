@@ -28,7 +28,7 @@ namespace Service
 
         String createInvoice(InvoiceDto dto, String op);
 
-        void deleteInvoice(string invoiceId, string comments, string o);
+        void deleteInvoice(string invoiceId, string comments, string op);
 
         /// <summary>
         /// Creates an invoice from the listed item ids with shipping and billing addresses.

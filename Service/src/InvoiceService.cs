@@ -35,10 +35,10 @@ namespace Service {
     public InvoiceDto findByOrderId(string orderId) {
       if (string.IsNullOrEmpty(orderId))
         return null;
-      string q = "select il.invoiceid from invoiceline il left join salerecord sr on sr.id = il.refid where sr.orderid = :orderId";
+      string qry = "select il.invoiceid from invoiceline il left join salerecord sr on sr.id = il.refid where sr.orderid = :orderId";
       Dictionary<String, object> values = new Dictionary<String, object>();
       values.Add("orderId", orderId);
-      IList<object> result = invoiceDao.QuerySingleColumn(q, values);
+      IList<object> result = invoiceDao.QuerySingleColumn(qry, values);
       if (result == null || result.Count == 0)
         return null;
       string invoiceId = result[0] as string;
@@ -50,10 +50,10 @@ namespace Service {
     /// when there is none.
     /// </summary>
     private String hasInvoice(string saleRecordId) {
-      InvoiceLine iDto = invoiceLineDao.FindByRefId(saleRecordId);
-      if (iDto == null)
+      InvoiceLine line = invoiceLineDao.FindByRefId(saleRecordId);
+      if (line == null)
         return null;
-      return iDto.InvoiceId;
+      return line.InvoiceId;
     }
 
     public InvoiceDto findByInvoiceId(string id) {
@@ -119,34 +119,34 @@ namespace Service {
     [UnitOfWork]
     public String createNewInvoice(string saleId, string op, String venderId) {
       SaleRecordDto saleDto = saleService.getSaleItemById(saleId);
-      ApptDto tRecord = apptService.getApptById(saleDto.OrderId);
+      ApptDto appt = apptService.getApptById(saleDto.OrderId);
 
       List<string> itemIds = new List<string> { saleDto.Id };
       InvoiceDto invoice = findByRefId(saleId);
       if (invoice != null && invoice.IsValid)
         return invoice.Id;
 
-      return createInvoice(itemIds, tRecord.ClientId, tRecord.ClientId, op, venderId);
+      return createInvoice(itemIds, appt.ClientId, appt.ClientId, op, venderId);
     }
 
     [UnitOfWork]
     public string createInvoice(InvoiceDto dto, string op) {
     // 1 - Go ahead to create a new invoice now. Set default properties
-      Invoice orgInvoice = new Invoice();
+      Invoice invoice = new Invoice();
       // The creation time, billing date and creator are always overwritten on the incoming dto,
       // and the invoice is forced valid.
       dto.CreatedAt = DateTime.Now;
       dto.BillingDate = DateTime.Now;
       dto.CreatedBy = op;
-      orgInvoice.PopulateWith<Invoice, InvoiceDto>(dto);
-      orgInvoice.IsValid = true;
+      invoice.PopulateWith<Invoice, InvoiceDto>(dto);
+      invoice.IsValid = true;
       // The invoice is saved before its lines, so its Id exists to stamp onto each line.
-      invoiceDao.Save(orgInvoice);
+      invoiceDao.Save(invoice);
     // 2 - save all the lines
       foreach (InvoiceLineDto iLineDto in dto.Lines) {
         InvoiceLine line = new InvoiceLine();
         line.PopulateWith<InvoiceLine, InvoiceLineDto>(iLineDto);
-        line.InvoiceId = orgInvoice.Id;
+        line.InvoiceId = invoice.Id;
         line.TaxItems = new List<InvoiceTaxItem>();
         if (iLineDto.TaxItems != null) {
           foreach (InvoiceTaxItemDto taxItemDto in iLineDto.TaxItems) {
@@ -158,12 +158,12 @@ namespace Service {
         }
         invoiceLineDao.Save(line);
       }
-      return orgInvoice.Id;
+      return invoice.Id;
  
     }
 
     [UnitOfWork]
-    public void deleteInvoice(string invoiceId, String comments, string o) {
+    public void deleteInvoice(string invoiceId, String comments, string op) {
       string idLiteral = ToSqlLiteral(invoiceId);
       string queryTaxItem = "delete from invoicetaxitem iti where iti.invoicelineid in " 
                                 + "(select il.Id from invoiceline il where il.invoiceid = " + idLiteral + ")";
@@ -179,7 +179,7 @@ namespace Service {
       invoiceDao.RunQueryWithTrans(queryTaxItem);
       invoiceDao.RunQueryWithTrans(queryLines);
       invoiceDao.RunQueryWithTrans(queryInvoice);
-      trackItemService.addTrackItem(invoice, comments, o);
+      trackItemService.addTrackItem(invoice, comments, op);
     }
 
     /// <summary>
@@ -228,17 +228,16 @@ namespace Service {
         // We need to convert tax to invoice-specific data type. No biggie
         if (saleItemDto.TaxItems != null) {
           lineDto.TaxItems = new List<InvoiceTaxItemDto>();
-          foreach (SaleRecordTaxItemDto taxd in saleItemDto.TaxItems) {
+          foreach (SaleRecordTaxItemDto saleTaxItem in saleItemDto.TaxItems) {
             lineDto.TaxItems.Add(new InvoiceTaxItemDto {
-              InvoiceLineId = lineDto.Id, Name = taxd.Name, TaxValue = taxd.TaxValue, Amount = taxd.Amount
+              InvoiceLineId = lineDto.Id, Name = saleTaxItem.Name, TaxValue = saleTaxItem.TaxValue, Amount = saleTaxItem.Amount
             });
           }
         }
         dto.addLine(lineDto);
       }
       // 3 - create an invoice and save it
-      string invoiceId = createInvoice(dto, op);
-      return invoiceId;
+      return createInvoice(dto, op);
     }
 
     /// <summary>
