@@ -30,10 +30,7 @@ namespace Service
         IList<PaymentItem> search(DateTime? startDate, DateTime? endDate,
              string customerName, string customerId, string op, string venderId);
 
-        /// <summary>
-        /// The second parameter has the same place as op on the other methods.
-        /// </summary>
-        void updatePayment(PaymentDto paymentDto, string p);
+        void updatePayment(PaymentDto paymentDto, string op);
 
         IList<PaymentMethodDto> getAllPaymentMethods();
 

@@ -159,9 +159,7 @@ namespace Service {
                         "[" + string.Format("{0:C}", (invoiceTotal - paymentSum)) + "]");
         }
 
-        string paymentId = makePayment(accountId, invoiceId, amount, paymentType, paymentDate, paymentNote, op, venderId);
-
-        return paymentId;
+        return makePayment(accountId, invoiceId, amount, paymentType, paymentDate, paymentNote, op, venderId);
       }
 
 
@@ -279,14 +277,14 @@ namespace Service {
       /// Only the transaction type and the note can be changed. The amount, dates and links stay as
       /// stored.
       /// </summary>
-      public void updatePayment(PaymentDto paymentDto, string p) {
+      public void updatePayment(PaymentDto paymentDto, string op) {
         Payment payment = paymentDao.Get(paymentDto.Id);
         if (payment == null)
           throw new Exception("Payment record not found.");
         payment.TransactionType = paymentDto.TransactionType;
         payment.Note = paymentDto.Note;
         payment.UpdatedAt = DateTime.Now;
-        payment.UpdatedBy = p;
+        payment.UpdatedBy = op;
 
         paymentDao.Update(payment);
       }
@@ -320,14 +318,14 @@ namespace Service {
         pMethodDao.RunQueryWithTrans(qry);
 
         foreach (PaymentMethodDto cfg in data) {
-          PaymentMethod original = new PaymentMethod();
-          original.Name = cfg.Name;
-          original.Label = cfg.Label;
-          original.IsEnabled = cfg.IsEnabled;
-          original.DoReceive = cfg.DoReceive;
-          original.BkColor = cfg.BkColor;
-          original.AssoTo = cfg.AssoTo;
-          pMethodDao.Save(original);
+          PaymentMethod method = new PaymentMethod();
+          method.Name = cfg.Name;
+          method.Label = cfg.Label;
+          method.IsEnabled = cfg.IsEnabled;
+          method.DoReceive = cfg.DoReceive;
+          method.BkColor = cfg.BkColor;
+          method.AssoTo = cfg.AssoTo;
+          pMethodDao.Save(method);
         }
       }
     }
