@@ -15,6 +15,6 @@ namespace Service
         /// Payment sums for the same AR summary report, under the same parameters.
         /// </summary>
         Dictionary<string, decimal> getPaySumsForARSumReport(DateTime startDate, DateTime endDate, string venderId);
-        IList<KVIntReportItem> getDataForCustReferral(DateTime dateTime1, DateTime dateTime2);
+        IList<KVIntReportItem> getDataForCustReferral(DateTime startDate, DateTime endDate);
     }
 }

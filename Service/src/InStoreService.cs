@@ -56,8 +56,8 @@ namespace Service {
 
         public InStoreTransactionDto getTransactionById(string id)
         {
-            InStoreTransaction ori  = transacDao.Get(id);
-            return  ori == null ? null : ori.TranslateTo<InStoreTransactionDto>();
+            InStoreTransaction transaction  = transacDao.Get(id);
+            return  transaction == null ? null : transaction.TranslateTo<InStoreTransactionDto>();
         }
 
         /// <summary>
@@ -65,13 +65,13 @@ namespace Service {
         /// </summary>
         public InStoreTransactionItem getTransactionItemById(string id)
         {
-            string hql = this.baseQry + "where 1=1 ";
-            hql += "and i.id = :id ";
+            string sql = this.baseQry + "where 1=1 ";
+            sql += "and i.id = :id ";
 
             IDictionary<string, object> prms = new Dictionary<string, object>();
             prms.Add("id", id);
             
-            IList<InStoreTransactionItem> resLst = this.QryToItems(transacDao.QueryList(hql,prms));
+            IList<InStoreTransactionItem> resLst = this.QryToItems(transacDao.QueryList(sql,prms));
 
             if (resLst.Count == 1) return resLst[0];
 

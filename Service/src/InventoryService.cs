@@ -75,7 +75,7 @@ namespace Service
             if (tran.IsVoid) throw new Exception("此单已作废");
             if (tran.Items == null || tran.Items.Count == 0) throw new Exception("空单无法登帐");
 
-            //2.- update item info
+            // update item info
             MyProduct prod;
             decimal origPrice;
             decimal itemPrice;
@@ -192,25 +192,25 @@ namespace Service
             IList<InventoryTransactionListItem> itemLst = new List<InventoryTransactionListItem>();
             InventoryTransactionListItem item;
 
-            foreach (object[] o in qry)
+            foreach (object[] row in qry)
             {
                 item = new InventoryTransactionListItem();
-                item.Id = o[0] as string;
-                item.CreatedAt = o[1] == null ? (DateTime?)null : (DateTime?)o[1];
-                item.CreatedBy = o[2] as string;
-                item.UpdatedAt = o[3] == null ? (DateTime?)null : (DateTime?)o[3];
-                item.UpdatedBy = o[4] as string;
-                item.Provider = o[5] as string;
-                item.Warehouse = o[6] as string;
-                item.Discount = o[7] == null ? 0: Convert.ToDecimal(o[7]);
-                item.OriBillNo = o[8] as string;
-                item.RecordNo = Convert.ToInt32(o[9]);
-                item.IsReceive = Convert.ToInt16(o[10]) > 0;
-                item.IsMerged = Convert.ToInt16(o[11]) > 0;
-                item.IsVoid = Convert.ToInt16(o[12]) > 0;
-                item.Remark = o[13] as string;
-                item.Total = (o[14] == null ? 0 : Convert.ToDecimal(o[14])); 
-                item.OriDate =  (o[15] == null ? DateTime.Now : (DateTime)o[15]);
+                item.Id = row[0] as string;
+                item.CreatedAt = row[1] == null ? (DateTime?)null : (DateTime?)row[1];
+                item.CreatedBy = row[2] as string;
+                item.UpdatedAt = row[3] == null ? (DateTime?)null : (DateTime?)row[3];
+                item.UpdatedBy = row[4] as string;
+                item.Provider = row[5] as string;
+                item.Warehouse = row[6] as string;
+                item.Discount = row[7] == null ? 0: Convert.ToDecimal(row[7]);
+                item.OriBillNo = row[8] as string;
+                item.RecordNo = Convert.ToInt32(row[9]);
+                item.IsReceive = Convert.ToInt16(row[10]) > 0;
+                item.IsMerged = Convert.ToInt16(row[11]) > 0;
+                item.IsVoid = Convert.ToInt16(row[12]) > 0;
+                item.Remark = row[13] as string;
+                item.Total = (row[14] == null ? 0 : Convert.ToDecimal(row[14])); 
+                item.OriDate =  (row[15] == null ? DateTime.Now : (DateTime)row[15]);
 
                 itemLst.Add(item);
             }
@@ -263,13 +263,13 @@ namespace Service
         /// </summary>
         public List<string> getProviders()
         {
-            string hql = "select it.Provider "
+            string sql = "select it.Provider "
             + "from inventorytransaction it "
             + "group by it.Provider "
             + "order by it.Provider desc";
 
             List<string> providers = new List<string>();
-            IList<object> qry = dao.QuerySingleColumn(hql, null);
+            IList<object> qry = dao.QuerySingleColumn(sql, null);
             if(qry != null)
             {
                 foreach (object o in qry)
@@ -284,23 +284,23 @@ namespace Service
 
         public List<string> getWarehouses()
         {
-            string hql = "select it.Warehouse "
+            string sql = "select it.Warehouse "
             + "from inventorytransaction it "
             + "group by it.Warehouse "
             + "order by it.Warehouse desc";
 
-            List<string> ltr = new List<string>();
-            IList<object> qry = dao.QuerySingleColumn(hql, null);
+            List<string> warehouses = new List<string>();
+            IList<object> qry = dao.QuerySingleColumn(sql, null);
             if (qry != null)
             {
                 foreach (object o in qry)
                 {
                     if (!string.IsNullOrEmpty(o as string))
-                        ltr.Add(o as string);
+                        warehouses.Add(o as string);
                 }
 
             }
-            return ltr;
+            return warehouses;
         }
     }
 }

@@ -193,7 +193,7 @@ namespace Service
         /// </summary>
         public IList<ItemConvertorDto> getConvertorsByInvoiceId(string invoiceId)
         {
-            string hql = "select ic.id,  "
+            string sql = "select ic.id,  "
                        + "ic.createdby, "
                        + "ic.createdat, "
                        + "ic.updatedby, "
@@ -218,7 +218,7 @@ namespace Service
 
             prms.Add("invoiceId", invoiceId);
 
-            return QryToItems(dao.QueryList(hql, prms));
+            return QryToItems(dao.QueryList(sql, prms));
         }
 
         private IList<ItemConvertorDto> QryToItems(IList<object[]> qry)

@@ -30,8 +30,7 @@ namespace Service
 		/// </summary>
 		public MyProductDto findById(string id){
 			MyProduct prod = this.prodDao.Get(id);
-			MyProductDto dto = (prod == null) ? null : ReflectionExtensions.TranslateTo<MyProductDto>(prod);  
-			return dto;
+			return (prod == null) ? null : ReflectionExtensions.TranslateTo<MyProductDto>(prod);
 		}
 
 		public List<MyProductDto> findAllActive(){
@@ -220,18 +219,18 @@ namespace Service
 			if(rootCat == null){
 				throw new Exception(AppResource.SchedulerResource.Err_CatNotFound);
 			}
-			string hql = "Select ID from REGUlAR_CAT_VIEW where ";
+			string sql = "Select ID from REGUlAR_CAT_VIEW where ";
 			IDictionary<string, object> param = null;
 			// The root category selects rows with a null CATID and passes no parameters, so param
 			// stays null on that path.
 			if(rootCat.IsRootNode()){
-				hql += "CATID is NULL";
+				sql += "CATID is NULL";
 			}else{
-				hql += "CATID = :catId";
+				sql += "CATID = :catId";
 				param = new Dictionary<string, object>();
 				param.Add("catId", catId);
 			}
-			IList<Object> list = catDao.QuerySingleColumn(hql, param);
+			IList<Object> list = catDao.QuerySingleColumn(sql, param);
 			string ids = ",";
 			foreach(Object obj in list){
 				ids += obj.ToString()+",";
@@ -257,23 +256,23 @@ namespace Service
 			if(rootCat == null){
 				throw new Exception(AppResource.SchedulerResource.Err_CatNotFound);
 			}
-			string hql = "Select ID from REGUlAR_CAT_VIEW where ";
+			string sql = "Select ID from REGUlAR_CAT_VIEW where ";
 			IDictionary<string, object> param = null;
 			if(rootCat.IsRootNode()){
-				hql += "CATID is NULL";
+				sql += "CATID is NULL";
 			}else{
-				hql += "CATID = :catId";
+				sql += "CATID = :catId";
 				param = new Dictionary<string, object>();
 				param.Add("catId", catId);
 			}
-			IList<Object> list = catDao.QuerySingleColumn(hql, param);
+			IList<Object> list = catDao.QuerySingleColumn(sql, param);
 			string ids = ",";
 			foreach(Object obj in list){
 				ids += obj.ToString()+",";
 			}
-			List<MyProductDto> allActive = this.findAll();
+			List<MyProductDto> allProds = this.findAll();
 			List<MyProductDto> rs = new List<MyProductDto>();
-			foreach(MyProductDto prod in allActive){
+			foreach(MyProductDto prod in allProds){
 				if(ids.Contains("," + prod.Id + ",")){
 					rs.Add(prod);
 				}

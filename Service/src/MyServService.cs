@@ -43,8 +43,7 @@ namespace Service {
 			foreach(var entity in entities)
 				rstList.Add(entity.TranslateTo<ServiceDto>());
 			// Ordering happens in memory after translation, so the DAO's order does not matter.
-			var orderedList = rstList.OrderBy(x => x.Name).ToList<ServiceDto>();
-			return orderedList;
+			return rstList.OrderBy(x => x.Name).ToList<ServiceDto>();
 		}
 
 		/// <summary>
@@ -57,8 +56,7 @@ namespace Service {
 			foreach (var entity in entities)
 				if (entity.IsActive)
 					rstList.Add(entity.TranslateTo<ServiceDto>());
-			var orderedList = rstList.OrderBy(x => x.Name).ToList<ServiceDto>();
-			return orderedList;
+			return rstList.OrderBy(x => x.Name).ToList<ServiceDto>();
 		}
 
 		/// <summary>

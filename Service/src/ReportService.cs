@@ -28,34 +28,34 @@ namespace Service
 		public Dictionary<string, decimal> getDataForARSumReport(DateTime startDate, DateTime endDate, string venderId){
 			// Each branch of the union yields one (label, amount) row; the tax branch yields one
 			// row per tax name, keyed by that name, beside the fixed labels.
-			string hql = "select 'InvoiceSubTotal', sum(ilsv.subtotal) as amount from invoice_line_sum_view ilsv " +
+			string sql = "select 'InvoiceSubTotal', sum(ilsv.subtotal) as amount from invoice_line_sum_view ilsv " +
 				" left join invoice i on i.id = ilsv.invoiceid " +
 				" where i.CreatedAt >= :startDate and i.CreatedAt < :endDate ";
 			// The vendor filter is appended to every branch so that all totals cover the same set
 			// of invoices.
 			if (!string.IsNullOrEmpty (venderId)) {
-				hql += " and i.VenderId = :venderId ";
+				sql += " and i.VenderId = :venderId ";
 			}
-			hql += "union " +
+			sql += "union " +
 				"select iti.name, sum(iti.amount) as amount from invoicetaxitem iti " +
 				" left join invoiceline il on il.id = iti.invoicelineid " +
 				" left join invoice i on i.id = il.invoiceid " +
 				"where i.CreatedAt >= :startDate and i.CreatedAt < :endDate ";
 			if (!string.IsNullOrEmpty (venderId)) {
-				hql += " and i.VenderId = :venderId ";
+				sql += " and i.VenderId = :venderId ";
 			}
-			hql += "group by iti.name " +
+			sql += "group by iti.name " +
 				"union " +
 				" select 'InvoiceTotal', sum(it.total) as amount from invoice_total it left join invoice i on i.id = it.id" +
 				" where i.CreatedAt >= :startDate and i.CreatedAt < :endDate ";
 			if (!string.IsNullOrEmpty (venderId)) {
-				hql += " and i.VenderId = :venderId ";
+				sql += " and i.VenderId = :venderId ";
 			}
-			hql += "union select 'InvoicePaid', sum(ip.paid) as amount from invoice_paid ip " +
+			sql += "union select 'InvoicePaid', sum(ip.paid) as amount from invoice_paid ip " +
 				" left join invoice i on i.id = ip.id" +
 				" where i.CreatedAt >= :startDate and i.CreatedAt < :endDate ";
 			if (!string.IsNullOrEmpty (venderId)) {
-				hql += " and i.VenderId = :venderId ";
+				sql += " and i.VenderId = :venderId ";
 			}
 			Dictionary<string, object> param = new Dictionary<string, object> ();
 			param.Add ("startDate", startDate.Date);
@@ -68,11 +68,11 @@ namespace Service
 			}
 
 			Dictionary<string, decimal> rs = new Dictionary<string, decimal>();
-			IList<Object[]> list = this.invoiceDao.QueryList(hql, param);
-			foreach(Object[] p in list){
+			IList<Object[]> list = this.invoiceDao.QueryList(sql, param);
+			foreach(Object[] row in list){
 				// Dictionary.Add throws on a repeated key, so a tax item named like one of the
 				// fixed labels would make this fail.
-				rs.Add(p[0] as string, Convert.ToDecimal(p[1]));
+				rs.Add(row[0] as string, Convert.ToDecimal(row[1]));
 			}
 			return rs;
 		}
@@ -83,13 +83,13 @@ namespace Service
 		/// </summary>
 		public Dictionary<string, decimal> getPaySumsForARSumReport(DateTime startDate, DateTime endDate, string venderId){
 			// COALESCE treats a null payment amount as zero.
-			string hql = "select p.transactiontype, Sum( COALESCE (p.amount,0)) as amount from Payment p left join invoice i on p.invoiceid = i.id " +
+			string sql = "select p.transactiontype, Sum( COALESCE (p.amount,0)) as amount from Payment p left join invoice i on p.invoiceid = i.id " +
 				" where i.CreatedAt >= :startDate and i.CreatedAt < :endDate ";
 
 			if (!string.IsNullOrEmpty (venderId)) {
-				hql += " and i.VenderId = :venderId ";
+				sql += " and i.VenderId = :venderId ";
 			}
-			hql += "group by p.transactiontype ";
+			sql += "group by p.transactiontype ";
 
 			Dictionary<string, object> param = new Dictionary<string, object> ();
 			param.Add ("startDate", startDate.Date);
@@ -99,9 +99,9 @@ namespace Service
 			}
 
 			Dictionary<string, decimal> rs = new Dictionary<string, decimal>();
-			IList<Object[]> list = this.invoiceDao.QueryList(hql, param);
-			foreach(Object[] p in list){
-				rs.Add(p[0] as string, Convert.ToDecimal(p[1]));
+			IList<Object[]> list = this.invoiceDao.QueryList(sql, param);
+			foreach(Object[] row in list){
+				rs.Add(row[0] as string, Convert.ToDecimal(row[1]));
 			}
 			return rs;
 		}
@@ -111,7 +111,7 @@ namespace Service
 		/// an empty key.
 		/// </summary>
 		public IList<KVIntReportItem> getDataForCustReferral(DateTime startDate, DateTime endDate){
-			string hql = "select COALESCE(c.referredby,''), count(COALESCE(c.referredby,'')) from Client c " +
+			string sql = "select COALESCE(c.referredby,''), count(COALESCE(c.referredby,'')) from Client c " +
 				" where c.CreatedAt >= :startDate and c.CreatedAt < :endDate group by COALESCE(c.referredby,'') " ;
 
 
@@ -120,11 +120,11 @@ namespace Service
 			param.Add ("endDate", endDate.Date.AddDays(1));
 
 			IList<KVIntReportItem> rs = new List<KVIntReportItem>();
-			IList<Object[]> list = this.invoiceDao.QueryList(hql, param);
-			foreach(Object[] p in list){
+			IList<Object[]> list = this.invoiceDao.QueryList(sql, param);
+			foreach(Object[] row in list){
 				rs.Add(new KVIntReportItem(){
-						Key = p[0] as string,
-						Value = Convert.ToInt32(p[1])
+						Key = row[0] as string,
+						Value = Convert.ToInt32(row[1])
 					});
 			}
 			return rs;
