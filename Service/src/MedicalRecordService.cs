@@ -15,26 +15,26 @@ namespace Service {
         /// the creation stamps and any fields not listed are kept.
         /// </summary>
         public void createOrUpdateMedicalRecord(MedicalRecordDto record, string op) {
-            var r = medicalRecordDao.Get(record.Id);
-            if(r == null) {
-                r = record.TranslateTo<MedicalRecord>();
-                r.CreatedAt = DateTime.Now;
-                r.CreatedBy = op;
-                medicalRecordDao.Save(r);
+            var entity = medicalRecordDao.Get(record.Id);
+            if(entity == null) {
+                entity = record.TranslateTo<MedicalRecord>();
+                entity.CreatedAt = DateTime.Now;
+                entity.CreatedBy = op;
+                medicalRecordDao.Save(entity);
             } else {
-                r.MedicalHistory = record.MedicalHistory;
-                r.PhysicalExam = record.PhysicalExam;
-                r.Presentation = record.Presentation;
-                r.SubsequentCourse = record.SubsequentCourse;
-                r.Commentary = record.Commentary;
-                r.ConfirmatoryTests = record.ConfirmatoryTests;
-                r.CurrentMedications = record.CurrentMedications;
-                r.HospitalCourse = record.HospitalCourse;
-                r.CustId = record.CustId;
-                r.FileIds = record.FileIds;
-                r.UpdatedAt = DateTime.Now;
-                r.UpdatedBy = op;
-                medicalRecordDao.Update(r);
+                entity.MedicalHistory = record.MedicalHistory;
+                entity.PhysicalExam = record.PhysicalExam;
+                entity.Presentation = record.Presentation;
+                entity.SubsequentCourse = record.SubsequentCourse;
+                entity.Commentary = record.Commentary;
+                entity.ConfirmatoryTests = record.ConfirmatoryTests;
+                entity.CurrentMedications = record.CurrentMedications;
+                entity.HospitalCourse = record.HospitalCourse;
+                entity.CustId = record.CustId;
+                entity.FileIds = record.FileIds;
+                entity.UpdatedAt = DateTime.Now;
+                entity.UpdatedBy = op;
+                medicalRecordDao.Update(entity);
             }
         }
 
@@ -46,37 +46,37 @@ namespace Service {
                 qry = historyItemQry + "and a.clientid = :custId order by a.starttime desc ";
                 var cond = new Dictionary<string, object>();
                 cond.Add("custId", custId);
-                IList<object[]> rs = (IList<object[]>)medicalRecordDao.QueryList(qry, cond);
-                return QryToItems(rs);
+                IList<object[]> rows = medicalRecordDao.QueryList(qry, cond);
+                return QryToItems(rows);
             } else
                 return new List<ApptHistoryItem>();
         }
 
         private IList<ApptHistoryItem> QryToItems(IList<object[]> qry) {
             IList<ApptHistoryItem> items = new List<ApptHistoryItem>();
-            ApptHistoryItem it;
+            ApptHistoryItem item;
             foreach (object[] row in qry) {
-                it = new ApptHistoryItem();
-                it.Id = row[0] as string;
+                item = new ApptHistoryItem();
+                item.Id = row[0] as string;
                 // The casts to int and DateTime throw if these columns come back null or as
                 // another type.
-                it.ApptNo = (int)row[1];
-                it.ResourceId = row[2] as string;
-                it.ServiceName = row[3] as string;
-                it.StartTime = (DateTime)row[4];
-                it.EndTime = (DateTime)row[5];
-                it.Remark = row[6] as string;
+                item.ApptNo = (int)row[1];
+                item.ResourceId = row[2] as string;
+                item.ServiceName = row[3] as string;
+                item.StartTime = (DateTime)row[4];
+                item.EndTime = (DateTime)row[5];
+                item.Remark = row[6] as string;
                 // Columns 7 and 8 hold the provider's first and last name. With a last name the
                 // result reads "Last, First"; with no last name it is the first name alone.
-                it.ProvidedBy = row[8] == null ? row[7] as string : (row[8] as string) + ", " + row[7];
-                it.SecResourceId = row[9] as string;
+                item.ProvidedBy = row[8] == null ? row[7] as string : (row[8] as string) + ", " + row[7];
+                item.SecResourceId = row[9] as string;
                 // This follows the same "Last, First" rule for the assistant, using columns 10 and
                 // 11. When there is no assistant, both names come back null from the left join.
-                it.AssitBy = row[11] == null ? row[10] as string : (row[11] as string) + ", " + row[10];
-                it.VenderId = row[12] as string;
-                it.VenderName = row[13] as string;
-                it.ClientId = row[14] as string;
-                items.Add(it);
+                item.AssitBy = row[11] == null ? row[10] as string : (row[11] as string) + ", " + row[10];
+                item.VenderId = row[12] as string;
+                item.VenderName = row[13] as string;
+                item.ClientId = row[14] as string;
+                items.Add(item);
             }
 
             return items;
@@ -87,28 +87,28 @@ namespace Service {
             qry = historyItemQry + "and a.id = :apptId";
             var cond = new Dictionary<string, object>();
             cond.Add("apptId", apptId);
-            IList<ApptHistoryItem> item = QryToItems((IList<object[]>)medicalRecordDao.QueryList(qry, cond)); ;
+            IList<ApptHistoryItem> items = QryToItems(medicalRecordDao.QueryList(qry, cond));
 
-            var it = item.Count > 0 ? item[0]:null;
-            if(it != null) {
+            var item = items.Count > 0 ? items[0]:null;
+            if(item != null) {
                 // The record is looked up by the appointment id of the matched row. When no record
                 // exists, the item is returned with only its appointment fields.
-                var record = medicalRecordDao.findByApptId(it.Id);
+                var record = medicalRecordDao.findByApptId(item.Id);
                 if(record != null) {
-                    it.RecordId = record.Id;
-                    it.CustId = record.CustId;
-                    it.Presentation = record.Presentation;
-                    it.MedicalHistory = record.MedicalHistory;
-                    it.CurrentMedications = record.CurrentMedications;
-                    it.PhysicalExam = record.PhysicalExam;
-                    it.ConfirmatoryTests = record.ConfirmatoryTests;
-                    it.HospitalCourse = record.HospitalCourse;
-                    it.SubsequentCourse = record.SubsequentCourse;
-                    it.Commentary = record.Commentary;
-                    it.FileIds = record.FileIds;
+                    item.RecordId = record.Id;
+                    item.CustId = record.CustId;
+                    item.Presentation = record.Presentation;
+                    item.MedicalHistory = record.MedicalHistory;
+                    item.CurrentMedications = record.CurrentMedications;
+                    item.PhysicalExam = record.PhysicalExam;
+                    item.ConfirmatoryTests = record.ConfirmatoryTests;
+                    item.HospitalCourse = record.HospitalCourse;
+                    item.SubsequentCourse = record.SubsequentCourse;
+                    item.Commentary = record.Commentary;
+                    item.FileIds = record.FileIds;
                 }
             }
-            return it;
+            return item;
         }
 
         public MedicalRecordDto getByRecordId(string id) {

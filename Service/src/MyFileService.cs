@@ -31,10 +31,10 @@ namespace Service {
 			// ClientId, not by the caller.
 			using (var db = new LiteDatabase(AppUtil.AppFileDbFile(entity.ClientId))) {
 				// The body is keyed by the record Id, the same key saveFileBody uploads under.
-				var f = db.FileStorage.FindById(entity.Id);
-				if (f == null)
+				var storedFile = db.FileStorage.FindById(entity.Id);
+				if (storedFile == null)
 					return null;
-				var stream = f.OpenRead();
+				var stream = storedFile.OpenRead();
 				using (MemoryStream mem = new MemoryStream()) {
 					stream.CopyTo(mem);
 					return mem.ToArray();
@@ -50,8 +50,8 @@ namespace Service {
 		/// <param name="file"></param>
 		/// <param name="bodyData"></param>
 		public void createFile(MyFileDto file, byte[] bodyData) {
-			var rstEntity = fileDao.Save(file.TranslateTo<MyFile>());
-			saveFileBody(rstEntity, bodyData);
+			var fileId = fileDao.Save(file.TranslateTo<MyFile>());
+			saveFileBody(fileId, bodyData);
 		}
 
 		/// <summary>
