@@ -20,7 +20,7 @@ namespace Service
         void deleteItemById(string id);
         void addBatchItems(IList<PrePurchasedItemDto> items, string op);
 
-        //10.0 update single item, used in apply to sale and return to inventory
+        // update single item, used in apply to sale and return to inventory
         void updateItem(PrePurchasedItemDto item, String op);
     }
 }

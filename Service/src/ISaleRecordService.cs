@@ -38,7 +38,7 @@ namespace Service
         /// <returns></returns>
         IList<SaleRecordDto> getSaleItemByProductId(string prodId);
 
-        //10.0 prepaid related
+        // prepaid related
         /// <summary>
         /// returns ( SaleRecordId, OrderItemId) without the creditInfo prefix
         /// </summary>
