@@ -88,14 +88,14 @@ namespace MyNancy.WebApp
         {
             AccountEvent accEvent = new AccountEvent(AccountEvent.FindById);
             accEvent.AccountId = (new ShortGuid(identifier)).ToString();
-            AccountEventResult re = (AccountEventResult)(new EventController()).processEvent(accEvent);
-            if (re.Success)
+            AccountEventResult result = (AccountEventResult)(new EventController()).processEvent(accEvent);
+            if (result.Success)
             {
                 return new MyUserIdentity()
                 {
-                    UserName = re.Account.Name,
-                    Claims = re.Account.PermissionListAsArray,
-                    Account = re.Account
+                    UserName = result.Account.Name,
+                    Claims = result.Account.PermissionListAsArray,
+                    Account = result.Account
                 };
             }
             return null;
@@ -108,12 +108,12 @@ namespace MyNancy.WebApp
             AccessEvent accEvent = new AccessEvent(AccessEvent.Login);
             accEvent.UserName = username;
             accEvent.Pass = password;
-            AccessEventResult re = (AccessEventResult)(new EventController()).processEvent(accEvent);
+            AccessEventResult result = (AccessEventResult)(new EventController()).processEvent(accEvent);
             // Login counts only when the event succeeds and its Data is true; otherwise null tells
             // the caller the credentials failed.
-            if (re.Success && re.Data.Equals(true))
+            if (result.Success && result.Data.Equals(true))
             {
-                return (new ShortGuid(re.Account.Id)).Guid;
+                return (new ShortGuid(result.Account.Id)).Guid;
             }
             return null;
         }
