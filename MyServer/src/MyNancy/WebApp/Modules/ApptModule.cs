@@ -24,8 +24,7 @@ namespace MyNancy.WebApp.Modules
 
             Get["/"] = x =>
             {
-                var indexModel = new indexModel();
-                Model.index = indexModel;
+                Model.index = new indexModel();
                 Model.index.UserName = base.Context.CurrentUser.UserName;
 
                 string idate = Request.Query["dt"];
@@ -44,20 +43,20 @@ namespace MyNancy.WebApp.Modules
 
                 DateTime dt_show = new DateTime(int.Parse(idate_year), int.Parse(idate_month), int.Parse(idate_day));
 
-                var new_model = new ApptListModel();
-                new_model.ApptDate = idate;
-                new_model.ApptDateDisp = dt_show.ToShortDateString();
+                var apptModel = new ApptListModel();
+                apptModel.ApptDate = idate;
+                apptModel.ApptDateDisp = dt_show.ToShortDateString();
                 // Navigation targets are rendered back in yyyy-MM-dd so they round-trip through
                 // the same dt parsing; AddDays crosses month and year boundaries, e.g. 2024-03-01
                 // minus one gives 2024-02-29.
-                new_model.PreOne = dt_show.AddDays(-1).ToString("yyyy-MM-dd");
-                new_model.NextOne = dt_show.AddDays(1).ToString("yyyy-MM-dd");
-                new_model.PreFive = dt_show.AddDays(-5).ToString("yyyy-MM-dd");
-                new_model.NextFive = dt_show.AddDays(5).ToString("yyyy-MM-dd");
-                new_model.PreFif = dt_show.AddDays(-15).ToString("yyyy-MM-dd");
-                new_model.NextFif = dt_show.AddDays(15).ToString("yyyy-MM-dd");
-                new_model.PreThirty = dt_show.AddDays(-30).ToString("yyyy-MM-dd");
-                new_model.NextThirty = dt_show.AddDays(30).ToString("yyyy-MM-dd");
+                apptModel.PreOne = dt_show.AddDays(-1).ToString("yyyy-MM-dd");
+                apptModel.NextOne = dt_show.AddDays(1).ToString("yyyy-MM-dd");
+                apptModel.PreFive = dt_show.AddDays(-5).ToString("yyyy-MM-dd");
+                apptModel.NextFive = dt_show.AddDays(5).ToString("yyyy-MM-dd");
+                apptModel.PreFif = dt_show.AddDays(-15).ToString("yyyy-MM-dd");
+                apptModel.NextFif = dt_show.AddDays(15).ToString("yyyy-MM-dd");
+                apptModel.PreThirty = dt_show.AddDays(-30).ToString("yyyy-MM-dd");
+                apptModel.NextThirty = dt_show.AddDays(30).ToString("yyyy-MM-dd");
 
                 string locationId = null;
                 // Staff lacking the view-all permission are limited to their own location; a null
@@ -85,25 +84,25 @@ namespace MyNancy.WebApp.Modules
                     var items = new List<ExpandoObject>();
                     foreach (var item in resultAppt.Items)
                     {
-                        dynamic e = new ExpandoObject();
-                        e.no = item.ApptNo;
-                        e.id = item.Id;
-                        e.start = item.StartTime.ToString("HH:mm:ss");
-                        e.cust = item.ClientStr;
-                        e.service = item.ServiceName;
+                        dynamic row = new ExpandoObject();
+                        row.no = item.ApptNo;
+                        row.id = item.Id;
+                        row.start = item.StartTime.ToString("HH:mm:ss");
+                        row.cust = item.ClientStr;
+                        row.service = item.ServiceName;
                         // Length in minutes as a double; a 90-second span gives 1.5, and an end
                         // before the start gives a negative value.
-                        e.length = (item.EndTime - item.StartTime).TotalMinutes;
-                        e.resource = item.ProvidedBy;
-                        e.info = item.StatusStr;
-                        e.location = item.VenderName;
-                        items.Add(e);
+                        row.length = (item.EndTime - item.StartTime).TotalMinutes;
+                        row.resource = item.ProvidedBy;
+                        row.info = item.StatusStr;
+                        row.location = item.VenderName;
+                        items.Add(row);
                     }
-                    new_model.Title = AppResource.SchedulerResource.C_Appointment + " " + dt_show.ToShortDateString();
-                    new_model.Items = items;
+                    apptModel.Title = AppResource.SchedulerResource.C_Appointment + " " + dt_show.ToShortDateString();
+                    apptModel.Items = items;
                 }
 
-                Model.apptModel = new_model;
+                Model.apptModel = apptModel;
                 return View["appt/index", Model];
             };
 
@@ -139,17 +138,17 @@ namespace MyNancy.WebApp.Modules
                     var items = new List<ExpandoObject>();
                     foreach (var item in resultAppt.Items)
                     {
-                        dynamic e = new ExpandoObject();
+                        dynamic row = new ExpandoObject();
                         // Unlike the page view, the JSON rows carry no appointment number.
-                        e.id = item.Id;
-                        e.start = item.StartTime.ToString("HH:mm:ss");
-                        e.cust = item.ClientStr;
-                        e.service = item.ServiceName;
-                        e.length = (item.EndTime - item.StartTime).TotalMinutes;
-                        e.resource = item.ProvidedBy;
-                        e.info = item.StatusStr;
-                        e.location = item.VenderName;
-                        items.Add(e);
+                        row.id = item.Id;
+                        row.start = item.StartTime.ToString("HH:mm:ss");
+                        row.cust = item.ClientStr;
+                        row.service = item.ServiceName;
+                        row.length = (item.EndTime - item.StartTime).TotalMinutes;
+                        row.resource = item.ProvidedBy;
+                        row.info = item.StatusStr;
+                        row.location = item.VenderName;
+                        items.Add(row);
                     }
                     // success is sent as the string "true" or "false", not a boolean, and both
                     // outcomes return HTTP 200, so clients must check the field.
