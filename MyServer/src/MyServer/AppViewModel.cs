@@ -122,7 +122,7 @@ namespace MyServer
         {
             // Start auto backup thread
             MyServer.Com.AppContext.Instance.bkRunner = new DataBackupRunner();
-            MyServer.Com.AppContext.Instance.bkRunner.MainThread = this;
+            MyServer.Com.AppContext.Instance.bkRunner.MainViewModel = this;
             MyServer.Com.AppContext.Instance.bkRunner.Start();
         }
 
@@ -565,7 +565,7 @@ namespace MyServer
                     MyServer.Com.AppContext.Instance.serverCfg.ServerPort,
                     MyServer.Com.AppContext.Instance.MaxClients);
 
-                checkerThread = new Thread(new ClientHearBeatChecker() { MainThread = this }.check) { IsBackground = true };
+                checkerThread = new Thread(new ClientHearBeatChecker() { MainViewModel = this }.check) { IsBackground = true };
                 checkerThread.Start();
 
                 AppServerStatus = ServerStatus.Online;

@@ -5,7 +5,7 @@ namespace MyServer
 {
     public class ClientHearBeatChecker
     {
-        public AppViewModel MainThread { get; set; }
+        public AppViewModel MainViewModel { get; set; }
         /// <summary>
         /// Loops forever and never returns, so it must run on its own thread; it polls every two
         /// seconds.
@@ -14,11 +14,11 @@ namespace MyServer
         {
             while (true)
             {
-                if (MainThread != null)
+                if (MainViewModel != null)
                 {
                     // Queued on the UI dispatcher at Background priority, so the heartbeat check
                     // runs on the UI thread without blocking this loop.
-                    System.Windows.Application.Current.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background, new Action(() => { MainThread.CheckClientHeartBeat(); }));
+                    System.Windows.Application.Current.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background, new Action(() => { MainViewModel.CheckClientHeartBeat(); }));
                 }
                 Thread.Sleep(2 * 1000);
             }

@@ -15,7 +15,7 @@ namespace MyServer
         /// backup.
         /// </summary>
         private TimeSpan disablePeriodic = new TimeSpan(0, 0, 0, 0, -1);
-        public AppViewModel MainThread { get; set; }
+        public AppViewModel MainViewModel { get; set; }
         public void Abort()
         {
             if (timer != null)
@@ -40,7 +40,7 @@ namespace MyServer
             {
                 System.Windows.Application.Current.Dispatcher.Invoke(() =>
                 {
-                    MainThread.write(AppResource.SchedulerResource.Msg_AutoBkDisabled);
+                    MainViewModel.write(AppResource.SchedulerResource.Msg_AutoBkDisabled);
                 });
                 return;
             }
@@ -72,7 +72,7 @@ namespace MyServer
                 timer.Change(dueTime, disablePeriodic);
                 System.Windows.Application.Current.Dispatcher.Invoke(() =>
                 {
-                    MainThread.write(string.Format(AppResource.SchedulerResource.Msg_NextBk, "FIXED", DateTime.Now + dueTime));
+                    MainViewModel.write(string.Format(AppResource.SchedulerResource.Msg_NextBk, "FIXED", DateTime.Now + dueTime));
                 });
             }
             else
@@ -89,7 +89,7 @@ namespace MyServer
                 {
                     System.Windows.Application.Current.Dispatcher.Invoke(() =>
                     {
-                        MainThread.write(AppResource.SchedulerResource.Err_Msg_AutoBkConfigErr);
+                        MainViewModel.write(AppResource.SchedulerResource.Err_Msg_AutoBkConfigErr);
                     });
                 }
                 if (m > 0)
@@ -112,7 +112,7 @@ namespace MyServer
                     timer.Change(dueTime, m * 60 * 1000);
                     System.Windows.Application.Current.Dispatcher.Invoke(() =>
                     {
-                        MainThread.write(string.Format(AppResource.SchedulerResource.Msg_NextBk, "INTERVAL", DateTime.Now + TimeSpan.FromMilliseconds(dueTime)));
+                        MainViewModel.write(string.Format(AppResource.SchedulerResource.Msg_NextBk, "INTERVAL", DateTime.Now + TimeSpan.FromMilliseconds(dueTime)));
                     });
                 }
             }
@@ -125,7 +125,7 @@ namespace MyServer
             {
                 System.Windows.Application.Current.Dispatcher.Invoke(() =>
                 {
-                    MainThread.DoBackupToDir(AppContext.Instance.serverCfg.BkPath, true);
+                    MainViewModel.DoBackupToDir(AppContext.Instance.serverCfg.BkPath, true);
                     if ("FIXED".Equals(AppContext.Instance.serverCfg.AutoBkMethod))
                     {
 
@@ -151,7 +151,7 @@ namespace MyServer
                         // Recomputed after the backup finishes, so a long backup does not shift
                         // the next daily run.
                         t.Change(dueTime, disablePeriodic);
-                        MainThread.write(string.Format(AppResource.SchedulerResource.Msg_NextBk, "FIXED", DateTime.Now + dueTime));
+                        MainViewModel.write(string.Format(AppResource.SchedulerResource.Msg_NextBk, "FIXED", DateTime.Now + dueTime));
                     }
                 });
             }
