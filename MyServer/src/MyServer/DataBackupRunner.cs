@@ -51,23 +51,23 @@ namespace MyServer
                 // branch catches parse errors.
                 int hour = Convert.ToInt16(AppContext.Instance.serverCfg.AutoBkHour);
                 int minute = Convert.ToInt16(AppContext.Instance.serverCfg.AutoBkMinue);
-                int telMinute = hour * 60 + minute;
+                int targetMinute = hour * 60 + minute;
                 TimeSpan dueTime = TimeSpan.MaxValue;
-                DateTime dtTelDate = DateTime.Now.Date.AddMinutes(telMinute);
+                DateTime dtTarget = DateTime.Now.Date.AddMinutes(targetMinute);
                 DateTime dtNow = DateTime.Now;
-                if (dtTelDate > dtNow)
+                if (dtTarget > dtNow)
                 {
-                    dueTime = DateTime.Now.Date.AddMinutes(telMinute) - DateTime.Now;
+                    dueTime = DateTime.Now.Date.AddMinutes(targetMinute) - DateTime.Now;
                 }
-                if (dtTelDate == dtNow)
+                if (dtTarget == dtNow)
                 {
                     dueTime = TimeSpan.FromMinutes(1);
                 }
                 // A target already past today moves to tomorrow: at 14:00 with 02:30 set, dueTime
                 // is 12 h 30 min.
-                if (dtTelDate < dtNow)
+                if (dtTarget < dtNow)
                 {
-                    dueTime = dtTelDate.AddDays(1) - dtNow;
+                    dueTime = dtTarget.AddDays(1) - dtNow;
                 }
                 timer.Change(dueTime, disablePeriodic);
                 System.Windows.Application.Current.Dispatcher.Invoke(() =>
@@ -78,12 +78,12 @@ namespace MyServer
             else
             {
                 long dueTime = 1000;
-                // m stays -1 when the interval cannot be parsed, and any m of zero or less leaves
-                // the timer idle.
-                int m = -1;
+                // intervalMinutes stays -1 when the interval cannot be parsed, and any value of
+                // zero or less leaves the timer idle.
+                int intervalMinutes = -1;
                 try 
                 {
-                    m = Convert.ToInt16(AppContext.Instance.serverCfg.AutoBkInterval);
+                    intervalMinutes = Convert.ToInt16(AppContext.Instance.serverCfg.AutoBkInterval);
                 }
                 catch
                 {
@@ -92,24 +92,24 @@ namespace MyServer
                         MainViewModel.write(AppResource.SchedulerResource.Err_Msg_AutoBkConfigErr);
                     });
                 }
-                if (m > 0)
+                if (intervalMinutes > 0)
                 {
                     // With no backup yet or an overdue one, the run comes in 5 s; otherwise it
-                    // waits the rest of the interval plus 5 s, e.g. last at 10:00, m = 60, now
-                    // 10:40 gives 1,205,000 ms.
+                    // waits the rest of the interval plus 5 s, e.g. last at 10:00, intervalMinutes
+                    // of 60, now 10:40 gives 1,205,000 ms.
                     if (AppContext.Instance.serverCfg.LastBackupAt == null
-                        || AppContext.Instance.serverCfg.LastBackupAt.Value + TimeSpan.FromMinutes(m) <= DateTime.Now)
+                        || AppContext.Instance.serverCfg.LastBackupAt.Value + TimeSpan.FromMinutes(intervalMinutes) <= DateTime.Now)
                     {
                         dueTime = 5000;
                     }
                     else
                     {
-                        dueTime = (long)(AppContext.Instance.serverCfg.LastBackupAt.Value + TimeSpan.FromMinutes(m) - DateTime.Now).TotalMilliseconds
+                        dueTime = (long)(AppContext.Instance.serverCfg.LastBackupAt.Value + TimeSpan.FromMinutes(intervalMinutes) - DateTime.Now).TotalMilliseconds
                            + 5000 ;
                     }
-                    // The period repeats without rearming; at m = 32767 it is 1,966,020,000 ms,
-                    // still within int.
-                    timer.Change(dueTime, m * 60 * 1000);
+                    // The period repeats without rearming; at intervalMinutes = 32767 it is
+                    // 1,966,020,000 ms, still within int.
+                    timer.Change(dueTime, intervalMinutes * 60 * 1000);
                     System.Windows.Application.Current.Dispatcher.Invoke(() =>
                     {
                         MainViewModel.write(string.Format(AppResource.SchedulerResource.Msg_NextBk, "INTERVAL", DateTime.Now + TimeSpan.FromMilliseconds(dueTime)));
@@ -121,7 +121,7 @@ namespace MyServer
         private void TimerProc(object state)
         {
             // The backup and the rescheduling run on the UI thread through the dispatcher.
-            System.Threading.Tasks.Task.Factory.StartNew((Action)(() =>
+            System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
                 System.Windows.Application.Current.Dispatcher.Invoke(() =>
                 {
@@ -132,21 +132,21 @@ namespace MyServer
                         Timer t = (Timer)state;
                         int hour = Convert.ToInt16(AppContext.Instance.serverCfg.AutoBkHour);
                         int minute = Convert.ToInt16(AppContext.Instance.serverCfg.AutoBkMinue);
-                        int telMinute = hour * 60 + minute;
+                        int targetMinute = hour * 60 + minute;
                         TimeSpan dueTime = TimeSpan.MaxValue;
-                        DateTime dtTelDate = DateTime.Now.Date.AddMinutes(telMinute);
+                        DateTime dtTarget = DateTime.Now.Date.AddMinutes(targetMinute);
                         DateTime dtNow = DateTime.Now;
-                        if (dtTelDate > dtNow)
+                        if (dtTarget > dtNow)
                         {
-                            dueTime = DateTime.Now.Date.AddMinutes(telMinute) - DateTime.Now;
+                            dueTime = DateTime.Now.Date.AddMinutes(targetMinute) - DateTime.Now;
                         }
-                        if (dtTelDate == dtNow)
+                        if (dtTarget == dtNow)
                         {
                             dueTime = TimeSpan.FromMinutes(1);
                         }
-                        if (dtTelDate < dtNow)
+                        if (dtTarget < dtNow)
                         {
-                            dueTime = dtTelDate.AddDays(1) - dtNow;
+                            dueTime = dtTarget.AddDays(1) - dtNow;
                         }
                         // Recomputed after the backup finishes, so a long backup does not shift
                         // the next daily run.
@@ -155,7 +155,7 @@ namespace MyServer
                     }
                 });
             }
-            ));
+            );
         }
     }
 }
