@@ -134,13 +134,13 @@ namespace MyServer
         {
             get
             {
-                var clis = new List<MyUserDto>();
+                var copies = new List<MyUserDto>();
 
                 if (_clients != null)
                 {
                     foreach (var c in _clients)
                     {
-                        clis.Add(new MyUserDto()
+                        copies.Add(new MyUserDto()
                         {
                             Id = c.Id,
                             Ip = c.Ip,
@@ -151,7 +151,7 @@ namespace MyServer
                     }
                 }
 
-                return clis;
+                return copies;
             }
         }
 
@@ -706,24 +706,22 @@ namespace MyServer
                         return;
                     }
 
-                    DateTime fileTS = DateTime.Now;
-                    string _filenameBase = String.Format("{0:yyyyMMddHHmmss}", fileTS) + "_" + ProdManager.Instance.ProductVer + ".bk_";
+                    string fileNameBase = String.Format("{0:yyyyMMddHHmmss}", DateTime.Now) + "_" + ProdManager.Instance.ProductVer + ".bk_";
                     // Copy database file to bk dir
                     if (FileUtil.DirExists(AppUtil.AppBkDataPath))
                     {
                         Directory.Delete(AppUtil.AppBkDataPath, true);
                     }
                     AppUtil.Copy(AppUtil.AppDataPath, AppUtil.AppBkDataPath);
-                    var srcFolder = AppUtil.AppBkDataPath;
 
                     // Do bk
-                    string destFileZip = System.IO.Path.Combine(System.IO.Path.GetTempPath() + @"\" + _filenameBase);
-                    string destFileBk = System.IO.Path.Combine(bkPath + @"\" + _filenameBase);
+                    string destFileZip = System.IO.Path.Combine(System.IO.Path.GetTempPath() + @"\" + fileNameBase);
+                    string destFileBk = System.IO.Path.Combine(bkPath + @"\" + fileNameBase);
 
                     using (var zip = new Ionic.Zip.ZipFile())
                     {
                         zip.AlternateEncoding = System.Text.Encoding.UTF8;
-                        zip.AddDirectory(srcFolder);
+                        zip.AddDirectory(AppUtil.AppBkDataPath);
                         zip.Comment = AppResource.SchedulerResource.Msg_App_ZipCreatedAt + @" " + System.DateTime.Now.ToString("G");
                         zip.TempFileFolder = System.IO.Path.GetTempPath();
                         zip.ParallelDeflateThreshold = -1;
@@ -868,7 +866,6 @@ namespace MyServer
 
         void server_OnReceived(object sender, NetClientReceivedEventArgs<NetObject> e)
         {
-            var currentTime = DateTime.Now;
             write(AppResource.SchedulerResource.Msg_Log_Receive_Event + " " + ((IGenericEvent)e.Data.Object).getName() + "[" + e.Guid.ToString() + "]");
 
             if (e.Data.Object is CustEvent)
@@ -881,20 +878,20 @@ namespace MyServer
             }
 
             // Handle login
-            EventResult r = null;
+            EventResult result = null;
 
             if (!isClientVerified(e.Guid) && !(e.Data.Object is AccessEvent))
             {
                 if ((e.Data.Object as BaseEvent).UserName != null)
                 {
                     // Silent Login
-                    AccessEvent aeSilent = new AccessEvent(AccessEvent.Login);
-                    aeSilent.UserName = (e.Data.Object as BaseEvent).UserName;
-                    aeSilent.Pass = (e.Data.Object as BaseEvent).Pass;
-                    aeSilent.ProdVer = (e.Data.Object as BaseEvent).ProdVer;
-                    r = new EventController().processEvent(aeSilent);
+                    AccessEvent silentLogin = new AccessEvent(AccessEvent.Login);
+                    silentLogin.UserName = (e.Data.Object as BaseEvent).UserName;
+                    silentLogin.Pass = (e.Data.Object as BaseEvent).Pass;
+                    silentLogin.ProdVer = (e.Data.Object as BaseEvent).ProdVer;
+                    result = new EventController().processEvent(silentLogin);
 
-                    if (r.Success && r.Data.Equals(true))
+                    if (result.Success && result.Data.Equals(true))
                     {
                         VerifyClient(e.Guid, (e.Data.Object as BaseEvent).UserName);
                         write(AppResource.SchedulerResource.Msg_Log_Login_Success + "["
@@ -904,11 +901,11 @@ namespace MyServer
                     else
                     {
                         // echo no access
-                        NetObject nx = new NetObject();
-                        nx.Name = "Result";
-                        nx.Object = r;
-                        server.ClientStreams[e.Guid].Send(nx);
-                        write(AppResource.SchedulerResource.Msg_Log_Event_Result + " " + nx.Name);
+                        NetObject deniedObject = new NetObject();
+                        deniedObject.Name = "Result";
+                        deniedObject.Object = result;
+                        server.ClientStreams[e.Guid].Send(deniedObject);
+                        write(AppResource.SchedulerResource.Msg_Log_Event_Result + " " + deniedObject.Name);
                         // Disconnect
                         server.DisconnectClient(e.Guid);
                         RemoveClient(e.Guid);
@@ -920,13 +917,13 @@ namespace MyServer
                 }
                 else
                 {
-                    r = (e.Data.Object as BaseEvent).FaultResult();
-                    r.Msg = "Please login.";
-                    NetObject nx = new NetObject();
-                    nx.Name = "Result";
-                    nx.Object = r;
-                    server.ClientStreams[e.Guid].Send(nx);
-                    write(AppResource.SchedulerResource.Msg_Log_Event_Result + " " + nx.Name);
+                    result = (e.Data.Object as BaseEvent).FaultResult();
+                    result.Msg = "Please login.";
+                    NetObject deniedObject = new NetObject();
+                    deniedObject.Name = "Result";
+                    deniedObject.Object = result;
+                    server.ClientStreams[e.Guid].Send(deniedObject);
+                    write(AppResource.SchedulerResource.Msg_Log_Event_Result + " " + deniedObject.Name);
                     return;
                 }
             }
@@ -935,32 +932,31 @@ namespace MyServer
             // Process MsgEvents Locally (non-blocking)
             if (e.Data.Object is AppEvent.Event.MsgEvent)
             {
-                AppEvent.Event.MsgEvent mEv = e.Data.Object as AppEvent.Event.MsgEvent;
+                AppEvent.Event.MsgEvent msgEvent = e.Data.Object as AppEvent.Event.MsgEvent;
 
-                write("Process MsgEvent:" + mEv.getName() + " " + mEv.DestStr);
+                write("Process MsgEvent:" + msgEvent.getName() + " " + msgEvent.DestStr);
 
-                if (mEv.getName().Equals(AppEvent.Event.MsgEvent.ApptEntityChange)
-                    || mEv.getName().Equals(AppEvent.Event.MsgEvent.EvntEntityChange))
+                if (msgEvent.getName().Equals(AppEvent.Event.MsgEvent.ApptEntityChange)
+                    || msgEvent.getName().Equals(AppEvent.Event.MsgEvent.EvntEntityChange))
                 {
-                    if (mEv.Dest.Equals(AppEvent.Event.MsgDest.ALL_CONNECTION)
-                        || mEv.Dest.Equals(AppEvent.Event.MsgDest.OTHER_CONNECTION))
+                    if (msgEvent.Dest.Equals(AppEvent.Event.MsgDest.ALL_CONNECTION)
+                        || msgEvent.Dest.Equals(AppEvent.Event.MsgDest.OTHER_CONNECTION))
                     {
 
                         // Echo result to Other clients
-                        var streams = server.ClientStreams.Keys;
-                        foreach (var s in streams)
+                        foreach (var clientId in server.ClientStreams.Keys)
                         {
-                            if (!s.Equals(e.Guid) || mEv.Dest.Equals(AppEvent.Event.MsgDest.ALL_CONNECTION))
+                            if (!clientId.Equals(e.Guid) || msgEvent.Dest.Equals(AppEvent.Event.MsgDest.ALL_CONNECTION))
                             {
-                                server.ClientStreams[s].Send(
+                                server.ClientStreams[clientId].Send(
                                             new NetObject()
                                             {
                                                 Name = "Msg",
-                                                Object = mEv
+                                                Object = msgEvent
                                             });
                             }
                         }
-                        write("Process MsgEvent finish:" + mEv.getName() + " " + mEv.DestStr);
+                        write("Process MsgEvent finish:" + msgEvent.getName() + " " + msgEvent.DestStr);
                         return;
                     }
                 }
@@ -984,19 +980,19 @@ namespace MyServer
         {
             var currentTime = DateTime.Now;
 
-            EventResult r = new EventController().processEvent((e.Data.Object as IGenericEvent));
+            EventResult result = new EventController().processEvent((e.Data.Object as IGenericEvent));
 
             if ((e.Data.Object is AccessEvent && (e.Data.Object as AccessEvent).getName().Equals(AccessEvent.Login)))
             {
                 bool loginSuccess = false;
-                if (r.Success)
+                if (result.Success)
                 {
-                    bool success = (bool)r.Data;
+                    bool success = (bool)result.Data;
                     if (success.Equals(true))
                     {
                         // Add to verified user
                         VerifyClient(e.Guid, (e.Data.Object as AccessEvent).UserName);
-                        (r as AppEvent.Result.AccessEventResult).Token = e.Guid.ToString();
+                        (result as AppEvent.Result.AccessEventResult).Token = e.Guid.ToString();
 
                         write(AppResource.SchedulerResource.Msg_Log_Login_Success + "["
                             + (e.Data.Object as AccessEvent).UserName + "]["
@@ -1008,11 +1004,11 @@ namespace MyServer
                 if (!loginSuccess)
                 {
                     // echo no access
-                    NetObject nx = new NetObject();
-                    nx.Name = "Result";
-                    nx.Object = r;
-                    server.ClientStreams[e.Guid].Send(nx);
-                    write(AppResource.SchedulerResource.Msg_Log_Event_Result + " " + nx.Name);
+                    NetObject deniedObject = new NetObject();
+                    deniedObject.Name = "Result";
+                    deniedObject.Object = result;
+                    server.ClientStreams[e.Guid].Send(deniedObject);
+                    write(AppResource.SchedulerResource.Msg_Log_Event_Result + " " + deniedObject.Name);
                     // Disconnect
                     server.DisconnectClient(e.Guid);
                     RemoveClient(e.Guid);
@@ -1027,7 +1023,7 @@ namespace MyServer
             var resultObject = new NetObject()
             {
                 Name = "Result",
-                Object = r
+                Object = result
             };
 
             // Echo
@@ -1036,9 +1032,8 @@ namespace MyServer
                 if (server.ClientStreams[e.Guid].IsActive)
                 {
                     server.ClientStreams[e.Guid].Send(resultObject);
-                    var nowTime = DateTime.Now;
                     write(AppResource.SchedulerResource.Msg_Log_Event_Result + " " + resultObject.Name +
-                        " [" + (nowTime - currentTime).TotalMilliseconds + "]");
+                        " [" + (DateTime.Now - currentTime).TotalMilliseconds + "]");
                 }
                 else
                 {
@@ -1053,13 +1048,13 @@ namespace MyServer
             }
         }
 
-        public void write(string s)
+        public void write(string msg)
         {
             Task.Factory.StartNew(() =>
             {
                 System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => {
 
-                    Log("[" + DateTime.Now + "] " + s);
+                    Log("[" + DateTime.Now + "] " + msg);
                 }));
             });
         }
@@ -1106,14 +1101,14 @@ namespace MyServer
             AppCfgViewModel appCfg = new AppCfgViewModel();
             var settingTabs = new BindableCollection<PropertyChangedBase>();
 
-            BasicInfoTabViewModel EmailNoteHtml = new BasicInfoTabViewModel();
-            EmailNoteHtml.LoadData();
-            settingTabs.Add(EmailNoteHtml);
+            BasicInfoTabViewModel basicInfoTab = new BasicInfoTabViewModel();
+            basicInfoTab.LoadData();
+            settingTabs.Add(basicInfoTab);
 
-            OtherTabViewModel PopupMsgDemo = new OtherTabViewModel();
-            PopupMsgDemo.LoadData();
-            PopupMsgDemo.Cfg = serverCfgService.Get();
-            settingTabs.Add(PopupMsgDemo);
+            OtherTabViewModel otherTab = new OtherTabViewModel();
+            otherTab.LoadData();
+            otherTab.Cfg = serverCfgService.Get();
+            settingTabs.Add(otherTab);
 
             appCfg.CfgTabModels = settingTabs;
 
@@ -1135,12 +1130,12 @@ namespace MyServer
             AboutViewModel vm = new AboutViewModel();
             BindableCollection<string> prods = new BindableCollection<string>();
 
-            foreach (var x in LicenseManager.Instance.getInstalledProds())
+            foreach (var prod in LicenseManager.Instance.getInstalledProds())
             {
                 prods.Add(ProdManager.Instance.ProductToName(
-                                x,
-                                LicenseManager.Instance.GetLicenseStatus(x),
-                                LicenseManager.Instance.getDaysLeft(x)));
+                                prod,
+                                LicenseManager.Instance.GetLicenseStatus(prod),
+                                LicenseManager.Instance.getDaysLeft(prod)));
             }
             vm.Products = prods;
 
