@@ -90,8 +90,7 @@ namespace MyServer.ViewModels
 
         void OnCurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
-            String exp = sender + "\r\n" + e.ExceptionObject;
-            PopUpUtil.Info(exp);
+            PopUpUtil.Info(sender + "\r\n" + e.ExceptionObject);
         }
         
         private double _loadingProgress = 0;
@@ -213,10 +212,10 @@ namespace MyServer.ViewModels
             AppEvent.Event.AppBaseEvent baseEvent = new AppEvent.Event.AppBaseEvent(AppEvent.Event.AppBaseEvent.Prepare);
             baseEvent.ExpectedDbVersion = ProdManager.Instance.DbVersion;
             baseEvent.createSampleData = createSampleData;
-            EventResult ep = new EventController().processEvent(baseEvent);
-            if (!ep.Success)
+            EventResult prepareResult = new EventController().processEvent(baseEvent);
+            if (!prepareResult.Success)
             {
-                PopUpUtil.Error(ep.Msg);
+                PopUpUtil.Error(prepareResult.Msg);
                 DoClose();
                 return;
             }
@@ -239,9 +238,9 @@ namespace MyServer.ViewModels
             LicenseManager.Instance.LicenseStr = result.LicenseStr;
             NotifyOfPropertyChange(() => ProductName);
             // 读取服务器端配置并保存到内存
-            ServerCfgService csServer = new ServerCfgService();
+            ServerCfgService serverCfgService = new ServerCfgService();
             // Server settings are kept in the shared context for use after this screen closes.
-            AppContext.Instance.serverCfg = csServer.Get();
+            AppContext.Instance.serverCfg = serverCfgService.Get();
 			
             LoadingProgress = 50d;
             Thread.Sleep(200);
