@@ -49,24 +49,24 @@ namespace MyServer.ViewModels
 				}
 				SelectedBkInterval = defItem;
 			
-				var def1 = HourOptions[0];
+				var defHour = HourOptions[0];
 				foreach (ComboBoxListItem it in HourOptions)
 				{
 					// Matching is by exact string, so a stored hour "7" does not match "07" and
 					// becomes "00".
-					if (it.Id.Equals(Cfg.AutoBkHour)) { def1 = it; break; }
+					if (it.Id.Equals(Cfg.AutoBkHour)) { defHour = it; break; }
 				}
-				SelectedHourOption = def1;
+				SelectedHourOption = defHour;
 			
 
-				var def2 = MinOptions[0];
+				var defMin = MinOptions[0];
 				foreach (ComboBoxListItem it in MinOptions)
 				{
 					// Only 10-minute steps exist, so a stored "15" falls back to "00" and is
 					// overwritten.
-					if (it.Id.Equals(Cfg.AutoBkMinue)) { def2 = it; break; }
+					if (it.Id.Equals(Cfg.AutoBkMinue)) { defMin = it; break; }
 				}
-				SelectedMinOption = def2;
+				SelectedMinOption = defMin;
 
 				// These getters read Cfg directly, so their bindings need an explicit refresh.
 				this.NotifyOfPropertyChange(() => this.AutoBkEnabled);
@@ -103,8 +103,7 @@ namespace MyServer.ViewModels
 				{
 					lst.Add(Common.Util.ProdManager.Instance.ProductToName(it, Server.Util.LicenseManager.Instance.GetLicenseStatus(it), Server.Util.LicenseManager.Instance.getDaysLeft(it)));
 				}
-				var str = String.Join("\r\n", lst);
-				return str;
+				return String.Join("\r\n", lst);
 			}
 		}
 
@@ -122,73 +121,73 @@ namespace MyServer.ViewModels
 		public void LoadData()
 		{
 			// Ids are minutes and labels are hours, so Id "240" shows as every 4 hours.
-			List<ComboBoxListItem> lst = new List<ComboBoxListItem>();
-			lst.Add(new ComboBoxListItem()
+			List<ComboBoxListItem> intervals = new List<ComboBoxListItem>();
+			intervals.Add(new ComboBoxListItem()
 			{
 				Id = "60",
 				Display = String.Format(AppResource.SchedulerResource.Msg_EveryXHour, "1")
 			});
-			lst.Add(new ComboBoxListItem()
+			intervals.Add(new ComboBoxListItem()
 			{
 				Id = "240",
 				Display = String.Format(AppResource.SchedulerResource.Msg_EveryXHour, "4")
 			});
-			lst.Add(new ComboBoxListItem()
+			intervals.Add(new ComboBoxListItem()
 			{
 				Id = "720",
 				Display = String.Format(AppResource.SchedulerResource.Msg_EveryXHour, "12")
 			});
-			lst.Add(new ComboBoxListItem()
+			intervals.Add(new ComboBoxListItem()
 			{
 				Id = "1440",
 				Display = String.Format(AppResource.SchedulerResource.Msg_EveryXHour, "24")
 			});
-			lst.Add(new ComboBoxListItem()
+			intervals.Add(new ComboBoxListItem()
 			{
 				Id = "2880",
 				Display = String.Format(AppResource.SchedulerResource.Msg_EveryXHour, "48")
 			});
-			BkIntervals = lst;
+			BkIntervals = intervals;
 			// If Cfg is already set, this writes "60" into it. That is another reason to load
 			// before assigning Cfg.
-			SelectedBkInterval = lst[0];
+			SelectedBkInterval = intervals[0];
 
-			var lst1 = new List<ComboBoxListItem>();
+			var hours = new List<ComboBoxListItem>();
 			// Hour Ids are two-digit strings "00" to "23" and must match the stored format.
-			lst1.Add(new ComboBoxListItem() { Id = "00", Display = "00" });
-			lst1.Add(new ComboBoxListItem() { Id = "01", Display = "01" });
-			lst1.Add(new ComboBoxListItem() { Id = "02", Display = "02" });
-			lst1.Add(new ComboBoxListItem() { Id = "03", Display = "03" });
-			lst1.Add(new ComboBoxListItem() { Id = "04", Display = "04" });
-			lst1.Add(new ComboBoxListItem() { Id = "05", Display = "05" });
-			lst1.Add(new ComboBoxListItem() { Id = "06", Display = "06" });
-			lst1.Add(new ComboBoxListItem() { Id = "07", Display = "07" });
-			lst1.Add(new ComboBoxListItem() { Id = "08", Display = "08" });
-			lst1.Add(new ComboBoxListItem() { Id = "09", Display = "09" });
-			lst1.Add(new ComboBoxListItem() { Id = "10", Display = "10" });
-			lst1.Add(new ComboBoxListItem() { Id = "11", Display = "11" });
-			lst1.Add(new ComboBoxListItem() { Id = "12", Display = "12" });
-			lst1.Add(new ComboBoxListItem() { Id = "13", Display = "13" });
-			lst1.Add(new ComboBoxListItem() { Id = "14", Display = "14" });
-			lst1.Add(new ComboBoxListItem() { Id = "15", Display = "15" });
-			lst1.Add(new ComboBoxListItem() { Id = "16", Display = "16" });
-			lst1.Add(new ComboBoxListItem() { Id = "17", Display = "17" });
-			lst1.Add(new ComboBoxListItem() { Id = "18", Display = "18" });
-			lst1.Add(new ComboBoxListItem() { Id = "19", Display = "19" });
-			lst1.Add(new ComboBoxListItem() { Id = "20", Display = "20" });
-			lst1.Add(new ComboBoxListItem() { Id = "21", Display = "21" });
-			lst1.Add(new ComboBoxListItem() { Id = "22", Display = "22" });
-			lst1.Add(new ComboBoxListItem() { Id = "23", Display = "23" });
-			HourOptions = lst1;
+			hours.Add(new ComboBoxListItem() { Id = "00", Display = "00" });
+			hours.Add(new ComboBoxListItem() { Id = "01", Display = "01" });
+			hours.Add(new ComboBoxListItem() { Id = "02", Display = "02" });
+			hours.Add(new ComboBoxListItem() { Id = "03", Display = "03" });
+			hours.Add(new ComboBoxListItem() { Id = "04", Display = "04" });
+			hours.Add(new ComboBoxListItem() { Id = "05", Display = "05" });
+			hours.Add(new ComboBoxListItem() { Id = "06", Display = "06" });
+			hours.Add(new ComboBoxListItem() { Id = "07", Display = "07" });
+			hours.Add(new ComboBoxListItem() { Id = "08", Display = "08" });
+			hours.Add(new ComboBoxListItem() { Id = "09", Display = "09" });
+			hours.Add(new ComboBoxListItem() { Id = "10", Display = "10" });
+			hours.Add(new ComboBoxListItem() { Id = "11", Display = "11" });
+			hours.Add(new ComboBoxListItem() { Id = "12", Display = "12" });
+			hours.Add(new ComboBoxListItem() { Id = "13", Display = "13" });
+			hours.Add(new ComboBoxListItem() { Id = "14", Display = "14" });
+			hours.Add(new ComboBoxListItem() { Id = "15", Display = "15" });
+			hours.Add(new ComboBoxListItem() { Id = "16", Display = "16" });
+			hours.Add(new ComboBoxListItem() { Id = "17", Display = "17" });
+			hours.Add(new ComboBoxListItem() { Id = "18", Display = "18" });
+			hours.Add(new ComboBoxListItem() { Id = "19", Display = "19" });
+			hours.Add(new ComboBoxListItem() { Id = "20", Display = "20" });
+			hours.Add(new ComboBoxListItem() { Id = "21", Display = "21" });
+			hours.Add(new ComboBoxListItem() { Id = "22", Display = "22" });
+			hours.Add(new ComboBoxListItem() { Id = "23", Display = "23" });
+			HourOptions = hours;
 
-			var lst2 = new List<ComboBoxListItem>();
-			lst2.Add(new ComboBoxListItem() { Id = "00", Display = "00" });
-			lst2.Add(new ComboBoxListItem() { Id = "10", Display = "10" });
-			lst2.Add(new ComboBoxListItem() { Id = "20", Display = "20" });
-			lst2.Add(new ComboBoxListItem() { Id = "30", Display = "30" });
-			lst2.Add(new ComboBoxListItem() { Id = "40", Display = "40" });
-			lst2.Add(new ComboBoxListItem() { Id = "50", Display = "50" });
-			MinOptions = lst2;
+			var minutes = new List<ComboBoxListItem>();
+			minutes.Add(new ComboBoxListItem() { Id = "00", Display = "00" });
+			minutes.Add(new ComboBoxListItem() { Id = "10", Display = "10" });
+			minutes.Add(new ComboBoxListItem() { Id = "20", Display = "20" });
+			minutes.Add(new ComboBoxListItem() { Id = "30", Display = "30" });
+			minutes.Add(new ComboBoxListItem() { Id = "40", Display = "40" });
+			minutes.Add(new ComboBoxListItem() { Id = "50", Display = "50" });
+			MinOptions = minutes;
 		}
 
 		public List<ComboBoxListItem> BkIntervals
@@ -261,9 +260,7 @@ namespace MyServer.ViewModels
 			{
 				return;
 			}
-			String str = dialog.SelectedPath;
-
-			BkPath = str;
+			BkPath = dialog.SelectedPath;
 		}
 
 		public String BkPath
