@@ -65,12 +65,12 @@ namespace LocalService
             return (this.localCfgDao.Get() ?? new LocalCfg()).HideClosed == false;
         }
 
-        public void setShowClosed(bool p)
+        public void setShowClosed(bool value)
         {
             LocalCfg cfg = this.localCfgDao.Get();
             if (cfg != null)
             {
-                cfg.HideClosed = !p;
+                cfg.HideClosed = !value;
                 this.localCfgDao.Update(cfg);
             }
         }
@@ -80,12 +80,12 @@ namespace LocalService
             return (this.localCfgDao.Get() ?? new LocalCfg()).HideBilled == false;
         }
 
-        public void setShowBilled(bool p)
+        public void setShowBilled(bool value)
         {
             LocalCfg cfg = this.localCfgDao.Get();
             if (cfg != null)
             {
-                cfg.HideBilled = !p;
+                cfg.HideBilled = !value;
                 this.localCfgDao.Update(cfg);
             }
         }
@@ -95,12 +95,12 @@ namespace LocalService
             return (this.localCfgDao.Get() ?? new LocalCfg()).HidePaid == false;
         }
 
-        public void setShowPaid(bool p)
+        public void setShowPaid(bool value)
         {
             LocalCfg cfg = this.localCfgDao.Get();
             if (cfg != null)
             {
-                cfg.HidePaid = !p;
+                cfg.HidePaid = !value;
                 this.localCfgDao.Update(cfg);
             }
         }
@@ -110,12 +110,12 @@ namespace LocalService
             return (this.localCfgDao.Get() ?? new LocalCfg()).HideHasBalance == false;
         }
 
-        public void setShowHasBalance(bool p)
+        public void setShowHasBalance(bool value)
         {
             LocalCfg cfg = this.localCfgDao.Get();
             if (cfg != null)
             {
-                cfg.HideHasBalance = !p;
+                cfg.HideHasBalance = !value;
                 this.localCfgDao.Update(cfg);
             }
         }
