@@ -25,7 +25,7 @@ namespace StartClient
         {
             if (MySchedular.Util.FileUtil.FileExists(AppUtil.AppCnFlagFile))
             {
-                SchedulerResource.Culture = System.Globalization.CultureInfo.CreateSpecificCulture("zh-CN");
+                SchedulerResource.Culture = System.Globalization.CultureInfo.CreateSpecificCulture(SupportedCulture.ChineseCHS);
                 System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(SupportedCulture.ChineseCHS);
                 SupportedCulture.currentCulture = SupportedCulture.ChineseCHS;
             }
