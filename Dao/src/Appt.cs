@@ -38,7 +38,7 @@ namespace Dao
         /// <summary>
         /// The SHA1 of the JSON is the checksum stored in syncinfo, so any field change alters it.
         /// </summary>
-        public virtual string getCheckSum() { return (string)toJson().GetSHA1Hash(); }
+        public virtual string getCheckSum() { return toJson().GetSHA1Hash(); }
         /// <summary>
         /// The object-type name is written to syncinfo.objtype.
         /// </summary>

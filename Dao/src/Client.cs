@@ -42,7 +42,7 @@ namespace Dao
         /// <summary>
         /// Same SHA1-of-JSON scheme as Appt, so checksums can be compared across object types.
         /// </summary>
-        public virtual string getCheckSum() { return (string)toJson().GetSHA1Hash(); }
+        public virtual string getCheckSum() { return toJson().GetSHA1Hash(); }
         /// <summary>
         /// The object-type name is written to syncinfo.objtype.
         /// </summary>

@@ -17,7 +17,7 @@ namespace Dao
         /// <summary>
         /// The SHA1 of the JSON is the checksum written to syncinfo on every save and update.
         /// </summary>
-        public string getCheckSum() { return (string)toJson().GetSHA1Hash(); }
+        public string getCheckSum() { return toJson().GetSHA1Hash(); }
         public string getObjType() { return SyncObjType.CLIINFO.ToString(); }
     }
 }

@@ -85,8 +85,7 @@ namespace Dao.Generic
         /// </summary>
         public IList<TEntity> List()
         {
-            var c = CurrentSession.CreateCriteria(typeof(TEntity));
-            return (IList<TEntity>)c.List<TEntity>();
+            return CurrentSession.CreateCriteria(typeof(TEntity)).List<TEntity>();
         }
 
         /// <summary>
@@ -138,7 +137,7 @@ namespace Dao.Generic
 
             if (entity is SyncObj)
             {
-                SyncObj obj = (SyncObj)(entity as SyncObj);
+                SyncObj obj = entity as SyncObj;
 
                 // Every synchronised record gets one syncinfo row keyed by the entity id, with a
                 // UTC timestamp.
@@ -171,7 +170,7 @@ namespace Dao.Generic
                 q2.SetParameter<String>("id", entity.Id);
                 q2.ExecuteUpdate();
 
-                SyncObj obj = (SyncObj)(entity as SyncObj);
+                SyncObj obj = entity as SyncObj;
                 q2 = session.CreateSQLQuery("insert into syncinfo (id, checksum, ts_utc,objtype) values (:id, :checksum, :tc, :objtype)");
                 q2.SetParameter<String>("id", entity.Id);
                 q2.SetParameter<String>("checksum", obj.getCheckSum());
