@@ -15,8 +15,7 @@ namespace Dao
 
             // The name is matched whole and case-insensitively. More than one match throws, and an
             // empty name has already returned null.
-            var c = CurrentSession.QueryOver<Account>().Where(Restrictions.Eq(Projections.SqlFunction("lower", NHibernateUtil.String, Projections.Property<Account>(p => p.Name)), name.ToLower())).SingleOrDefault();
-            return c;
+            return CurrentSession.QueryOver<Account>().Where(Restrictions.Eq(Projections.SqlFunction("lower", NHibernateUtil.String, Projections.Property<Account>(p => p.Name)), name.ToLower())).SingleOrDefault();
         }
     }
 }

@@ -14,10 +14,8 @@ namespace Dao
         /// </summary>
         public CatItem getRootNode(String name)
         {
-            CatItem rootNode = CurrentSession.QueryOver<CatItem>()
+            return CurrentSession.QueryOver<CatItem>()
                 .Where(p => p.Name == name).And(p => p.ParentId == null).SingleOrDefault();
-
-            return rootNode;
         }
     }
 }

@@ -15,8 +15,7 @@ namespace Dao
         public Client GetByPatientNo(int patientNo)
         {
             // SingleOrDefault returns null when no row matches and throws if several do.
-            var c = CurrentSession.QueryOver<Client>().Where(p => p.PatientNo == patientNo).SingleOrDefault();
-            return c;
+            return CurrentSession.QueryOver<Client>().Where(p => p.PatientNo == patientNo).SingleOrDefault();
         }
 
         public int getCount()

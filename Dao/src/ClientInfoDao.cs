@@ -10,8 +10,7 @@ namespace Dao
         public ClientInfo GetByClientId(string clientId)
         {
             // Expects at most one ClientInfo per client. A second match throws.
-            var c = CurrentSession.QueryOver<ClientInfo>().Where(p => p.ClientId == clientId).SingleOrDefault();
-            return c;
+            return CurrentSession.QueryOver<ClientInfo>().Where(p => p.ClientId == clientId).SingleOrDefault();
         }
     }
 }

@@ -12,12 +12,10 @@ namespace Dao
         /// </summary>
         public ItemLock FindByItemId(string itemId)
         {
-            ItemLock aItemLock = CurrentSession
+            return CurrentSession
                 .QueryOver<ItemLock>()
                 .Where(p => p.ItemId == itemId)
                 .SingleOrDefault();
-
-            return aItemLock;
         }
     }
 }

@@ -55,8 +55,7 @@ namespace Dao.Generic
 
         private static object FromString(string value)
         {
-            Type type = typeof(T);
-            return Enum.Parse(type, value, true);
+            return Enum.Parse(typeof(T), value, true);
         }
 
         /// <summary>
