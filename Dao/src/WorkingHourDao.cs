@@ -14,11 +14,11 @@ namespace Dao
             IList<TimeSpanInfo> results = new List<TimeSpanInfo>();
 
             IList<TimeSpanInfo> all = List();
-            foreach (TimeSpanInfo q in all)
+            foreach (TimeSpanInfo info in all)
             {
 
-                if (q.ResourceId.Equals(resourceId))
-                    results.Add(q);
+                if (info.ResourceId.Equals(resourceId))
+                    results.Add(info);
             }
             return results;
         }

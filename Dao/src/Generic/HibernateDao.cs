@@ -99,9 +99,9 @@ namespace Dao.Generic
 
             if (entity is SyncObj)
             {
-                var q2 = session.CreateSQLQuery("delete from syncinfo where id=:id");
-                q2.SetParameter<String>("id", entity.Id);
-                q2.ExecuteUpdate();
+                var syncInfoQuery = session.CreateSQLQuery("delete from syncinfo where id=:id");
+                syncInfoQuery.SetParameter<String>("id", entity.Id);
+                syncInfoQuery.ExecuteUpdate();
             }
         }
 
@@ -120,9 +120,9 @@ namespace Dao.Generic
 
             if (entity is SyncObj)
             {
-                var q2 = session.CreateSQLQuery("delete from syncinfo where id=:id");
-                q2.SetParameter<String>("id", entity.Id);
-                q2.ExecuteUpdate();
+                var syncInfoQuery = session.CreateSQLQuery("delete from syncinfo where id=:id");
+                syncInfoQuery.SetParameter<String>("id", entity.Id);
+                syncInfoQuery.ExecuteUpdate();
             }
         }
 
@@ -141,12 +141,12 @@ namespace Dao.Generic
 
                 // Every synchronised record gets one syncinfo row keyed by the entity id, with a
                 // UTC timestamp.
-                var q2 = session.CreateSQLQuery("insert into syncinfo (id, checksum, ts_utc,objtype) values (:id, :checksum, :tc, :objtype)");
-                q2.SetParameter<String>("id", entity.Id);
-                q2.SetParameter<String>("checksum", obj.getCheckSum());
-                q2.SetParameter<DateTime>("tc", DateTime.UtcNow);
-                q2.SetParameter<String>("objtype", obj.getObjType());
-                q2.ExecuteUpdate();
+                var syncInfoQuery = session.CreateSQLQuery("insert into syncinfo (id, checksum, ts_utc,objtype) values (:id, :checksum, :tc, :objtype)");
+                syncInfoQuery.SetParameter<String>("id", entity.Id);
+                syncInfoQuery.SetParameter<String>("checksum", obj.getCheckSum());
+                syncInfoQuery.SetParameter<DateTime>("tc", DateTime.UtcNow);
+                syncInfoQuery.SetParameter<String>("objtype", obj.getObjType());
+                syncInfoQuery.ExecuteUpdate();
             }
             return id;
         }
@@ -166,18 +166,18 @@ namespace Dao.Generic
                 //delete first then insert
                 // If there is an existing id, update the corresponding row,
                 //otherwise insert a row.
-                var q2 = session.CreateSQLQuery("delete from syncinfo where id = :id");
-                q2.SetParameter<String>("id", entity.Id);
-                q2.ExecuteUpdate();
+                var syncInfoQuery = session.CreateSQLQuery("delete from syncinfo where id = :id");
+                syncInfoQuery.SetParameter<String>("id", entity.Id);
+                syncInfoQuery.ExecuteUpdate();
 
                 SyncObj obj = entity as SyncObj;
-                q2 = session.CreateSQLQuery("insert into syncinfo (id, checksum, ts_utc,objtype) values (:id, :checksum, :tc, :objtype)");
-                q2.SetParameter<String>("id", entity.Id);
-                q2.SetParameter<String>("checksum", obj.getCheckSum());
+                syncInfoQuery = session.CreateSQLQuery("insert into syncinfo (id, checksum, ts_utc,objtype) values (:id, :checksum, :tc, :objtype)");
+                syncInfoQuery.SetParameter<String>("id", entity.Id);
+                syncInfoQuery.SetParameter<String>("checksum", obj.getCheckSum());
                 // The timestamp is renewed on every update, even when the checksum is unchanged.
-                q2.SetParameter<DateTime>("tc", DateTime.UtcNow);
-                q2.SetParameter<String>("objtype", obj.getObjType());
-                q2.ExecuteUpdate();
+                syncInfoQuery.SetParameter<DateTime>("tc", DateTime.UtcNow);
+                syncInfoQuery.SetParameter<String>("objtype", obj.getObjType());
+                syncInfoQuery.ExecuteUpdate();
             }
         }
 

@@ -48,10 +48,10 @@ namespace Dao.Generic
                     // The embedded server type needs a client library matching the process
                     // bitness, so both strings are built and one is picked below.
                     string dbConnStr = "User=SYSDBA;Password=masterkey;Database=" + AppUtil.DBFilePath + ";Dialect=3;ServerType=1;charset=utf8;Connection lifetime=15;Pooling=true;MinPoolSize=0;MaxPoolSize=50;clientlibrary=" + AppUtil.AppFb32DllPath;
-                    String str64 = "User=SYSDBA;Password=masterkey;Database=" + AppUtil.DBFilePath + ";Dialect=3;ServerType=1;charset=utf8;Connection lifetime=15;Pooling=true;MinPoolSize=0;MaxPoolSize=50;clientlibrary=" + AppUtil.AppFb64DllPath;
+                    String dbConnStr64 = "User=SYSDBA;Password=masterkey;Database=" + AppUtil.DBFilePath + ";Dialect=3;ServerType=1;charset=utf8;Connection lifetime=15;Pooling=true;MinPoolSize=0;MaxPoolSize=50;clientlibrary=" + AppUtil.AppFb64DllPath;
 
                     if (System.Environment.Is64BitProcess)
-                        dbConnStr = str64;
+                        dbConnStr = dbConnStr64;
 
                     _config.DataBaseIntegration(c =>
                     {
