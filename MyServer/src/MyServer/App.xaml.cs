@@ -28,7 +28,7 @@ namespace MyServer {
             if (FileUtil.FileExists(AppUtil.AppCnFlagFile)) {
                 SchedulerResource.Culture =
                     System.Globalization.CultureInfo.CreateSpecificCulture(
-                        "zh-CN");
+                        SupportedCulture.ChineseCHS);
 
                 System.Threading.Thread.CurrentThread.CurrentCulture =
                     new System.Globalization.CultureInfo(SupportedCulture.ChineseCHS);
