@@ -20,7 +20,7 @@ namespace Dao.Generic
         void Update(TEntity entity);
 
         /// <summary>
-        /// Runs the statement inside its own transaction.
+        /// Runs the statement inside the current unit of work's transaction.
         /// </summary>
         void RunQueryWithTrans(string qry);
 
